@@ -1,0 +1,34 @@
+using UnityEngine;
+using TMPro;
+
+public class nanduxianshi1 : MonoBehaviour
+{
+    public TMP_Text text;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Reads and parses the save file every frame so the label tracks changes, at the cost of
+        // file access per frame.
+        string filePath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
+        string json = System.IO.File.ReadAllText(filePath);
+        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
+        if (data.Difficulty == 0)
+        {
+            text.text = ("正常");
+        }
+        if (data.Difficulty == 1)
+        {
+            text.text = ("简单");
+        }
+        if (data.Difficulty == 2)
+        {
+            text.text = ("困难");
+        }
+    }
+}
