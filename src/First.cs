@@ -647,3 +647,11 @@ public class First : MonoBehaviour
         sppp.DOFade(0f, 0.333F).SetEase(Ease.OutExpo).OnComplete(() => { sppp.DOKill(); });
     }
 }
+
+/// <summary>
+/// Values of First.gameState that other scripts compare by name.
+/// </summary>
+public enum gameState
+{
+    playing = 2
+}
