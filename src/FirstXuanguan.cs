@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// 选关场景里的直接开始：主菜单存进 yemian 的关卡，在选关场景开始时像点击那一关一样直接开始一次。
+/// </summary>
+public class FirstXuanguan : MonoBehaviour
+{
+    public static int yemian;
+
+    void Start()
+    {
+        if (yemian == 0)
+        {
+            return;
+        }
+        foreach (guanqiaClick guanqia in FindObjectsOfType<guanqiaClick>())
+        {
+            if (guanqia.guanqiaxuhao == yemian)
+            {
+                yemian = 0;
+                guanqia.SendMessage("OnMouseDown");
+                return;
+            }
+        }
+    }
+}
