@@ -268,11 +268,12 @@ public class gezi : MonoBehaviour
         {
             poss1.y += 0.2f;
             // Flag is set on the prefab fetched by IDTakePlant before instantiating, so the copy
-            // inherits it.
+            // inherits it; the prefab's flag is cleared again right after.
             plantss.GetComponent<Planting>().plantHavePot = true;
         }
         poss1.x -= 0.133f;
         GameObject plantssThis = Object.Instantiate(plantss, poss1, Quaternion.identity);
+        plantss.GetComponent<Planting>().plantHavePot = false;
         GameObject beffect = Resources.Load<GameObject>("植物预设体/effectTu");
         // Ground effect sits 0.69333 below the plant and is destroyed after 3 seconds.
         poss1.y -= 0.69333f;
