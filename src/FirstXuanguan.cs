@@ -9,15 +9,16 @@ public class FirstXuanguan : MonoBehaviour
 
     void Start()
     {
-        if (yemian == 0)
+        int guanqia0 = yemian;
+        yemian = 0;
+        if (guanqia0 == 0)
         {
             return;
         }
         foreach (guanqiaClick guanqia in FindObjectsOfType<guanqiaClick>())
         {
-            if (guanqia.guanqiaxuhao == yemian)
+            if (guanqia.guanqiaxuhao == guanqia0)
             {
-                yemian = 0;
                 guanqia.SendMessage("OnMouseDown");
                 return;
             }
