@@ -202,7 +202,10 @@ namespace UnityEngine
         // ---- Contacts between box colliders
         static void StepContacts()
         {
-            BoxCollider[] all = scene.Where(g => !g.destroyed && g.activeInHierarchy)
+            // What is destroyed at the end of this frame meets no other collider, as in the engine.
+            var dying = new HashSet<Object>(destroys.Where(d => d.due <= Time.time).Select(d => d.obj));
+            bool Dying(Transform t) => t != null && (dying.Contains(t.gameObject) || Dying(t.parent));
+            BoxCollider[] all = scene.Where(g => !g.destroyed && g.activeInHierarchy && !Dying(g.transform))
                 .SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToArray();
             var boxes = all.Select(b => b.WorldBounds()).ToArray();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
