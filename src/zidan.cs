@@ -221,9 +221,8 @@ public class zidan : MonoBehaviour
                         }
                         if (ID == 12)
                         {
-                            // Freeze on splash is gated by the directly hit zombie's twoDefHp, not
-                            // the splashed one's.
-                            if (Zombies.iceTime <= 10f && ZombieScript.twoDefHp <= 0)
+                            // Freeze on splash is gated by the splashed zombie's own twoDefHp.
+                            if (Zombies.iceTime <= 10f && Zombies.twoDefHp <= 0)
                             {
                                 Zombies.iceTime = 10f;
                             }
