@@ -143,7 +143,7 @@ public class Planting : MonoBehaviour
     private void Update()
     {
         // Plants raised onto a pot (IDs 4, 39, 30) drop 0.2 units and clear plantHavePot as soon
-        // as no pot (ID 16 or 17) is left on their tile. This runs once, because the flag is
+        // as no pot (ID 16, 17 or 41) is left on their tile. This runs once, because the flag is
         // cleared.
         if (plantHavePot)
         {
@@ -156,7 +156,7 @@ public class Planting : MonoBehaviour
                     if ((Object)(object)plant[i] != (Object)null)
                     {
                         Planting component = plant[i].GetComponent<Planting>();
-                        if (component.ID == 16 || component.ID == 17)
+                        if (component.ID == 16 || component.ID == 17 || component.ID == 41)
                         {
                             flag = true;
                         }
@@ -601,9 +601,9 @@ public class Planting : MonoBehaviour
                 for (int i = 0; i < array.Length; i++)
                 {
                     Planting component = array[i].GetComponent<Planting>();
-                    // If a pot (ID 16) shares this tile, the replacement is told to sit in a pot
-                    // so the pot stays in use.
-                    if (component.X == X && component.Y == Y && component.ID == 16)
+                    // If a pot (ID 16, 17 or 41) shares this tile, the replacement is told to sit
+                    // in a pot so the pot stays in use.
+                    if (component.X == X && component.Y == Y && (component.ID == 16 || component.ID == 17 || component.ID == 41))
                     {
                         huapen = true;
                     }
