@@ -40,7 +40,7 @@ namespace UnityEngine
         internal static void MakePrefab(GameObject g)
         {
             g.isPrefab = true;
-            scene.Remove(g);
+            scene.RemoveAll(x => ReferenceEquals(x, g));
             foreach (Transform child in g.transform) MakePrefab(child.gameObject);
         }
 
@@ -90,6 +90,8 @@ namespace UnityEngine
             GameObject copy = CopyTree(root, null, map, pairs);
             foreach (var (from, to) in pairs) CopyFields(from, to, map);
             copy.name = root.name + "(Clone)";
+            copy.transform.position = root.transform.position;
+            copy.transform.rotation = root.transform.rotation;
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             building = wasBuilding;
@@ -164,9 +166,9 @@ namespace UnityEngine
                 foreach (Component c in g.components) c.destroyed = true;
                 g.transform.SetParent(null, false);
                 g.destroyed = true;
-                scene.Remove(g);
+                scene.RemoveAll(x => ReferenceEquals(x, g));
             }
-            else if (obj is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+            else if (obj is Component c) { c.destroyed = true; c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c)); }
             else obj.destroyed = true;
         }
 

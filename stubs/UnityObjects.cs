@@ -183,7 +183,7 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
-            _parent?.children.Remove(this);
+            _parent?.children.RemoveAll(c => ReferenceEquals(c, this));
             _parent = p;
             p?.children.Add(this);
             if (!worldPositionStays) return;
