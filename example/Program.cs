@@ -27,7 +27,7 @@ public static class Program
     }
 
     // One command; false when it is unknown or names nothing.
-    static bool Run(string line)
+    public static bool Run(string line)
     {
         string[] w = line.Split(' ', 2);
         string rest = w.Length > 1 ? w[1].Trim() : "";

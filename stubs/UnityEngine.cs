@@ -35,7 +35,7 @@ namespace UnityEngine
         }
 
         internal static void Register(GameObject g) => scene.Add(g);
-        internal static List<GameObject> SceneObjects() => scene.FindAll(g => !g.destroyed);
+        internal static IEnumerable<GameObject> SceneObjects() => scene.Where(g => !g.destroyed);
 
         internal static void MakePrefab(GameObject g)
         {
@@ -209,13 +209,18 @@ namespace UnityEngine
             bool Dying(Transform t) => t != null && (dying.Contains(t.gameObject) || Dying(t.parent));
             BoxCollider[] all = scene.Where(g => !g.destroyed && g.activeInHierarchy && !Dying(g.transform))
                 .SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToArray();
+            // Scene order names each pair the same way every frame; a sweep along x finds the overlaps.
+            var order = new Dictionary<BoxCollider, int>(ReferenceEqualityComparer.Instance);
+            for (int i = 0; i < all.Length; i++) order[all[i]] = i;
             var boxes = all.Select(b => b.WorldBounds()).ToArray();
+            Array.Sort(boxes.Select(b => b.min.x).ToArray(), all);
+            boxes = all.Select(b => b.WorldBounds()).ToArray();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length; j++)
+                for (int j = i + 1; j < all.Length && boxes[j].min.x <= boxes[i].max.x; j++)
                 {
                     if (all[i].gameObject == all[j].gameObject || !Overlap(boxes[i], boxes[j])) continue;
-                    now.Add((all[i], all[j]));
+                    now.Add(order[all[i]] < order[all[j]] ? (all[i], all[j]) : (all[j], all[i]));
                 }
             foreach (var (a, b) in now)
             {

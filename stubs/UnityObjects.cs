@@ -95,11 +95,11 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) =>
-            Engine.SceneObjects().Find(g => g.name == name && g.activeInHierarchy);
+            Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) =>
-            Engine.SceneObjects().Find(g => g.tag == tag && g.activeInHierarchy);
+            Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.SceneObjects().FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
+            Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
