@@ -1,26 +1,28 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class FanyeTests
 {
     [Fact]
     public void ClickShowsTheOtherPageAndHidesItsOwn()
     {
-        Host.Reset();
-        var mine = new GameObject("page1");
-        var other = new GameObject("page2");
-        other.SetActive(false);
-        var button = new GameObject("next");
-        button.transform.SetParent(mine.transform);
-        var f = button.AddComponent<fanye>();
-        f.mine = mine;
-        f.click = other;
-        Host.Step();
-        Host.Press(button);
-        Host.Step();
-        Assert.True(other.activeSelf);
-        Assert.False(mine.activeSelf);
+        Game.New("Xuanguan");
+        Game.Do("click fanye next");
+        Assert.NotNull(GameObject.Find("page 2"));
+        Assert.Null(GameObject.Find("page 1"));
+    }
+}
+
+public class SmokeTests
+{
+    [Fact]
+    public void LevelZeroStartsWithChosenCards()
+    {
+        Game.Battle(0, null, 0, 1);
+        Assert.Equal(2, First.gameState);
+        Assert.Equal(250, Game.First.Sun);
+        Game.Do("click Card 1", "click gezi 0 2");
+        Game.Do("wait 1");
+        Assert.Single(GameObject.FindGameObjectsWithTag("LivePlant"));
     }
 }
