@@ -58,7 +58,8 @@ namespace DG.Tweening
         internal Sequence() { ease = Ease.Linear; }
         internal override void Apply(float p)
         {
-            foreach (Tween c in children.ToArray()) c.Step(c.duration * p - c.elapsed);
+            // Joined tweens start together, each running for its own duration.
+            foreach (Tween c in children.ToArray()) c.Step(Math.Min(duration * p, c.duration) - c.elapsed);
         }
         internal Sequence Add(Tween t)
         {
@@ -103,25 +104,20 @@ namespace DG.Tweening
             return s;
         }
 
-        static Tweener Lerp<T>(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)
+        // From the value at the first step to endValue; target is what DOKill finds it by.
+        internal static Tweener Lerp<T>(object target, DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)
         {
             T start = default;
-            return new Tweener(setter.Target, duration, () => start = getter(), p => setter(lerp(start, endValue, p)));
+            return new Tweener(target, duration, () => start = getter(), p => setter(lerp(start, endValue, p)));
         }
+        internal static float Lerp(float a, float b, float p) => a + (b - a) * p;
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            Lerp(getter, setter, endValue, duration, (a, b, p) => a + (b - a) * p);
+            Lerp(setter.Target, getter, setter, endValue, duration, Lerp);
 
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) =>
-            Lerp(getter, setter, endValue, duration, (a, b, p) =>
-                new Color(a.r + (b.r - a.r) * p, a.g + (b.g - a.g) * p, a.b + (b.b - a.b) * p, a.a + (b.a - a.a) * p));
-
-        internal static Tweener Vector(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Func<Vector3, Vector3> end, float duration)
-        {
-            Vector3 start = default, stop = default;
-            return new Tweener(target, duration, () => { start = getter(); stop = end(start); },
-                p => setter(start + (stop - start) * p));
-        }
+            Lerp(setter.Target, getter, setter, endValue, duration, (a, b, p) =>
+                new Color(Lerp(a.r, b.r, p), Lerp(a.g, b.g, p), Lerp(a.b, b.b, p), Lerp(a.a, b.a, p)));
 
         // Random offsets that shrink to nothing; the value ends where it began.
         internal static Tweener Shake(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, float duration, Vector3 strength, int vibrato)
@@ -139,23 +135,22 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tweener Move(Transform t, float duration, Func<Vector3, Vector3> end) =>
-            DOTween.Vector(t, () => t.position, v => t.position = v, end, duration);
-        static Tweener LocalMove(Transform t, float duration, Func<Vector3, Vector3> end) =>
-            DOTween.Vector(t, () => t.localPosition, v => t.localPosition = v, end, duration);
+        // A one-axis tween: it moves only its own coordinate and leaves the others to whoever moves them.
+        static Tweener Axis(Transform t, float duration, float end, DOGetter<float> get, DOSetter<float> set) =>
+            DOTween.Lerp(t, get, set, end, duration, DOTween.Lerp);
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration) =>
-            Move(target, duration, s => new Vector3(endValue, s.y, s.z));
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration) =>
-            Move(target, duration, s => new Vector3(s.x, endValue, s.z));
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration) => Axis(target, duration, endValue,
+            () => target.position.x, x => target.position = new Vector3(x, target.position.y, target.position.z));
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration) => Axis(target, duration, endValue,
+            () => target.position.y, y => target.position = new Vector3(target.position.x, y, target.position.z));
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) =>
-            LocalMove(target, duration, s => endValue);
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration) =>
-            LocalMove(target, duration, s => new Vector3(endValue, s.y, s.z));
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
-            LocalMove(target, duration, s => new Vector3(s.x, endValue, s.z));
-        public static Tweener DOScaleX(this Transform target, float endValue, float duration) =>
-            DOTween.Vector(target, () => target.localScale, v => target.localScale = v, s => new Vector3(endValue, s.y, s.z), duration);
+            DOTween.Lerp(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Vector3.LerpUnclamped);
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration) => Axis(target, duration, endValue,
+            () => target.localPosition.x, x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z));
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) => Axis(target, duration, endValue,
+            () => target.localPosition.y, y => target.localPosition = new Vector3(target.localPosition.x, y, target.localPosition.z));
+        public static Tweener DOScaleX(this Transform target, float endValue, float duration) => Axis(target, duration, endValue,
+            () => target.localScale.x, x => target.localScale = new Vector3(x, target.localScale.y, target.localScale.z));
 
         public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10) =>
             DOTween.Shake(target, () => target.localScale, v => target.localScale = v, duration, Vector3.one * strength, vibrato);
@@ -163,16 +158,9 @@ namespace DG.Tweening
             DOTween.Shake(target, () => target.transform.localPosition, v => target.transform.localPosition = v, duration,
                 new Vector3(strength, strength, 0), vibrato);
 
-        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
-        {
-            float start = 0;
-            return new Tweener(target, duration, () => start = target.color.a, p =>
-            {
-                Color c = target.color;
-                c.a = start + (endValue - start) * p;
-                target.color = c;
-            });
-        }
+        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
+            DOTween.Lerp(target, () => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a),
+                endValue, duration, DOTween.Lerp);
 
         // Kills the tweens on this target (a transform, a renderer, a camera).
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target);
