@@ -177,7 +177,6 @@ namespace DG.Tweening
     {
         public static bool IsActive(this Tween t) => t != null && t.active;
         public static bool IsPlaying(this Tween t) => t != null && t.active;
-        public static void Kill(this Tween t, bool complete = false) { if (t != null) t.active = false; }
     }
 }
 

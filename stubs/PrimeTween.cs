@@ -43,7 +43,6 @@ namespace PrimeTween
         static List<Running> running = new List<Running>();
         Running tween;
 
-        public bool isAlive => tween != null && tween.alive;
         public void Stop() { if (tween != null) tween.alive = false; }
         public Tween OnComplete(Action onComplete) { if (tween != null) tween.onComplete = onComplete; return this; }
 

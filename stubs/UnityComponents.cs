@@ -29,34 +29,23 @@ namespace UnityEngine
             floats = new Dictionary<int, float>(source.floats);
         }
         public void SetColor(int id, Color c) => colors[id] = c;
-        public void SetColor(string name, Color c) => SetColor(Shader.PropertyToID(name), c);
         public Color GetColor(int id) => colors.TryGetValue(id, out Color c) ? c : Color.white;
         public void SetFloat(int id, float v) => floats[id] = v;
-        public void SetFloat(string name, float v) => SetFloat(Shader.PropertyToID(name), v);
         public float GetFloat(int id) => floats.TryGetValue(id, out float v) ? v : 0f;
-        public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
     }
 
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-        public int sortingOrder;
-        public Material sharedMaterial;
-        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
+        public int sortingOrder;
+        public Material sharedMaterial;
     }
 
     public class BoxCollider : Component
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
-        public bool enabled = true;
 
         internal (Vector3 min, Vector3 max) WorldBounds()
         {
@@ -78,26 +67,20 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
-        public bool applyRootMotion = true;
         // Placeholder data: the root-motion velocity of a state (units per second at speed 1).
         public Dictionary<string, Vector3> rootMotion = new Dictionary<string, Vector3>();
+        // The state it plays, and whether it was put in playback mode.
         public string state { get; private set; } = "";
-        public float normalizedTime { get; private set; }
         public bool playback { get; private set; }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
-        {
-            state = stateName;
-            this.normalizedTime = normalizedTime;
-        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => state = stateName;
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f) =>
             Play(stateName, layer, normalizedTimeOffset);
         public void StartPlayback() => playback = true;
-        public void StopPlayback() => playback = false;
 
         internal void ApplyRootMotion(float dt)
         {
-            if (!enabled || !applyRootMotion || !rootMotion.TryGetValue(state, out Vector3 v)) return;
+            if (!enabled || !rootMotion.TryGetValue(state, out Vector3 v)) return;
             transform.position += v * speed * dt;
         }
     }
@@ -105,7 +88,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
         // What this source has played, in order.
         public List<AudioClip> played = new List<AudioClip>();
@@ -124,7 +106,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public MainModule main => new MainModule { system = this };
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 }
 
@@ -141,7 +122,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg) { foreach (var l in listeners.ToArray()) l(arg); }
     }
 }
@@ -152,17 +132,15 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : Events.UnityEvent<float> { }
         [NonSerialized] float _value;
-        public float minValue = 0f, maxValue = 1f;
         public SliderEvent onValueChanged = new SliderEvent();
         public float value
         {
             get => _value;
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (v == _value) return;
-                _value = v;
-                onValueChanged.Invoke(v);
+                if (value == _value) return;
+                _value = value;
+                onValueChanged.Invoke(value);
             }
         }
     }

@@ -208,7 +208,7 @@ namespace UnityEngine
             var dying = new HashSet<Object>(destroys.Where(d => d.due <= Time.time).Select(d => d.obj));
             bool Dying(Transform t) => t != null && (dying.Contains(t.gameObject) || Dying(t.parent));
             BoxCollider[] all = scene.Where(g => !g.destroyed && g.activeInHierarchy && !Dying(g.transform))
-                .SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToArray();
+                .SelectMany(g => g.components.OfType<BoxCollider>()).ToArray();
             // Scene order names each pair the same way every frame; a sweep along x finds the overlaps.
             var order = new Dictionary<BoxCollider, int>(ReferenceEqualityComparer.Instance);
             for (int i = 0; i < all.Length; i++) order[all[i]] = i;
@@ -288,14 +288,13 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        internal static void Advance(float seconds) { unscaledDeltaTime = seconds; deltaTime = seconds * timeScale; time += deltaTime; }
-        internal static void Reset() { deltaTime = 0; unscaledDeltaTime = 0; time = 0; timeScale = 1f; }
+        internal static void Advance(float seconds) { deltaTime = seconds * timeScale; time += deltaTime; }
+        internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1f; }
     }
 
-    public enum KeyCode { None, Space = 32, Escape = 27, Return = 13 }
+    public enum KeyCode { Space = 32, Escape = 27 }
 
     public static class Input
     {
@@ -308,8 +307,6 @@ namespace UnityEngine
         internal static bool hoverChanged, pressChanged;
 
         public static bool GetMouseButtonDown(int button) => down.Contains(button);
-        public static bool GetMouseButtonUp(int button) => up.Contains(button);
-        public static bool GetMouseButton(int button) => held.Contains(button);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
         internal static void Press(GameObject target, int button) { pendingDown.Add(button); if (button == 0) { pendingPress = target; pressChanged = true; } }
@@ -354,7 +351,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
-        public bool orthographic = true;
 
         public static Camera main => Engine.SceneObjects()
             .Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
@@ -387,7 +383,7 @@ namespace UnityEngine
         internal static void Reset() { width = 1280; height = 720; fullScreen = false; }
     }
 
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, LinuxPlayer = 13 }
 
     public static class Application
     {
@@ -404,7 +400,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Console.Error.WriteLine(e);
     }

@@ -119,7 +119,6 @@ namespace UnityEngine
     {
         [NonSerialized] bool _enabled = true;
         public bool enabled { get => _enabled; set => _enabled = value; }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine
@@ -150,8 +149,6 @@ namespace UnityEngine
             Engine.Advance(co); // runs to its first yield at once
             return co;
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-        public void StopAllCoroutines() { foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true; }
 
         internal bool Send(string message, object arg = null)
         {
@@ -219,10 +216,7 @@ namespace UnityEngine
             set => lr = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
         public Vector3 lossyScale => _parent == null ? ls : Vector3.Scale(_parent.lossyScale, ls);
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform Find(string path)
         {
@@ -237,7 +231,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 v, Space relativeTo = Space.Self) =>
             position += relativeTo == Space.Self ? rotation * v : v;
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 
         public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
         {
