@@ -39,11 +39,18 @@ static class Game
     public static First First => Get<First>("Main Camera");
     public static string Scene => SceneManager.GetActiveScene().name;
 
-    // A level from the level select, with these cards chosen from the pool, started (gameState 2).
-    public static void Battle(int level, GameData save = null, params int[] cards)
+    // A level opened from the level select (levels 10-19 are on its second page).
+    public static void Level(int level, GameData save = null, float wait = 5)
     {
         New("Xuanguan", save);
-        Do("click guanqia " + level, "wait 5");
+        if (level >= 10 && level < 20) Do("click fanye next");
+        Do("click guanqia " + level, "wait " + wait);
+    }
+
+    // A level with these cards chosen from the pool, started (gameState 2).
+    public static void Battle(int level, GameData save = null, params int[] cards)
+    {
+        Level(level, save);
         foreach (int c in cards) Do("click Card " + c);
         Do("click SeedChooser_Button", "wait 6");
     }
