@@ -63,8 +63,7 @@ public class CombatTests
     [Fact]
     public void SunflowerGivesItsFirstSunAbout3_6sAfterPlanting()
     {
-        Game.New("Xuanguan", new GameData { Maoxian = 10 }); // level 10, background 1: no sun falls from the sky
-        Game.Do("click fanye next", "click guanqia 10", "wait 5", "click SeedChooser_Button", "wait 6");
+        Game.Battle(10, new GameData { Maoxian = 10 }); // background 1: no sun falls from the sky
         int sun = Game.First.Sun;
         Plant(0, 0, 1);
         Game.Do("wait 3.3");
