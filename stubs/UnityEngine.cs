@@ -209,18 +209,15 @@ namespace UnityEngine
             bool Dying(Transform t) => t != null && (dying.Contains(t.gameObject) || Dying(t.parent));
             BoxCollider[] all = scene.Where(g => !g.destroyed && g.activeInHierarchy && !Dying(g.transform))
                 .SelectMany(g => g.components.OfType<BoxCollider>()).ToArray();
-            // Scene order names each pair the same way every frame; a sweep along x finds the overlaps.
-            var order = new Dictionary<BoxCollider, int>(ReferenceEqualityComparer.Instance);
-            for (int i = 0; i < all.Length; i++) order[all[i]] = i;
+            // A sweep along x finds the overlaps; scene order names each pair the same way every frame.
             var boxes = all.Select(b => b.WorldBounds()).ToArray();
-            Array.Sort(boxes.Select(b => b.min.x).ToArray(), all);
-            boxes = all.Select(b => b.WorldBounds()).ToArray();
+            int[] byX = Enumerable.Range(0, all.Length).OrderBy(i => boxes[i].min.x).ToArray();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
-            for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length && boxes[j].min.x <= boxes[i].max.x; j++)
+            for (int a = 0; a < byX.Length; a++)
+                for (int b = a + 1; b < byX.Length && boxes[byX[b]].min.x <= boxes[byX[a]].max.x; b++)
                 {
-                    if (all[i].gameObject == all[j].gameObject || !Overlap(boxes[i], boxes[j])) continue;
-                    now.Add(order[all[i]] < order[all[j]] ? (all[i], all[j]) : (all[j], all[i]));
+                    int i = Math.Min(byX[a], byX[b]), j = Math.Max(byX[a], byX[b]);
+                    if (all[i].gameObject != all[j].gameObject && Overlap(boxes[i], boxes[j])) now.Add((all[i], all[j]));
                 }
             foreach (var (a, b) in now)
             {
@@ -302,14 +299,13 @@ namespace UnityEngine
         static readonly HashSet<int> held = new HashSet<int>(), down = new HashSet<int>(), up = new HashSet<int>();
         static readonly HashSet<int> pendingDown = new HashSet<int>(), pendingUp = new HashSet<int>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), pendingKeys = new HashSet<KeyCode>();
-        internal static GameObject hovered, pendingHover, pressed, pendingPress;
-        static GameObject lastHovered;
-        internal static bool hoverChanged, pressChanged;
+        static GameObject hovered, pendingHover, pressed, pendingPress;
+        static bool hoverChanged;
 
         public static bool GetMouseButtonDown(int button) => down.Contains(button);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
-        internal static void Press(GameObject target, int button) { pendingDown.Add(button); if (button == 0) { pendingPress = target; pressChanged = true; } }
+        internal static void Press(GameObject target, int button) { pendingDown.Add(button); if (button == 0) pendingPress = target; }
         internal static void Release(int button) => pendingUp.Add(button);
         internal static void Key(KeyCode k) => pendingKeys.Add(k);
         internal static void Hover(GameObject target) { pendingHover = target; hoverChanged = true; }
@@ -325,16 +321,16 @@ namespace UnityEngine
             down.UnionWith(pendingDown); held.UnionWith(pendingDown); pendingDown.Clear();
             up.UnionWith(pendingUp); held.ExceptWith(pendingUp); pendingUp.Clear();
             keys.UnionWith(pendingKeys); pendingKeys.Clear();
-            if (hoverChanged)
+            if (hoverChanged && hovered != pendingHover)
             {
-                hoverChanged = false;
-                if (lastHovered != pendingHover) Send(lastHovered, "OnMouseExit");
-                if (pendingHover != null && lastHovered != pendingHover) Send(pendingHover, "OnMouseEnter");
-                lastHovered = hovered = pendingHover;
+                Send(hovered, "OnMouseExit");
+                hovered = pendingHover;
+                Send(hovered, "OnMouseEnter");
             }
+            hoverChanged = false;
             Send(hovered, "OnMouseOver");
             if (pressed != null && held.Contains(0) && !down.Contains(0)) Send(pressed, "OnMouseDrag");
-            if (down.Contains(0) && pressChanged) { pressChanged = false; pressed = pendingPress; Send(pressed, "OnMouseDown"); }
+            if (down.Contains(0)) { pressed = pendingPress; Send(pressed, "OnMouseDown"); }
             if (up.Contains(0) && pressed != null) { GameObject p = pressed; pressed = null; Send(p, "OnMouseUp"); }
         }
 
@@ -343,7 +339,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); keys.Clear(); pendingKeys.Clear();
-            hovered = pendingHover = pressed = pendingPress = lastHovered = null; hoverChanged = pressChanged = false;
+            hovered = pendingHover = pressed = pendingPress = null; hoverChanged = false;
         }
     }
 
