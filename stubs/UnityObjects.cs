@@ -25,9 +25,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Engine.Clone(original, position, rotation);
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Engine.Clone(original, position, rotation);
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
                 .Where(c => !c.destroyed && !(c is Behaviour b && !b.enabled)).OfType<T>().ToArray();
@@ -63,7 +60,6 @@ namespace UnityEngine
             if (value) Engine.FlushAwake();
         }
 
-        public bool CompareTag(string t) => tag == t;
         // Calls the method of that name on every script of this object.
         public void SendMessage(string methodName)
         {
@@ -109,7 +105,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
