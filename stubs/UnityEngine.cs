@@ -248,12 +248,13 @@ namespace UnityEngine
             Time.Advance(seconds);
             FlushAwake();
             Input.BeginFrame();
-            List<MonoBehaviour> live() => scene.Where(g => !g.destroyed && g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed && b.enabled).ToList();
-            foreach (MonoBehaviour b in live())
-                if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; b.Send("Start"); }
-            foreach (MonoBehaviour b in live())
-                if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) b.Send("Update");
+            // Each pass takes the scripts of that moment and skips those that earlier calls disabled or removed.
+            MonoBehaviour[] scripts() => scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+            bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+            foreach (MonoBehaviour b in scripts())
+                if (!b.started && Live(b)) { b.started = true; b.Send("Start"); }
+            foreach (MonoBehaviour b in scripts())
+                if (b.started && Live(b)) b.Send("Update");
             StepCoroutines();
             DG.Tweening.DOTween.Step(Time.deltaTime);
             PrimeTween.Tween.Step(Time.deltaTime);
