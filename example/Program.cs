@@ -5,9 +5,11 @@ using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 // Commands, one a line ("#" starts a comment): wait SECONDS | click NAME | rclick | hover [NAME] | drag NAME SECONDS |
-// mouse X Y | key Escape|Space | show. NAME is an active object's name; a clone also answers to its prefab's name.
+// slide NAME VALUE | mouse X Y | key Escape|Space | show. NAME is an active object's name in the main camera's view;
+// a clone also answers to its prefab's name.
 public static class Program
 {
     public static void Main(string[] args)
@@ -76,6 +78,18 @@ public static class Program
                 Host.Step();
                 return true;
             }
+            case "slide":
+            {
+                // The player drags a UI slider (0 to 1): its listeners run.
+                int cut = rest.LastIndexOf(' ');
+                if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ||
+                    value < 0 || value > 1) return false;
+                Slider slider = Find(rest.Substring(0, cut).Trim())?.GetComponent<Slider>();
+                if (slider == null) return false;
+                slider.value = value;
+                Host.Step();
+                return true;
+            }
             case "mouse":
             {
                 string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -97,8 +111,16 @@ public static class Program
         }
     }
 
-    // The active object of that name; a clone ("name(Clone)", e.g. a card in its slot) answers to its prefab's name too.
-    static GameObject Find(string name) => GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+    // The active object of that name that a player can point at: its position is in the main camera's view.
+    // A clone ("name(Clone)", e.g. a card in its slot) answers to its prefab's name too.
+    static GameObject Find(string name)
+    {
+        GameObject g = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+        Camera cam = Camera.main;
+        if (g == null || cam == null) return null;
+        Vector3 p = cam.WorldToScreenPoint(g.transform.position);
+        return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height ? g : null;
+    }
 
     // The mouse comes onto the object.
     static void Point(GameObject g)
@@ -112,7 +134,9 @@ public static class Program
     // What a player would see.
     static void Show()
     {
-        Console.WriteLine($"scene {SceneManager.GetActiveScene().name}   time {Time.time:F2} s   gameState {First.gameState}");
+        Console.WriteLine($"scene {SceneManager.GetActiveScene().name}   time {Time.time:F2} s   gameState {First.gameState}   " +
+                          $"screen {Screen.width}×{Screen.height} " + (Screen.fullScreen ? "full screen" : "window") +
+                          $"   camera size {Camera.main?.orthographicSize}");
         foreach (TMP_Text t in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
             Console.WriteLine($"  text  {PathOf(t.transform)}: {t.text}");
         GameObject cam = GameObject.Find("Main Camera");

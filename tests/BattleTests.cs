@@ -460,10 +460,11 @@ public class BattleTests
     public void DebugKillsFirstZombieAndTogglesDebugMode()
     {
         Level0();
+        Do("click anniu 0", "wait 0.1", "click anniu 8");
+        Assert.Equal((true, "Debug ： 开"), (First.zuobi, Text("anniu 8")));
+        Do("click anniu 3", "wait 5", "click SeedChooser_Button", "wait 6");
         Zombie z = Game.Spawn(0, 2, 8);
-        Do("click anniu 7", "click anniu 8");
-        Assert.Equal((0, true, "Debug ： 开"), (z.ZombieHp, First.zuobi, Text("anniu 8")));
-        Do("click anniu 8");
-        Assert.Equal((false, "Debug ： 关"), (First.zuobi, Text("anniu 8")));
+        Do("click anniu 7", "click anniu 0", "wait 0.1", "click anniu 8");
+        Assert.Equal((0, false, "Debug ： 关"), (z.ZombieHp, First.zuobi, Text("anniu 8")));
     }
 }

@@ -36,12 +36,24 @@ public class CombatTests
     static GameData AllBut(params int[] missing) =>
         new GameData { scores = new[] { 0, 1, 5 }.Concat(Tiers.SelectMany(t => t)).Except(missing).ToArray() };
 
-    // A started level 0 battle, then the trophy clicked as if won on this level.
+    // Every wave sent and every zombie killed: the trophy comes in.
+    static void Win()
+    {
+        for (int i = 0; i < 200 && !Game.First.isWin; i++)
+        {
+            foreach (GameObject g in GameObject.FindGameObjectsWithTag("Zombie")) g.GetComponent<Zombie>().TakeDamage(10000, 0);
+            Game.Do("wait 0.5");
+        }
+        Assert.True(Game.First.isWin);
+    }
+
+    // A started level 0 battle won as this level, then the trophy clicked once it is in.
     static void Draw(GameData save, int level)
     {
         Game.Battle(0, save);
         First.guanqiaxuhao = level;
-        Game.Do("click trophy_hi_res", "wait 5.2");
+        Win();
+        Game.Do("wait 2", "click trophy_hi_res", "wait 5.2");
     }
 
     // ---- Plants (job 13)
@@ -374,13 +386,8 @@ public class CombatTests
     public void TrophyClickAfter1_75sOfAWinDrawsAnUnownedCardAndUnlocksTheNextLevel()
     {
         Game.Battle(0);
-        for (int i = 0; i < 200 && !Game.First.isWin; i++)
-        {
-            foreach (GameObject g in GameObject.FindGameObjectsWithTag("Zombie")) g.GetComponent<Zombie>().TakeDamage(10000, 0);
-            Game.Do("wait 0.5");
-        }
-        Assert.True(Game.First.isWin);
-        Game.Do("click trophy_hi_res", "wait 3.5");
+        Win();
+        Game.Do("wait 1", "click trophy_hi_res", "wait 3.5");
         Assert.Equal("SampleScene", Game.Scene);
         Game.Do("click trophy_hi_res", "wait 3.1");
         Assert.Equal("Xuanguan 5", Game.Scene);

@@ -77,7 +77,7 @@ public class MenuTests
         Game.New("Zhucaidan");
         Game.Do("click kaishimaoxian 100", "wait 0.1");
         Assert.Equal(("SampleScene", 100, 1), (Game.Scene, First.guanqiaxuhao, First.teshuState));
-        Game.Do("click anniu 2", "wait 0.5");
+        Game.Do("wait 10", "click anniu 0", "wait 0.1", "click anniu 2", "wait 0.5");
         Assert.Equal("Xuanguan", Game.Scene);
     }
 
@@ -225,8 +225,7 @@ public class MenuTests
         Game.Do("click anniu 21");
         Slider musicSlider = Game.Get<Slider>("musicSlider"), sfxSlider = Game.Get<Slider>("sfxSlider");
         Assert.Equal((0.1f, 0.5f), (musicSlider.value, sfxSlider.value));
-        musicSlider.value = 1;
-        sfxSlider.value = 0; // near zero is clamped to -80 dB
+        Game.Do("slide musicSlider 1", "slide sfxSlider 0"); // near zero is clamped to -80 dB
         mixer.GetFloat("MusicVolume", out music);
         mixer.GetFloat("SFXVolume", out sfx);
         Assert.Equal((0f, -80f), (music, sfx));
