@@ -48,23 +48,26 @@ public static partial class Scenes
         return s;
     }
 
+    // A main-menu button (kaishimaoxian): 10 to the main menu, 11 and 12 to the level select, any other ID starts that level.
+    static void Kaishimaoxian(int id, float x, float y)
+    {
+        var b = Obj("kaishimaoxian " + id, null, x, y);
+        Sr(b);
+        Add<AudioSource>(b);
+        Add<MouseJingGuo>(b);
+        var k = Add<kaishimaoxian>(b);
+        k.ID = id;
+        k.meijin = Art("meijin");
+        k.jinle = Art("jinle");
+    }
+
     // ---- "Zhucaidan": the main menu
     static void Zhucaidan()
     {
         Add<GameStart.cundangStart>(Obj("cundangStart"));
         Add<suo169>(MainCamera());
         int[] ids = { 10, 11, 12, 100, 101 };
-        for (int i = 0; i < ids.Length; i++)
-        {
-            var b = Obj("kaishimaoxian " + ids[i], null, 3, 2.5f - 1.2f * i);
-            Sr(b);
-            Add<AudioSource>(b);
-            Add<MouseJingGuo>(b);
-            var k = Add<kaishimaoxian>(b);
-            k.ID = ids[i];
-            k.meijin = Art("meijin");
-            k.jinle = Art("jinle");
-        }
+        for (int i = 0; i < ids.Length; i++) Kaishimaoxian(ids[i], 3, 2.5f - 1.2f * i);
         var caidan = Obj("caidan", null, 0, 0, 0, false);
         Anniu(21, null, 7, 4, "选项").caidan = caidan;
         Anniu(22, caidan, 3, -3, "关闭").caidan = caidan;
@@ -90,7 +93,8 @@ public static partial class Scenes
     // ---- "Xuanguan", "Xuanguan 1", "Xuanguan 2": level select (pages of story levels, then the minigames)
     static void Xuanguan()
     {
-        MainCamera();
+        Add<suo169>(MainCamera());
+        Kaishimaoxian(10, -7, 4);
         var page1 = Obj("page 1");
         var page2 = Obj("page 2", null, 0, 0, 0, false);
         for (int id = 0; id < 20; id++) Level(id, id < 10 ? page1 : page2, -6 + 3 * (id % 5), 2 - 2.5f * (id % 10 / 5));
@@ -126,6 +130,7 @@ public static partial class Scenes
         j.text1 = Tmp("text1", null, "", 0, -1.5f);
         j.text2 = Tmp("text2", null, "", 0, -2.5f);
         j.cardlist = Cards;
+        Kaishimaoxian(12, 7, -4);
     }
 
     // Lane y of the cells: each plant (cell y + 0.233) stands at the height of its lane's mower.
