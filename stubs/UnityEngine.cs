@@ -22,6 +22,9 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal static string activeScene = "", pendingScene;
         internal static int frame;
+        // Scaled time not yet taken by a physics step.
+        static float physicsTime;
+        const float FixedStep = 0.02f;
 
         internal static void Reset()
         {
@@ -29,7 +32,7 @@ namespace UnityEngine
             scene = new List<GameObject>(); awakeQueue = new List<Component>(); destroys = new List<(Object, float)>();
             coroutines = new List<Coroutine>(); contacts = new HashSet<(BoxCollider, BoxCollider)>();
             builders.Clear(); assets.Clear();
-            activeScene = ""; pendingScene = null; frame = 0;
+            activeScene = ""; pendingScene = null; frame = 0; physicsTime = 0;
             Time.Reset(); Input.Reset(); Screen.Reset();
             DG.Tweening.DOTween.Reset(); PrimeTween.Tween.Reset();
         }
@@ -201,7 +204,21 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        // ---- Contacts between box colliders
+        // ---- Contacts between box colliders, on the fixed physics step: one step per 0.02 s of scaled time,
+        // with Time.deltaTime reading 0.02 inside it.
+        static void StepPhysics()
+        {
+            float frameDelta = Time.deltaTime;
+            physicsTime += frameDelta;
+            while (physicsTime >= FixedStep - 1e-5f)
+            {
+                physicsTime -= FixedStep;
+                Time.deltaTime = FixedStep;
+                StepContacts();
+            }
+            Time.deltaTime = frameDelta;
+        }
+
         static void StepContacts()
         {
             // What is destroyed at the end of this frame meets no other collider, as in the engine.
@@ -229,8 +246,7 @@ namespace UnityEngine
                     foreach (MonoBehaviour m in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
                     {
                         if (m.destroyed) continue;
-                        if (first) m.Send("OnCollisionEnter", col);
-                        m.Send("OnCollisionStay", col);
+                        m.Send(first ? "OnCollisionEnter" : "OnCollisionStay", col);
                     }
                 }
             }
@@ -260,7 +276,7 @@ namespace UnityEngine
             PrimeTween.Tween.Step(Time.deltaTime);
             foreach (Animator a in scene.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).ToArray())
                 a.ApplyRootMotion(Time.deltaTime);
-            StepContacts();
+            StepPhysics();
             foreach (var d in destroys.ToArray())
                 if (d.due <= Time.time) { destroys.Remove(d); DestroyNow(d.obj); }
             Input.EndFrame();
@@ -285,7 +301,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime { get; private set; }
+        public static float deltaTime { get; internal set; }
         public static float time { get; private set; }
         public static float timeScale { get; set; } = 1f;
         internal static void Advance(float seconds) { deltaTime = seconds * timeScale; time += deltaTime; }

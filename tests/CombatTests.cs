@@ -263,6 +263,14 @@ public class CombatTests
         Game.Do("wait 1");
         Assert.True(eater.isPeng && !stranger.isPeng);
         Assert.InRange(nut.HP, 200, 260);
+        // 4 HP every 0.04 s of physics time: 100 HP a second of game time at 1× and at 2×.
+        foreach (var (speed, second) in new[] { ("wait 0", "wait 1"), ("click anniu 4", "wait 0.5") })
+        {
+            Game.Do(speed);
+            nut.HP = 300;
+            Game.Do(second);
+            Assert.InRange(300 - nut.HP, 96, 104);
+        }
     }
 
     [Fact]
@@ -344,7 +352,7 @@ public class CombatTests
         Zombie near = Game.Spawn(0, 2, 2), far = Game.Spawn(0, 2, 5), other = Game.Spawn(0, 1, 0);
         Game.Do("wait 0.1");
         Zombie touching = Game.Spawn(0, 2, -4.6f);
-        Host.Step();
+        Game.Do("wait 0.03"); // two frames: a physics step or two
         Assert.True(mower == null);
         Assert.Equal(Enumerable.Range(0, 9), GameObject.FindGameObjectsWithTag("LivePlant").Select(g => g.GetComponent<Planting>())
             .Where(p => p.ID == 10 && p.Y == 2).Select(p => p.X).OrderBy(i => i));
