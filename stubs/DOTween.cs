@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InExpo, OutExpo, InCirc, OutCirc }
+    public enum Ease { Linear, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, OutQuart, OutExpo, OutCirc }
 
     public delegate void TweenCallback();
     public delegate T DOGetter<out T>();
@@ -19,7 +19,6 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal bool active = true, started;
-        internal Sequence owner;
 
         // Applies the tween at eased progress p (0..1); start values are read at its first step.
         internal abstract void Apply(float p);
@@ -64,7 +63,6 @@ namespace DG.Tweening
         internal Sequence Add(Tween t)
         {
             DOTween.running.Remove(t);
-            t.owner = this;
             children.Add(t);
             duration = Math.Max(duration, t.duration);
             return this;

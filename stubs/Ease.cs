@@ -5,28 +5,20 @@ namespace UnityEngine
 {
     internal static class EaseCurves
     {
-        const double HalfPi = Math.PI / 2;
-
         internal static float Evaluate(string ease, float t)
         {
             double x = t;
             double r = ease switch
             {
                 "Linear" => x,
-                "InSine" => 1 - Math.Cos(x * HalfPi),
-                "OutSine" => Math.Sin(x * HalfPi),
                 "InOutSine" => -(Math.Cos(Math.PI * x) - 1) / 2,
                 "InQuad" => x * x,
                 "OutQuad" => 1 - (1 - x) * (1 - x),
                 "InOutQuad" => x < 0.5 ? 2 * x * x : 1 - Math.Pow(-2 * x + 2, 2) / 2,
                 "InCubic" => x * x * x,
                 "OutCubic" => 1 - Math.Pow(1 - x, 3),
-                "InOutCubic" => x < 0.5 ? 4 * x * x * x : 1 - Math.Pow(-2 * x + 2, 3) / 2,
-                "InQuart" => Math.Pow(x, 4),
                 "OutQuart" => 1 - Math.Pow(1 - x, 4),
-                "InExpo" => x == 0 ? 0 : Math.Pow(2, 10 * x - 10),
                 "OutExpo" => x == 1 ? 1 : 1 - Math.Pow(2, -10 * x),
-                "InCirc" => 1 - Math.Sqrt(1 - x * x),
                 "OutCirc" => Math.Sqrt(1 - Math.Pow(x - 1, 2)),
                 _ => 1 - (1 - x) * (1 - x), // the default of both libraries: OutQuad
             };

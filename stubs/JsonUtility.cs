@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.JsonUtility: public fields and [SerializeField] private fields, written
-// from the calls in src/: Unity itself can't run here. A field missing from the text keeps the
-// value its class gives it.
+// Stand-in for UnityEngine.JsonUtility: public fields and [SerializeField] private fields of the
+// kinds the save holds (ints, floats, bools, int arrays), written from the calls in src/: Unity
+// itself can't run here. A field missing from the text keeps the value its class gives it.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -25,16 +24,12 @@ namespace UnityEngine
             switch (v)
             {
                 case null: return null;
-                case string s: return JsonValue.Create(s);
                 case bool b: return JsonValue.Create(b);
                 case int i: return JsonValue.Create(i);
-                case long l: return JsonValue.Create(l);
                 case float f: return JsonValue.Create(f);
-                case double d: return JsonValue.Create(d);
-                case Enum e: return JsonValue.Create(Convert.ToInt32(e));
-                case IList list:
+                case Array array:
                     var a = new JsonArray();
-                    foreach (object e in list) a.Add(ToNode(e));
+                    foreach (object e in array) a.Add(ToNode(e));
                     return a;
                 default:
                     var o = new JsonObject();
@@ -61,26 +56,13 @@ namespace UnityEngine
         static object FromNode(JsonNode n, Type t)
         {
             if (n == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
-            if (t == typeof(string)) return n.GetValue<string>();
             if (t == typeof(bool)) return n.GetValue<bool>();
-            if (t.IsEnum) return Enum.ToObject(t, n.GetValue<int>());
             if (t.IsPrimitive) return Convert.ChangeType(n.GetValue<double>(), t, CultureInfo.InvariantCulture);
-            if (t.IsArray)
-            {
-                JsonArray a = n.AsArray();
-                Array arr = Array.CreateInstance(t.GetElementType(), a.Count);
-                for (int i = 0; i < a.Count; i++) arr.SetValue(FromNode(a[i], t.GetElementType()), i);
-                return arr;
-            }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var list = (IList)Activator.CreateInstance(t);
-                foreach (JsonNode e in n.AsArray()) list.Add(FromNode(e, t.GetGenericArguments()[0]));
-                return list;
-            }
-            object inner = Activator.CreateInstance(t, true);
-            Fill(inner, n.AsObject());
-            return inner;
+            // An array.
+            JsonArray a = n.AsArray();
+            Array arr = Array.CreateInstance(t.GetElementType(), a.Count);
+            for (int i = 0; i < a.Count; i++) arr.SetValue(FromNode(a[i], t.GetElementType()), i);
+            return arr;
         }
     }
 }

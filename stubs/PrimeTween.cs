@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace PrimeTween
 {
-    public enum Ease { Default, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InExpo, OutExpo, InCirc, OutCirc }
+    public enum Ease { Default, OutCirc }
 
     [Serializable]
     public struct TweenSettings

@@ -69,14 +69,13 @@ namespace UnityEngine
         public float speed = 1f;
         // Placeholder data: the root-motion velocity of a state (units per second at speed 1).
         public Dictionary<string, Vector3> rootMotion = new Dictionary<string, Vector3>();
-        // The state it plays, and whether it was put in playback mode.
+        // The state it plays.
         public string state { get; private set; } = "";
-        public bool playback { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => state = stateName;
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f) =>
             Play(stateName, layer, normalizedTimeOffset);
-        public void StartPlayback() => playback = true;
+        public void StartPlayback() { }
 
         internal void ApplyRootMotion(float dt)
         {
@@ -88,11 +87,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
         // What this source has played, in order.
         public List<AudioClip> played = new List<AudioClip>();
-        public void Play() { isPlaying = true; played.Add(clip); }
-        public void Stop() => isPlaying = false;
+        public void Play() => played.Add(clip);
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component
@@ -103,9 +101,8 @@ namespace UnityEngine
             public float duration => system.duration;
         }
         public float duration = 1f;
-        public bool isPlaying { get; private set; }
         public MainModule main => new MainModule { system = this };
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 }
 
