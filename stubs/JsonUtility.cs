@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         static IEnumerable<FieldInfo> Fields(Type t) =>
             t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))));
+                .Where(f => !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))));
 
         public static string ToJson(object obj) => obj == null ? "" : ToNode(obj).ToJsonString();
 
