@@ -66,9 +66,7 @@ public static class Program
             }
             case "drag":
             {
-                int cut = rest.LastIndexOf(' ');
-                if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float held)) return false;
-                GameObject g = Find(rest.Substring(0, cut).Trim());
+                GameObject g = FindWith(rest, out float held);
                 if (g == null) return false;
                 Point(g);
                 Host.Press(g);
@@ -81,11 +79,8 @@ public static class Program
             case "slide":
             {
                 // The player drags a UI slider (0 to 1): its listeners run.
-                int cut = rest.LastIndexOf(' ');
-                if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ||
-                    value < 0 || value > 1) return false;
-                Slider slider = Find(rest.Substring(0, cut).Trim())?.GetComponent<Slider>();
-                if (slider == null) return false;
+                Slider slider = FindWith(rest, out float value)?.GetComponent<Slider>();
+                if (slider == null || value < 0 || value > 1) return false;
                 slider.value = value;
                 Host.Step();
                 return true;
@@ -120,6 +115,15 @@ public static class Program
         if (g == null || cam == null) return null;
         Vector3 p = cam.WorldToScreenPoint(g.transform.position);
         return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height ? g : null;
+    }
+
+    // "NAME NUMBER": the object as Find gives it, and the number; null when either is missing.
+    static GameObject FindWith(string rest, out float number)
+    {
+        int cut = rest.LastIndexOf(' ');
+        number = 0;
+        if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out number)) return null;
+        return Find(rest.Substring(0, cut).Trim());
     }
 
     // The mouse comes onto the object.
