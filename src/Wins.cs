@@ -89,6 +89,39 @@ public class Wins : MonoBehaviour
         // for special levels above 99; the player just returns to level select.
         if(gameData.scores.Length >= zhiWuKaShu || First.guanqiaxuhao < gameData.Maoxian || First.guanqiaxuhao > 99)
         {
+            // A new level cleared with nothing left to draw still grants its bonus cards, unlocks
+            // the next level or raises the endless floor, and saves.
+            if(First.guanqiaxuhao >= gameData.Maoxian && First.guanqiaxuhao <= 99)
+            {
+                int[] jiangli = new int[0];
+                if(First.guanqiaxuhao == 9)
+                {
+                    jiangli = new int[] {20, 33};
+                }
+                if(First.guanqiaxuhao == 14)
+                {
+                    jiangli = new int[] {41};
+                }
+                foreach (int ka in jiangli)
+                {
+                    if(System.Array.IndexOf(gameData.scores, ka) < 0)
+                    {
+                        int[] scores = gameData.scores;
+                        System.Array.Resize(ref scores, scores.Length + 1);
+                        scores[scores.Length - 1] = ka;
+                        gameData.scores = scores;
+                    }
+                }
+                if(First.guanqiaxuhao < 18)
+                {
+                    gameData.Maoxian = First.guanqiaxuhao + 1;
+                }
+                if(First.guanqiaxuhao == 18)
+                {
+                    gameData.wujinceng = gameData.wujinceng + 1;
+                }
+                File.WriteAllText(savePath, JsonUtility.ToJson(gameData));
+            }
             GetComponent<Animator>().Play("dianji");
             yield return new WaitForSeconds(2f);
             baimu.transform.DOMoveY(-13f, 7.5f).SetEase(Ease.OutQuart);

@@ -451,6 +451,17 @@ public class CombatTests
         Assert.Equal(save.scores, Game.Save.scores);
     }
 
+    [Fact]
+    public void WithNothingToDrawANewLevelStillGivesItsBonusCardsAndUnlocksTheNext()
+    {
+        GameData save = AllBut();
+        save.Maoxian = 9;
+        Draw(save, 9);
+        Assert.Equal("Xuanguan", Game.Scene);
+        Assert.Equal(10, Game.Save.Maoxian);
+        Assert.Equal(save.scores.Concat(new[] { 20, 33 }), Game.Save.scores);
+    }
+
     // ---- Card reveal (job 19)
 
     [Theory]
