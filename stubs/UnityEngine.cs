@@ -287,7 +287,7 @@ namespace UnityEngine
         {
             string name = pendingScene;
             pendingScene = null;
-            foreach (GameObject g in scene.ToArray()) if (g.transform.parent == null) DestroyNow(g);
+            foreach (GameObject g in scene.ToArray()) if (!g.destroyed && g.transform.parent == null) DestroyNow(g);
             scene.Clear(); destroys.Clear(); contacts.Clear(); coroutines.Clear();
             Input.Reset();
             activeScene = name;

@@ -36,7 +36,9 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool active = true;
         [NonSerialized] internal bool isPrefab;
-        public Transform transform { get; }
+        readonly Transform _transform;
+        // As in the engine, a destroyed object's transform and components can't be reached.
+        public Transform transform => destroyed ? throw new MissingReferenceException(name) : _transform;
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -44,8 +46,8 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform();
-            Attach(transform);
+            _transform = new Transform();
+            Attach(_transform);
             Engine.Register(this);
         }
 
@@ -63,7 +65,8 @@ namespace UnityEngine
             foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray()) if (!m.destroyed) m.Send(methodName);
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type t) => components.Find(c => !c.destroyed && t.IsInstanceOfType(c));
+        public Component GetComponent(Type t) =>
+            destroyed ? throw new MissingReferenceException(name) : components.Find(c => !c.destroyed && t.IsInstanceOfType(c));
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -93,6 +96,11 @@ namespace UnityEngine
             Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string name) : base("The object " + name + " has been destroyed but you are still trying to access it.") { }
     }
 
     public class Component : Object
