@@ -1894,9 +1894,9 @@ public class Planting : MonoBehaviour
         Animator component3 = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
         component3.speed = 2.5f;
         component3.CrossFade("anim_jumpup", 0f);
-        // The target is read only here. A target destroyed during the 1.5 s wait makes this access
-        // fail.
-        Vector3 position = zombiea.transform.position;
+        // The target is read only here. When it was destroyed during the 1.5 s wait, the squash
+        // lands on its own cell.
+        Vector3 position = (Object)zombiea != (Object)null ? zombiea.transform.position : ((Component)this).transform.position + new Vector3(0.6f, 0f, 0f);
         position.y += 3f;
         position.x -= 0.6f;
         // DOLocalMove uses a world position as a local one. The two agree only while the plant has

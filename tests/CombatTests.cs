@@ -130,6 +130,20 @@ public class CombatTests
     }
 
     [Fact]
+    public void SquashSlamsAndFreesItsCellAlsoWhenItsTargetIsGoneBeforeTheJump()
+    {
+        Game.Battle(0);
+        Planting squash = Plant(4, 2, 35);
+        float x = squash.transform.position.x;
+        Zombie near = Game.Spawn(0, 2, x + 1), target = Game.Spawn(0, 2, x + 1.2f);
+        Game.Do("wait 0.5");
+        Object.Destroy(target.gameObject);
+        Game.Do("wait 4");
+        Assert.True(squash == null && near.ZombieHp < 100);
+        Assert.False(Game.Get<gezi>("gezi 4 2").thisPlant);
+    }
+
+    [Fact]
     public void PlantAtZeroHpIsRemovedAndItsCellFreed()
     {
         Game.Battle(0);
