@@ -1373,6 +1373,11 @@ public class Planting : MonoBehaviour
             float distance = 15f;
             for (int j = 0; j < zombies.Length; j++)
             {
+                // A zombie destroyed since the list was taken is skipped.
+                if (zombies[j] == null)
+                {
+                    continue;
+                }
                 Zombie z = zombies[j].GetComponent<Zombie>();
                 // Zombies at 60 HP or less are skipped, so the strikes move on to tougher targets
                 // instead of finishing weak ones.

@@ -155,6 +155,19 @@ public class CombatTests
         Assert.False(Game.Get<gezi>("gezi 3 1").thisPlant);
     }
 
+    [Fact]
+    public void BurstStrikesTheLeftmostUnstruckZombieEachTimeAndGoesOnWhenOneIsDestroyed()
+    {
+        Game.Battle(0);
+        float x = Plant(0, 2, 32).transform.position.x;
+        Zombie first = Game.Spawn(0, 2, x + 3), gone = Game.Spawn(0, 1, x + 4), last = Game.Spawn(0, 3, x + 5);
+        for (int i = 0; i < 300 && first.ZombieHp > 2; i++) Game.Do("wait 0.02");
+        Assert.Equal((2, 270), (first.ZombieHp, last.ZombieHp));
+        Object.Destroy(gone.gameObject);
+        Game.Do("wait 1");
+        Assert.True(last.ZombieHp <= 2);
+    }
+
     // ---- Projectiles (job 14)
 
     [Fact]
