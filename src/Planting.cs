@@ -727,7 +727,7 @@ public class Planting : MonoBehaviour
                     {
                         zombieGb.TakeDamage(390, 1);
                     }
-                    if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 390 && zombieGb.oneDefHp <= 0)
+                    else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 390 && zombieGb.oneDefHp <= 0)
                     {
                         zombieGb.TakeDamage((int)(zombieGb.ZombieHp * 0.9f), 1);
                     }
@@ -797,7 +797,7 @@ public class Planting : MonoBehaviour
                     {
                         zombieGb.TakeDamage(110, 1);
                     }
-                    if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 110 && zombieGb.oneDefHp <= 0)
+                    else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 110 && zombieGb.oneDefHp <= 0)
                     {
                         zombieGb.TakeDamage((int)(zombieGb.ZombieHp * 0.9f), 1);
                     }
@@ -1592,13 +1592,13 @@ public class Planting : MonoBehaviour
             Zombie component2 = array[i].GetComponent<Zombie>();
             if (Y == component2.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f && array[i].transform.position.x < ((Component)this).transform.position.x + 4.39f)
             {
-                // Zombies above 300 body HP take 300, and those under 300 take 90% truncated.
+                // Zombies above 300 body HP take 300, and the others take 90% truncated.
                 // Armour is not included in this check.
                 if (component2.ZombieHp > 300)
                 {
                     component2.TakeDamage(300, 0);
                 }
-                if (component2.ZombieHp < 300)
+                else if (component2.ZombieHp <= 300)
                 {
                     component2.TakeDamage((int)((float)component2.ZombieHp * 0.9f), 0);
                 }

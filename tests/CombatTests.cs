@@ -155,6 +155,23 @@ public class CombatTests
         Assert.False(Game.Get<gezi>("gezi 3 1").thisPlant);
     }
 
+    [Theory]
+    [InlineData(23, 500, 110)] // 390
+    [InlineData(39, 200, 90)] // 110
+    [InlineData(29, 450, 150)] // 300
+    [InlineData(29, 300, 30)] // 90% at 300 and under
+    public void BlastAndRoseHitAZombieOnceByItsHp(int id, int hp, int left)
+    {
+        Game.Battle(0);
+        Game.First.Sun = 1000;
+        float x = Plant(1, 2, id).transform.position.x;
+        Zombie z = Game.Spawn(0, 2, x + 2.5f);
+        Game.Do("wait 0.1");
+        z.ZombieHp = hp;
+        for (int i = 0; i < 300 && z.ZombieHp == hp; i++) Game.Do("wait 0.02");
+        Assert.Equal(left, z.ZombieHp);
+    }
+
     [Fact]
     public void BurstStrikesTheLeftmostUnstruckZombieEachTimeAndGoesOnWhenOneIsDestroyed()
     {
