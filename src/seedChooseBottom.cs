@@ -32,6 +32,11 @@ public class seedChooseBottom : MonoBehaviour
     /// </summary>
     private void OnMouseDown()
     {
+        // The round starts once: a click after the card choice has closed does nothing.
+        if (First.gameState != 0)
+        {
+            return;
+        }
         // Sets state 1 first so the rest of the game treats the card choice as closed.
         First.gameState = 1;
         transform.DOLocalMoveY(-8f,0.5f)

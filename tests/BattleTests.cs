@@ -77,7 +77,7 @@ public class BattleTests
     public void StartButtonStartsTheRound()
     {
         Game.Level(0);
-        Do("click Card 0", "click SeedChooser_Button", "wait 3.4");
+        Do("click Card 0", "click SeedChooser_Button", "click SeedChooser_Button", "wait 3.4");
         Assert.NotNull(Game.Find("ready1"));
         Do("wait 1.6");
         Assert.Equal(2, First.gameState);
