@@ -365,8 +365,8 @@ public class anniuClick : MonoBehaviour
             {
                 GetComponent<AudioSource>().Play();
                 // Time.timeScale is compared exactly, so only the values 1, 2 and 3 change
-                // anything. From 1 the game goes to 2x. From 2 it goes back to 1x, but jiasubeishu
-                // is set to 3. The timeScale 3 branch only runs if something else sets that speed.
+                // anything. From 1 the game goes to 2x. From 2 it goes back to 1x. The timeScale 3
+                // branch only runs if something else sets that speed.
                 if (Time.timeScale == 1f)
                 {
 
@@ -377,7 +377,7 @@ public class anniuClick : MonoBehaviour
                 }
                 else if (Time.timeScale == 2)
                 {
-                    First.jiasubeishu = 3f;
+                    First.jiasubeishu = 1f;
                     text.text = "点击加速";
                     Time.timeScale = 1f;
                     return;

@@ -414,9 +414,9 @@ public class BattleTests
     {
         Level0();
         Do("click anniu 4");
-        Assert.Equal((2f, "当前速度2X"), (Time.timeScale, Text("anniu 4")));
+        Assert.Equal((2f, 2f, "当前速度2X"), (Time.timeScale, First.jiasubeishu, Text("anniu 4")));
         Do("click anniu 4");
-        Assert.Equal((1f, "点击加速"), (Time.timeScale, Text("anniu 4")));
+        Assert.Equal((1f, 1f, "点击加速"), (Time.timeScale, First.jiasubeishu, Text("anniu 4")));
     }
 
     [Fact]
