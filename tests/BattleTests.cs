@@ -284,18 +284,21 @@ public class BattleTests
     [Fact]
     public void PotGoesUnderAPlantAndAPlantOnAPot()
     {
-        Game.Battle(0, Save(0, 0, 16), 0, 16);
+        Game.Battle(0, Save(0, 4, 16), 4, 16);
         Sun = 1000;
-        Do("click Card 0", "click gezi 1 1", "click Card 16", "click gezi 1 1");
+        Do("click Card 4", "click gezi 1 1", "click Card 16", "click gezi 1 1");
         Cool();
-        Do("click Card 16", "click gezi 2 2", "click Card 0", "click gezi 2 2");
+        Do("click Card 16", "click gezi 2 2", "click Card 4", "click gezi 2 2");
         foreach (int x in new[] { 1, 2 })
         {
             Planting[] cell = Plants.Where(p => p.X == x).OrderBy(p => p.ID).ToArray();
-            Assert.Equal(new[] { 0, 16 }, cell.Select(p => p.ID));
+            Assert.Equal(new[] { 4, 16 }, cell.Select(p => p.ID));
             Assert.True(cell[0].plantHavePot);
             Assert.Equal(Pos("gezi " + x + " " + x).y + 0.433f, cell[0].transform.position.y, 3);
         }
+        Cool();
+        Do("click Card 4", "click gezi 3 3", "wait 0.1");
+        Assert.Equal(Pos("gezi 3 3").y + 0.233f, Plants.Single(p => p.X == 3).transform.position.y, 3);
     }
 
     [Fact]
