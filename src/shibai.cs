@@ -34,9 +34,9 @@ public class shibai : MonoBehaviour
         for (int i = 0; i < zombie.Length; i++)
         {
             Zombie zombieScript = zombie[i].GetComponent<Zombie>();
-            // Every qualifying zombie starts its own coroutine, so several can trigger on the same
-            // frame.
-            if (zombie[i].transform.position.x < -5.8 && zombieScript.falseDie == false )
+            // The first qualifying zombie sets gameState 1, so the defeat starts once and no new
+            // coroutine starts while time stays frozen.
+            if (zombie[i].transform.position.x < -5.8 && zombieScript.falseDie == false && First.gameState != 1)
             {
                 g0.SetActive(true);
                 g1.SetActive(false);
