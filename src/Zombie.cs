@@ -515,8 +515,9 @@ public class Zombie : MonoBehaviour
             {
                 movingAnimator.speed = walkSpeed;
                 // Ending poison also clears iceTime, so a freeze does not resume after the poison
-                // runs out.
+                // runs out. DuTime below zero ends the block, also when it ends early.
                 iceTime = 0;
+                DuTime = -1;
                 Color colorfinal = new Color(1, 1, 1, 1);
                 GetComponent<PlantMaterial>().SetColor(colorfinal);
                 if (oneDefHp > 0)
@@ -701,7 +702,7 @@ public class Zombie : MonoBehaviour
                         ParticleSystem effect2 = Instantiate(twoDefEffect, newVector, Quaternion.identity);
                         effect2.transform.Find("Square").eulerAngles = new Vector3(0, 0, 0);
                         effect2.Play();
-                        Destroy(effect2.gameObject, effect2.main.duration - 1);
+                        Destroy(effect2.gameObject, effect2.main.duration + 3);
                     }
                 }
             }
