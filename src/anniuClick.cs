@@ -328,9 +328,13 @@ public class anniuClick : MonoBehaviour
             }
             if (anniuId == 7)
             {
-                // Acts only on the first object tagged Zombie. It applies three 9000-damage hits
-                // and then forces ZombieHp to 0.
+                // Acts only on the first object tagged Zombie, if there is one. It applies three
+                // 9000-damage hits and then forces ZombieHp to 0.
                 GameObject dts = GameObject.FindGameObjectWithTag("Zombie");
+                if (dts == null)
+                {
+                    return;
+                }
                 dts.GetComponent<Zombie>().TakeDamage(9000, 1);
                 dts.GetComponent<Zombie>().TakeDamage(9000, 1);
                 dts.GetComponent<Zombie>().TakeDamage(9000, 1);
