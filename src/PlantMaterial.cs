@@ -45,6 +45,11 @@ public class PlantMaterial : MonoBehaviour
             s.sharedMaterial = sharedMT;
         }
     }
+    void OnDestroy()
+    {
+        // The private copy goes with its object.
+        Destroy(sharedMT);
+    }
     [ContextMenu("StartTest")]
     public void StartFlash()
     {
