@@ -63,26 +63,26 @@ public class Planting : MonoBehaviour
         if (ID == 3 && collision.gameObject.tag == "Zombie" && zhuangTai == 2)
         {
             main.StartShake(0.6f, 0.15f, 13);
-            GameObject gameObject = Resources.Load<GameObject>("效果/PotatoMine_mashed");
-            Vector3 position = ((Component)this).transform.position;
+            GameObject mashed = Resources.Load<GameObject>("效果/PotatoMine_mashed");
+            Vector3 position = transform.position;
             position.y -= 0.5f;
             // The mash effect cleans itself up after 2.666 s, which is presumably the length of
             // its animation.
-            Object.Destroy(Object.Instantiate<GameObject>(gameObject, position, Quaternion.identity), 2.666f);
+            Destroy(Instantiate(mashed, position, Quaternion.identity), 2.666f);
             GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
             for (int i = 0; i < array.Length; i++)
             {
                 Zombie component = array[i].GetComponent<Zombie>();
                 // The blast hits only zombies in the mine's row, from 0.7 units behind it to 1.5
                 // units ahead of it.
-                if (component.line == Y && array[i].transform.position.x < ((Component)this).gameObject.transform.position.x + 1.5f && array[i].transform.position.x > ((Component)this).gameObject.transform.position.x - 0.7f)
+                if (component.line == Y && array[i].transform.position.x < gameObject.transform.position.x + 1.5f && array[i].transform.position.x > gameObject.transform.position.x - 0.7f)
                 {
                     // Combined body plus armour of 1800 or less is removed outright with no death
                     // animation. Anything above that takes a flat 1800 instead. The two checks are
                     // complementary, so each zombie gets exactly one branch.
                     if (component.ZombieHp + component.oneDefHp <= 1800)
                     {
-                        Object.Destroy(array[i]);
+                        Destroy(array[i]);
                     }
                     if (component.ZombieHp + component.oneDefHp > 1800)
                     {
@@ -102,8 +102,8 @@ public class Planting : MonoBehaviour
                     component2.thisPlant = false;
                 }
             }
-            ((Component)this).gameObject.GetComponent<AudioSource>().Play();
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            gameObject.GetComponent<AudioSource>().Play();
+            Destroy(gameObject);
         }
     }
 
@@ -153,7 +153,7 @@ public class Planting : MonoBehaviour
                 GameObject[] plant = gezi.GetGeziPlant(X, Y);
                 for (int i = 0; i < plant.Length; i++)
                 {
-                    if ((Object)(object)plant[i] != (Object)null)
+                    if (plant[i] != null)
                     {
                         Planting component = plant[i].GetComponent<Planting>();
                         if (component.ID == 16 || component.ID == 17 || component.ID == 41)
@@ -164,9 +164,9 @@ public class Planting : MonoBehaviour
                 }
                 if (!flag)
                 {
-                    Vector3 position = ((Component)this).transform.position;
+                    Vector3 position = transform.position;
                     position.y -= 0.2f;
-                    ((Component)this).transform.position = position;
+                    transform.position = position;
                     plantHavePot = false;
                 }
             }
@@ -190,18 +190,18 @@ public class Planting : MonoBehaviour
             {
                 Bomb3x3();
             }
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            Destroy(gameObject);
         }
         // "Plating" marks a plant being dragged for placement. "PlatingCard" and "guanshang" are
         // inert display copies and get no behaviour. Every other tag runs the per-ID behaviour
         // below.
-        if (((Component)this).gameObject.tag != "Plating")
+        if (gameObject.tag != "Plating")
         {
-            if (((Component)this).gameObject.tag == "PlatingCard")
+            if (gameObject.tag == "PlatingCard")
             {
                 return;
             }
-            if (((Component)this).gameObject.tag == "guanshang")
+            if (gameObject.tag == "guanshang")
             {
                 return;
             }
@@ -353,7 +353,7 @@ public class Planting : MonoBehaviour
             // Fixes the dragged plant at z = 5 whatever depth the screen-to-world conversion
             // gives.
             position2.z = 5f;
-            ((Component)this).gameObject.transform.position = position2;
+            gameObject.transform.position = position2;
         }
     }
 
@@ -379,8 +379,8 @@ public class Planting : MonoBehaviour
             // falseDie, lie from 1.9 behind to 2.69 ahead, be on screen (x < 9.4), and have
             // existed for more than 0.3 s.
             if (component.line == Y && component.zhuangtai != 1 && component.ZombieHp >= 30 && !component.falseDie &&
-                g.transform.position.x < ((Component)this).gameObject.transform.position.x + 2.69f &&
-                g.transform.position.x > ((Component)this).gameObject.transform.position.x - 1.9f &&
+                g.transform.position.x < gameObject.transform.position.x + 2.69f &&
+                g.transform.position.x > gameObject.transform.position.x - 1.9f &&
                 g.transform.position.x < 9.4f && component.trueLiveTime > 0.3f)
             {
                 // When several zombies qualify, the last one in FindGameObjectsWithTag order wins.
@@ -389,7 +389,7 @@ public class Planting : MonoBehaviour
                 result = g;
                 // flag2 means the target is at or behind the squash, which picks the look-left
                 // animation.
-                flag2 = g.transform.position.x <= ((Component)this).transform.position.x;
+                flag2 = g.transform.position.x <= transform.position.x;
             }
         }
 
@@ -400,13 +400,13 @@ public class Planting : MonoBehaviour
         X = 12;
         isDanxiao = true;
 
-        Animator animator = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
+        Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
         animator.speed = 0.75f;
         if (!flag2) animator.CrossFade("anim_lookright", 0.05f);
         if (flag2) animator.CrossFade("anim_lookleft", 0.05f);
 
-        ((MonoBehaviour)this).StartCoroutine(StartWogua(result));
-        ((Component)this).GetComponent<PlantMaterial>().SetSortingOrder(900);
+        StartCoroutine(StartWogua(result));
+        GetComponent<PlantMaterial>().SetSortingOrder(900);
     }
 
     /// <summary>
@@ -421,7 +421,7 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if ((component.line == Y || component.line == Y - 1 || component.line == Y + 1) && array[i].transform.position.x < ((Component)this).gameObject.transform.position.x + 2.69f && array[i].transform.position.x > ((Component)this).gameObject.transform.position.x - 1.9f && array[i].transform.position.x < 9.4f && component.trueLiveTime > 0.3f)
+            if ((component.line == Y || component.line == Y - 1 || component.line == Y + 1) && array[i].transform.position.x < gameObject.transform.position.x + 2.69f && array[i].transform.position.x > gameObject.transform.position.x - 1.9f && array[i].transform.position.x < 9.4f && component.trueLiveTime > 0.3f)
             {
                 flag = true;
             }
@@ -429,14 +429,14 @@ public class Planting : MonoBehaviour
         if (!isDanxiao && flag)
         {
             isDanxiao = true;
-            Animator component2 = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
+            Animator component2 = transform.Find("body").gameObject.GetComponent<Animator>();
             component2.speed = 1f;
             component2.CrossFade("anim_scared", 0.1f);
         }
         if (isDanxiao && !flag)
         {
             isDanxiao = false;
-            Animator component3 = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
+            Animator component3 = transform.Find("body").gameObject.GetComponent<Animator>();
             component3.speed = 1f;
             component3.CrossFade("anim_grow", 0.1f);
         }
@@ -459,15 +459,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < ((Component)this).transform.position.x + 5.2f && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < transform.position.x + 5.2f && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartXiaoPen());
+            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            StartCoroutine(StartXiaoPen());
             component2.CrossFade("anim_shooting", 0.1f);
             component2.speed = 3f;
         }
@@ -504,11 +504,11 @@ public class Planting : MonoBehaviour
         {
             if (ID == 18)
             {
-                ((MonoBehaviour)this).StartCoroutine(StartMaoweicao2());
+                StartCoroutine(StartMaoweicao2());
             }
             else
             {
-                ((MonoBehaviour)this).StartCoroutine(StartMaoweicao());
+                StartCoroutine(StartMaoweicao());
             }
         }
     }
@@ -521,9 +521,9 @@ public class Planting : MonoBehaviour
     {
         if (cishu > 150)
         {
-            ParticleSystem val = Object.Instantiate<ParticleSystem>(vanishEffect, ((Component)this).transform.position, Quaternion.identity);
+            ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
             val.Play();
-            Object.Destroy((Object)(object)((Component)val).gameObject, val.main.duration);
+            Destroy(val.gameObject, val.main.duration);
             GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
             foreach (GameObject val2 in array)
             {
@@ -534,7 +534,7 @@ public class Planting : MonoBehaviour
                 }
             }
             // Destroy is deferred, so the tick logic below still runs for the rest of this frame.
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            Destroy(gameObject);
         }
         liveTime += Time.deltaTime;
         // The timer resets to 0 rather than subtracting 0.1, so at low frame rates each tick
@@ -551,16 +551,16 @@ public class Planting : MonoBehaviour
             {
                 // Even spacing round a full circle. With objectCount 10 the angles go up in steps
                 // of 36°, and at 0 objects nothing is spawned.
-                float num = j * Mathf.PI * 2f / (float)objectCount;
+                float num = j * Mathf.PI * 2f / objectCount;
                 Vector3 position = default(Vector3);
                 // The ring is centred 0.05 right and 0.22 below the pivot, and the same offset is
                 // used for the direction vector, so each bullet points straight outward.
-                position.x = ((Component)this).transform.position.x + 0.05f + (float)(Mathf.Cos(num) * radius);
-                position.y = ((Component)this).transform.position.y - 0.22f + (float)(Mathf.Sin(num) * radius);
+                position.x = transform.position.x + 0.05f + Mathf.Cos(num) * radius;
+                position.y = transform.position.y - 0.22f + Mathf.Sin(num) * radius;
                 position.z = 0f;
-                GameObject val3 = Object.Instantiate<GameObject>(prefab, position, Quaternion.identity);
+                GameObject val3 = Instantiate(prefab, position, Quaternion.identity);
                 val3.GetComponent<zidan>().xuanzhuanjiaodu = -120f;
-                Vector3 normalized = (new Vector3(((Component)this).transform.position.x + 0.05f, ((Component)this).transform.position.y - 0.22f, 0f) - val3.transform.position).normalized;
+                Vector3 normalized = (new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0f) - val3.transform.position).normalized;
                 // normalized points from the bullet back to the centre, so -normalized turns the
                 // bullet's up axis outward, away from the plant.
                 val3.transform.rotation = Quaternion.LookRotation(Vector3.forward, -normalized);
@@ -578,8 +578,8 @@ public class Planting : MonoBehaviour
         if (liveTime > 0.9 && !isStart)
         {
             isStart = true;
-            ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>().CrossFade("anim_grow", 0.01f);
-            ((MonoBehaviour)this).StartCoroutine(StartPokeSun());
+            transform.Find("body").gameObject.GetComponent<Animator>().CrossFade("anim_grow", 0.01f);
+            StartCoroutine(StartPokeSun());
         }
     }
 
@@ -609,13 +609,13 @@ public class Planting : MonoBehaviour
                     }
                 }
             }
-            ParticleSystem val = Object.Instantiate<ParticleSystem>(vanishEffect, ((Component)this).transform.position, Quaternion.identity);
+            ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
             val.Play();
-            Object.Destroy((Object)(object)((Component)val).gameObject, val.main.duration);
+            Destroy(val.gameObject, val.main.duration);
             // The new plant is requested before this one is destroyed. The tile is never cleared
             // here, so plantPlant receives a still-occupied cell.
             gezi.plantPlant(X, Y, num, huapen);
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -628,14 +628,14 @@ public class Planting : MonoBehaviour
     {
         // Requires the child path body/WALLNUT_BODY with a SpriteRenderer, which also covers IDs
         // 5, 12 and 30.
-        GameObject gameObject = ((Component)((Component)((Component)this).transform.Find("body")).gameObject.transform.Find("WALLNUT_BODY")).gameObject;
+        GameObject wallnutBody = transform.Find("body").gameObject.transform.Find("WALLNUT_BODY").gameObject;
         if (HP < maxHP * 0.33333334f)
         {
-            gameObject.GetComponent<SpriteRenderer>().sprite = breakImage2;
+            wallnutBody.GetComponent<SpriteRenderer>().sprite = breakImage2;
         }
         else if (HP < maxHP * 0.6666667f)
         {
-            gameObject.GetComponent<SpriteRenderer>().sprite = breakImage1;
+            wallnutBody.GetComponent<SpriteRenderer>().sprite = breakImage1;
         }
     }
 
@@ -651,7 +651,7 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             zhuangTai = 1;
-            Animator component = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
+            Animator component = gameObject.transform.Find("body").GetComponent<Animator>();
             component.Play("anim_rise");
             component.speed = 1f;
         }
@@ -659,7 +659,7 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             zhuangTai = 2;
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
+            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
             component2.CrossFade("anim_armed", 0f);
             component2.speed = 1f;
         }
@@ -689,8 +689,8 @@ public class Planting : MonoBehaviour
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("tou").GetChild(0)).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartQuanXiPea());
+            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            StartCoroutine(StartQuanXiPea());
             component2.CrossFade("gongji", 0.1f);
             component2.speed = 1.3f;
         }
@@ -702,7 +702,7 @@ public class Planting : MonoBehaviour
     /// </summary>
     private void Bomb3x3()
     {
-        GameObject original = Resources.Load<GameObject>("植物预设体/huijin");
+        GameObject huijinPrefab = Resources.Load<GameObject>("植物预设体/huijin");
         GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < array.Length; i++)
         {
@@ -712,8 +712,8 @@ public class Planting : MonoBehaviour
             Zombie zombieGb = array[i].GetComponent<Zombie>();
             if (zombieGb.line == Y || zombieGb.line == Y - 1 || zombieGb.line == Y + 1)
             {
-                if (!(array[i].transform.position.x < ((Component)this).gameObject.transform.position.x + 2.69f) ||
-                    !(array[i].transform.position.x > ((Component)this).gameObject.transform.position.x - 1.9f))
+                if (!(array[i].transform.position.x < gameObject.transform.position.x + 2.69f) ||
+                    !(array[i].transform.position.x > gameObject.transform.position.x - 1.9f))
                 {
                     continue;
                 }
@@ -740,10 +740,10 @@ public class Planting : MonoBehaviour
                 }
                 else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 1800)
                 {
-                    GameObject gameObject = Object.Instantiate<GameObject>(original, position, Quaternion.identity);
-                    gameObject.GetComponent<Animator>().Play("anim_crumble");
-                    Object.Destroy((Object)(object)gameObject, 4.2f);
-                    Object.Destroy((Object)(object)array[i]);
+                    GameObject huijin = Instantiate(huijinPrefab, position, Quaternion.identity);
+                    huijin.GetComponent<Animator>().Play("anim_crumble");
+                    Destroy(huijin, 4.2f);
+                    Destroy(array[i]);
                 }
                 else if (zombieGb.ZombieHp + zombieGb.oneDefHp > 1800)
                 {
@@ -756,21 +756,21 @@ public class Planting : MonoBehaviour
         {
             main.StartShake(0.9f, 0.25f, 13);
         }
-        GameObject original2 = Resources.Load<GameObject>("效果/pozi");
-        GameObject original3 = Resources.Load<GameObject>("效果/polizi1");
-        GameObject original4 = Resources.Load<GameObject>("效果/polizi2");
-        GameObject gameObject2 = Object.Instantiate<GameObject>(original2, ((Component)this).transform.position, Quaternion.identity);
-        GameObject gameObject3 = Object.Instantiate<GameObject>(original3, ((Component)this).transform.position, Quaternion.identity);
-        GameObject gameObject4 = Object.Instantiate<GameObject>(original4, ((Component)this).transform.position, Quaternion.identity);
+        GameObject poziPrefab = Resources.Load<GameObject>("效果/pozi");
+        GameObject polizi1Prefab = Resources.Load<GameObject>("效果/polizi1");
+        GameObject polizi2Prefab = Resources.Load<GameObject>("效果/polizi2");
+        GameObject pozi = Instantiate(poziPrefab, transform.position, Quaternion.identity);
+        GameObject polizi1 = Instantiate(polizi1Prefab, transform.position, Quaternion.identity);
+        GameObject polizi2 = Instantiate(polizi2Prefab, transform.position, Quaternion.identity);
         // A fifth copy of the burst effect, scaled to zero, exists only to play its AudioSource
         // for 3.6 s without being visible.
-        GameObject gameObject5 = Object.Instantiate<GameObject>(original2, ((Component)this).transform.position, Quaternion.identity);
-        gameObject5.transform.localScale = new Vector3(0f, 0f, 0f);
-        gameObject5.GetComponent<AudioSource>().Play();
-        Object.Destroy((Object)(object)gameObject2, 0.7f);
-        Object.Destroy((Object)(object)gameObject3, 2f);
-        Object.Destroy((Object)(object)gameObject4, 2f);
-        Object.Destroy((Object)(object)gameObject5, 3.6f);
+        GameObject boomSound = Instantiate(poziPrefab, transform.position, Quaternion.identity);
+        boomSound.transform.localScale = new Vector3(0f, 0f, 0f);
+        boomSound.GetComponent<AudioSource>().Play();
+        Destroy(pozi, 0.7f);
+        Destroy(polizi1, 2f);
+        Destroy(polizi2, 2f);
+        Destroy(boomSound, 3.6f);
     }
 
     /// <summary>
@@ -789,7 +789,7 @@ public class Planting : MonoBehaviour
             Zombie zombieGb = array[i].GetComponent<Zombie>();
             if (zombieGb.line == Y || zombieGb.line == Y - 1 || zombieGb.line == Y + 1)
             {
-                if (array[i].transform.position.x < ((Component)this).gameObject.transform.position.x + 2.69f && array[i].transform.position.x > ((Component)this).gameObject.transform.position.x - 1.9f && ID == 39)
+                if (array[i].transform.position.x < gameObject.transform.position.x + 2.69f && array[i].transform.position.x > gameObject.transform.position.x - 1.9f && ID == 39)
                 {
                     // As with the 390 case, armoured or tougher zombies take a flat 110. Weaker
                     // unarmoured ones take 90% of body HP.
@@ -820,26 +820,22 @@ public class Planting : MonoBehaviour
                         component3.thisPlant = false;
                     }
                 }
-                Object.Destroy((Object)(object)((Component)component2).gameObject);
+                Destroy(component2.gameObject);
             }
         }
-        GameObject original = Resources.Load<GameObject>("效果/pozi");
-        GameObject original2 = Resources.Load<GameObject>("效果/polizi1");
-        GameObject original3 = Resources.Load<GameObject>("效果/polizi2");
-        GameObject gameObject = Object.Instantiate<GameObject>(original, ((Component)this).transform.position, Quaternion.identity);
-        {
-            GameObject gameObject2 = Object.Instantiate<GameObject>(original2, ((Component)this).transform.position, Quaternion.identity);
-            {
-                GameObject gameObject3 = Object.Instantiate<GameObject>(original3, ((Component)this).transform.position, Quaternion.identity);
-                GameObject gameObject4 = Object.Instantiate<GameObject>(original, ((Component)this).transform.position, Quaternion.identity);
-                gameObject4.transform.localScale = new Vector3(0f, 0f, 0f);
-                gameObject4.GetComponent<AudioSource>().Play();
-                Object.Destroy((Object)(object)gameObject, 0.7f);
-                Object.Destroy((Object)(object)gameObject2, 2f);
-                Object.Destroy((Object)(object)gameObject3, 2f);
-                Object.Destroy((Object)(object)gameObject4, 3.6f);
-            }
-        }
+        GameObject poziPrefab = Resources.Load<GameObject>("效果/pozi");
+        GameObject polizi1Prefab = Resources.Load<GameObject>("效果/polizi1");
+        GameObject polizi2Prefab = Resources.Load<GameObject>("效果/polizi2");
+        GameObject pozi = Instantiate(poziPrefab, transform.position, Quaternion.identity);
+        GameObject polizi1 = Instantiate(polizi1Prefab, transform.position, Quaternion.identity);
+        GameObject polizi2 = Instantiate(polizi2Prefab, transform.position, Quaternion.identity);
+        GameObject boomSound = Instantiate(poziPrefab, transform.position, Quaternion.identity);
+        boomSound.transform.localScale = new Vector3(0f, 0f, 0f);
+        boomSound.GetComponent<AudioSource>().Play();
+        Destroy(pozi, 0.7f);
+        Destroy(polizi1, 2f);
+        Destroy(polizi2, 2f);
+        Destroy(boomSound, 3.6f);
     }
 
     /// <summary>
@@ -852,7 +848,7 @@ public class Planting : MonoBehaviour
         if (liveTime >= shootTime)
         {
             liveTime = 0f;
-            ((MonoBehaviour)this).StartCoroutine(StartEyeTree());
+            StartCoroutine(StartEyeTree());
         }
     }
 
@@ -873,14 +869,14 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            ((MonoBehaviour)this).StartCoroutine(StartShoot());
+            StartCoroutine(StartShoot());
         }
     }
 
@@ -897,15 +893,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartPeaCher());
+            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            StartCoroutine(StartPeaCher());
             component2.CrossFade("anim_shooting", 0.1f);
             component2.speed = 2.4f;
         }
@@ -928,15 +924,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)this).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartZhuzi());
+            Animator component2 = GetComponent<Animator>();
+            StartCoroutine(StartZhuzi());
             if (shootTime == 1.33f)
             {
                 shootTime = 3.33f;
@@ -969,15 +965,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartShiliu());
+            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            StartCoroutine(StartShiliu());
             component2.CrossFade("anim_shooting", 0.2f);
             component2.speed = 2.4f;
         }
@@ -994,7 +990,7 @@ public class Planting : MonoBehaviour
         GameObject[] plant = gezi.GetGeziPlant(X, Y);
         for (int i = 0; i < plant.Length; i++)
         {
-            if ((Object)(object)plant[i] != (Object)null)
+            if (plant[i] != null)
             {
                 Planting component = plant[i].GetComponent<Planting>();
                 if (component.ID != 16 && component.ID != 17 && component.ID != 41)
@@ -1023,14 +1019,14 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            ((MonoBehaviour)this).StartCoroutine(StartPeaCherFour());
+            StartCoroutine(StartPeaCherFour());
         }
     }
 
@@ -1051,11 +1047,11 @@ public class Planting : MonoBehaviour
                     component.thisPlant = false;
                 }
             }
-            ParticleSystem val2 = Object.Instantiate<ParticleSystem>(vanishEffect2, ((Component)this).transform.position, Quaternion.identity);
+            ParticleSystem val2 = Instantiate(vanishEffect2, transform.position, Quaternion.identity);
             val2.Play();
-            Object.Destroy((Object)(object)((Component)val2).gameObject, val2.main.duration);
+            Destroy(val2.gameObject, val2.main.duration);
             // Destroy is deferred, so the drain and attack below can still run once in this frame.
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            Destroy(gameObject);
         }
         liveTime += Time.deltaTime;
         liveTime2 += Time.deltaTime;
@@ -1063,10 +1059,10 @@ public class Planting : MonoBehaviour
         // slightly more than 1 s.
         if (liveTime2 >= 1f)
         {
-            new Vector3(((Component)this).transform.position.x + 0.3f, ((Component)this).transform.position.y + 0.7f, ((Component)this).transform.position.z);
-            ParticleSystem val3 = Object.Instantiate<ParticleSystem>(vanishEffect3, ((Component)this).transform.position, Quaternion.identity);
+            new Vector3(transform.position.x + 0.3f, transform.position.y + 0.7f, transform.position.z);
+            ParticleSystem val3 = Instantiate(vanishEffect3, transform.position, Quaternion.identity);
             val3.Play();
-            Object.Destroy((Object)(object)((Component)val3).gameObject, val3.main.duration);
+            Destroy(val3.gameObject, val3.main.duration);
             liveTime2 = 0f;
             main.Sun -= 10;
         }
@@ -1079,14 +1075,14 @@ public class Planting : MonoBehaviour
             for (int k = 0; k < array2.Length; k++)
             {
                 Zombie component2 = array2[k].GetComponent<Zombie>();
-                if (Y == component2.line && array2[k].transform.position.x < 9.4f && array2[k].transform.position.x > ((Component)this).transform.position.x - 0.5f && array2[k].transform.position.x < ((Component)this).transform.position.x + 4.39f)
+                if (Y == component2.line && array2[k].transform.position.x < 9.4f && array2[k].transform.position.x > transform.position.x - 0.5f && array2[k].transform.position.x < transform.position.x + 4.39f)
                 {
                     flag = true;
                 }
             }
             if (flag)
             {
-                ((MonoBehaviour)this).StartCoroutine(StartMG());
+                StartCoroutine(StartMG());
             }
         }
     }
@@ -1098,7 +1094,7 @@ public class Planting : MonoBehaviour
     /// </summary>
     private void longshelan()
     {
-        Hpp = (float)HP / (float)maxHP + 0.21f;
+        Hpp = (float)HP / maxHP + 0.21f;
         if (Hpp > 1f)
         {
             Hpp = 1f;
@@ -1115,7 +1111,7 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f && array[i].transform.position.x < ((Component)this).transform.position.x + 4.39f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f && array[i].transform.position.x < transform.position.x + 4.39f)
             {
                 flag = true;
             }
@@ -1125,7 +1121,7 @@ public class Planting : MonoBehaviour
             // The speed factor is captured at bite start so that one bite keeps a consistent
             // timing even if HP changes mid-animation.
             trueHpp = Hpp;
-            ((MonoBehaviour)this).StartCoroutine(StartLSL());
+            StartCoroutine(StartLSL());
         }
     }
 
@@ -1145,15 +1141,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("tou").GetChild(0)).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartPeaShooter());
+            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            StartCoroutine(StartPeaShooter());
             component2.CrossFade("gongji", 0.1f);
             component2.speed = 1.3f;
         }
@@ -1176,15 +1172,15 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f)
+            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
             {
                 flag = true;
             }
         }
         if (flag)
         {
-            Animator component2 = ((Component)((Component)this).gameObject.transform.Find("tou").GetChild(0)).GetComponent<Animator>();
-            ((MonoBehaviour)this).StartCoroutine(StartGaPeaShooter());
+            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            StartCoroutine(StartGaPeaShooter());
             component2.CrossFade("gongji", 0.1f);
             component2.speed = 1.2f;
         }
@@ -1202,13 +1198,13 @@ public class Planting : MonoBehaviour
         if (ID == 33 && liveTime2 >= 90f && zhuangTai == 0)
         {
             zhuangTai = 3;
-            ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>().CrossFade("anim_grow", 0.1f);
+            transform.Find("body").gameObject.GetComponent<Animator>().CrossFade("anim_grow", 0.1f);
         }
         if (liveTime >= 24f)
         {
             liveTime = 0f;
-            ((MonoBehaviour)this).StartCoroutine(StartSun());
-            ((Component)this).gameObject.GetComponent<PlantMaterial>().StartFlash();
+            StartCoroutine(StartSun());
+            gameObject.GetComponent<PlantMaterial>().StartFlash();
         }
     }
 
@@ -1241,7 +1237,7 @@ public class Planting : MonoBehaviour
             {
                 main.StartShake(0.6f, 0.1f, 3);
             }
-            Object.Destroy((Object)(object)((Component)this).gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -1257,7 +1253,7 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             Bomb33();
-            Animator component = ((Component)((Component)this).transform.Find("tou")).gameObject.GetComponent<Animator>();
+            Animator component = transform.Find("tou").gameObject.GetComponent<Animator>();
             component.speed = 1f;
             component.Play("anim_explode", 0, 0f);
         }
@@ -1265,34 +1261,34 @@ public class Planting : MonoBehaviour
 
     private IEnumerator StartZhuzi()
     {
-        yield return (object)new WaitForSeconds(0.5686f);
+        yield return new WaitForSeconds(0.5686f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component = gameObject.GetComponent<AudioSource>();
         component.clip = clip;
         component.Play();
         GameObject val4 = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.91f;
         position.y += 0.575f;
-        Object.Instantiate<GameObject>(val4, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(val4, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
     }
 
     private IEnumerator StartShiliu()
     {
-        yield return (object)new WaitForSeconds(0.27f);
+        yield return new WaitForSeconds(0.27f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component2 = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component2 = gameObject.GetComponent<AudioSource>();
         component2.clip = clip;
         component2.Play();
         GameObject val2 = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.5f;
         position.y -= 0.387f;
         // Random.Range(2, 5) is evaluated again on each loop test. The seed count is therefore 2
         // to 4, but not evenly distributed.
         for (int i = 0; i < Random.Range(2, 5); i++)
         {
-            GameObject val3 = Object.Instantiate<GameObject>(val2, position, Quaternion.identity);
+            GameObject val3 = Instantiate(val2, position, Quaternion.identity);
             val3.GetComponent<zidan>().Line = Y;
             // Each seed gets a random tilt from -25° to 24° (integer overload, upper bound
             // exclusive).
@@ -1300,48 +1296,48 @@ public class Planting : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.12f);
-        Animator component4 = ((Component)((Component)this).transform.Find("body")).GetComponent<Animator>();
+        Animator component4 = transform.Find("body").GetComponent<Animator>();
         component4.CrossFade("anim_idle", 0.1f);
         component4.speed = 1f;
     }
 
     private IEnumerator StartPeaCher()
     {
-        yield return (object)new WaitForSeconds(0.42f);
+        yield return new WaitForSeconds(0.42f);
         AudioClip clip2 = Resources.Load<AudioClip>("音频/throw2");
-        AudioSource component2 = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component2 = gameObject.GetComponent<AudioSource>();
         component2.clip = clip2;
         component2.Play();
         GameObject val = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.03f;
         position.y += 0.757f;
-        zidan component3 = Object.Instantiate<GameObject>(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan component3 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
         component3.Line = Y;
         component3.yundongState = 1;
-        yield return (object)new WaitForSeconds(1.1f);
-        Transform transform = ((Component)this).transform.Find("body");
+        yield return new WaitForSeconds(1.1f);
+        Transform body = transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
-        ((Component)transform).GetComponent<Animator>().speed = speed;
+        body.GetComponent<Animator>().speed = speed;
     }
 
     private IEnumerator StartShoot()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator component = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator component = body.GetComponent<Animator>();
         component.CrossFade("anim_shooting", 0.1f);
         component.speed = 2.4f;
-        yield return (object)new WaitForSeconds(0.27f);
+        yield return new WaitForSeconds(0.27f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw2");
-        AudioSource component2 = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component2 = gameObject.GetComponent<AudioSource>();
         component2.clip = clip;
         component2.Play();
         GameObject val2 = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y += 0f;
-        Object.Instantiate<GameObject>(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
-        yield return (object)new WaitForSeconds(0.28f);
+        Instantiate(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        yield return new WaitForSeconds(0.28f);
         float speed = Random.Range(0.95f, 1.06f);
         component.speed = speed;
     }
@@ -1352,16 +1348,16 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartEyeTree()
     {
-        ParticleSystem val = Object.Instantiate<ParticleSystem>(vanishEffect, ((Component)this).transform.position, Quaternion.identity);
+        ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
         val.Play();
-        Object.Destroy((Object)(object)((Component)val).gameObject, 3f);
-        yield return (object)new WaitForSeconds(1.5f);
-        Animator component2 = ((Component)((Component)this).gameObject.transform.Find("body")).GetComponent<Animator>();
+        Destroy(val.gameObject, 3f);
+        yield return new WaitForSeconds(1.5f);
+        Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
         component2.CrossFade("anim_shooting", 0.1f);
         component2.speed = 2.4f;
-        yield return (object)new WaitForSeconds(0.42f);
+        yield return new WaitForSeconds(0.42f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component3 = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component3 = gameObject.GetComponent<AudioSource>();
         component3.clip = clip;
         component3.Play();
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
@@ -1411,9 +1407,9 @@ public class Planting : MonoBehaviour
             yield return new WaitForSeconds(0.15f);
         }
         yield return new WaitForSeconds(0.2f);
-        Transform transform = ((Component)this).transform.Find("body");
+        Transform body = transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component5 = ((Component)transform).GetComponent<Animator>();
+        Animator component5 = body.GetComponent<Animator>();
         component5.speed = speed;
         component5.CrossFade("anim_idle", 0.1f);
     }
@@ -1424,12 +1420,12 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartPeaCherFour()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator animator = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator animator = body.GetComponent<Animator>();
         animator.Play("anim_shooting", -1, 0f);
         animator.CrossFade("anim_shooting", 0.1f);
         animator.speed = 3f;
-        yield return (object)new WaitForSeconds(0.42f);
+        yield return new WaitForSeconds(0.42f);
         for (int i = 0; i < 4; i++)
         {
             if (i != 0)
@@ -1438,14 +1434,14 @@ public class Planting : MonoBehaviour
                 yield return new WaitForSeconds(0.16f);
             }
             AudioClip clip = Resources.Load<AudioClip>("音频/throw2");
-            AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+            AudioSource component = gameObject.GetComponent<AudioSource>();
             component.clip = clip;
             component.Play();
             GameObject val = zidan;
-            Vector3 position = ((Component)this).gameObject.transform.position;
+            Vector3 position = gameObject.transform.position;
             position.x += 0.03f;
             position.y += 0.757f;
-            zidan component2 = Object.Instantiate<GameObject>(val, position, Quaternion.identity).GetComponent<zidan>();
+            zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
             component2.Line = Y;
             component2.yundongState = 1;
 
@@ -1457,62 +1453,59 @@ public class Planting : MonoBehaviour
         }
         // The idle animation is not restored, only a small random speed between 0.95 and 1.06, so
         // nearby plants drift out of sync.
-        yield return (object)new WaitForSeconds(1.1f);
-        Transform transform = ((Component)this).transform.Find("body");
+        yield return new WaitForSeconds(1.1f);
         float speed = Random.Range(0.95f, 1.06f);
-        ((Component)transform).GetComponent<Animator>().speed = speed;
+        body.GetComponent<Animator>().speed = speed;
     }
 
     private IEnumerator StartMaoweicao()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator animator = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator animator = body.GetComponent<Animator>();
         animator.CrossFade("anim_shooting", 0.16f);
         animator.speed = 2.8f;
-        yield return (object)new WaitForSeconds(0.22f);
+        yield return new WaitForSeconds(0.22f);
         AudioClip cliiiii = Resources.Load<AudioClip>("音频/throw");
-        AudioSource ascs = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource ascs = gameObject.GetComponent<AudioSource>();
         ascs.clip = cliiiii;
         ascs.Play();
         GameObject pea = zidan;
-        Vector3 vc = ((Component)this).gameObject.transform.position;
+        Vector3 vc = gameObject.transform.position;
         vc.x += -0.1f;
         vc.y += 0.45f;
-        Object.Instantiate<GameObject>(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.22f);
         animator.CrossFade("anim_idle", 0.001f);
         animator.CrossFade("anim_shooting", 0.05f);
         yield return new WaitForSeconds(0.22f);
         ascs.Play();
-        Object.Instantiate<GameObject>(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.3f);
-        Transform transform = ((Component)this).transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component = ((Component)transform).GetComponent<Animator>();
+        Animator component = body.GetComponent<Animator>();
         component.CrossFade("anim_idle", 0.15f);
         component.speed = speed;
     }
 
     private IEnumerator StartMaoweicao2()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator animator = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator animator = body.GetComponent<Animator>();
         animator.CrossFade("anim_shooting", 0.16f);
         animator.speed = 2.8f;
         yield return new WaitForSeconds(0.22f);
         AudioClip cliiiii = Resources.Load<AudioClip>("音频/throw");
-        AudioSource ascs = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource ascs = gameObject.GetComponent<AudioSource>();
         ascs.clip = cliiiii;
         ascs.Play();
         GameObject pea = zidan;
-        Vector3 vc = ((Component)this).gameObject.transform.position;
+        Vector3 vc = gameObject.transform.position;
         vc.x += -0.1f;
         vc.y += 0.45f;
-        Object.Instantiate<GameObject>(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.3f);
-        Transform transform = ((Component)this).transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component = ((Component)transform).GetComponent<Animator>();
+        Animator component = body.GetComponent<Animator>();
         component.CrossFade("anim_idle", 0.15f);
         component.speed = speed;
     }
@@ -1523,8 +1516,8 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartLSL()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator anim = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator anim = body.GetComponent<Animator>();
         anim.CrossFade("anim_bite", 0.1f);
         anim.speed = 3f / trueHpp;
         yield return new WaitForSeconds(0.33f * trueHpp);
@@ -1532,26 +1525,26 @@ public class Planting : MonoBehaviour
         for (int i = 0; i < zombies.Length; i++)
         {
             Zombie zb = zombies[i].GetComponent<Zombie>();
-            if (Y == zb.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > ((Component)this).transform.position.x - 0.5f && zombies[i].transform.position.x < ((Component)this).transform.position.x + 4.39f)
+            if (Y == zb.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f && zombies[i].transform.position.x < transform.position.x + 4.39f)
             {
                 // Deals 20 to every zombie in the bite window, not only the closest.
                 zb.TakeDamage(20, 0);
             }
         }
-        Vector3 position4 = ((Component)this).transform.position;
+        Vector3 position4 = transform.position;
         position4.y += 0f;
         position4.x += 1.3f;
-        ParticleSystem val7 = Object.Instantiate<ParticleSystem>(vanishEffect2, position4, Quaternion.identity);
+        ParticleSystem val7 = Instantiate(vanishEffect2, position4, Quaternion.identity);
         val7.Play();
-        Object.Destroy((Object)(object)((Component)val7).gameObject, val7.main.duration);
-        ((Component)this).gameObject.GetComponent<AudioSource>().Play();
+        Destroy(val7.gameObject, val7.main.duration);
+        gameObject.GetComponent<AudioSource>().Play();
         if (HP != maxHP)
         {
-            Vector3 position2 = ((Component)this).transform.position;
+            Vector3 position2 = transform.position;
             position2.y += 0.8f;
-            ParticleSystem val = Object.Instantiate<ParticleSystem>(vanishEffect, position2, Quaternion.identity);
+            ParticleSystem val = Instantiate(vanishEffect, position2, Quaternion.identity);
             val.Play();
-            Object.Destroy((Object)(object)((Component)val).gameObject, val.main.duration);
+            Destroy(val.gameObject, val.main.duration);
         }
         // Each bite heals 35, capped at maxHP. The heal effect is shown only if HP was below max
         // before the heal.
@@ -1573,24 +1566,24 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartMG()
     {
-        Transform body = ((Component)this).gameObject.transform.Find("body");
-        Animator component = ((Component)body).GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator component = body.GetComponent<Animator>();
         component.CrossFade("anim_gongji", 0.1f);
-        yield return (object)new WaitForSeconds(0.3f);
-        ((Component)this).GetComponent<AudioSource>().Play();
-        yield return (object)new WaitForSeconds(0.1f);
-        Vector3 position2 = ((Component)this).transform.position;
+        yield return new WaitForSeconds(0.3f);
+        GetComponent<AudioSource>().Play();
+        yield return new WaitForSeconds(0.1f);
+        Vector3 position2 = transform.position;
         position2.y += 0f;
         position2.x += 3f;
-        ParticleSystem val2 = Object.Instantiate<ParticleSystem>(vanishEffect, position2, Quaternion.identity);
+        ParticleSystem val2 = Instantiate(vanishEffect, position2, Quaternion.identity);
         val2.Play();
-        Object.Destroy((Object)(object)((Component)val2).gameObject, val2.main.duration);
-        yield return (object)new WaitForSeconds(0.09f);
+        Destroy(val2.gameObject, val2.main.duration);
+        yield return new WaitForSeconds(0.09f);
         GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < array.Length; i++)
         {
             Zombie component2 = array[i].GetComponent<Zombie>();
-            if (Y == component2.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > ((Component)this).transform.position.x - 0.5f && array[i].transform.position.x < ((Component)this).transform.position.x + 4.39f)
+            if (Y == component2.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f && array[i].transform.position.x < transform.position.x + 4.39f)
             {
                 // Zombies above 300 body HP take 300, and the others take 90% truncated.
                 // Armour is not included in this check.
@@ -1600,7 +1593,7 @@ public class Planting : MonoBehaviour
                 }
                 else if (component2.ZombieHp <= 300)
                 {
-                    component2.TakeDamage((int)((float)component2.ZombieHp * 0.9f), 0);
+                    component2.TakeDamage((int)(component2.ZombieHp * 0.9f), 0);
                 }
             }
         }
@@ -1608,22 +1601,22 @@ public class Planting : MonoBehaviour
 
     private IEnumerator StartXiaoPen()
     {
-        yield return (object)new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.2f);
         AudioClip clip = Resources.Load<AudioClip>("音频/puff");
-        AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component = gameObject.GetComponent<AudioSource>();
         component.clip = clip;
         component.Play();
         GameObject val = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y -= 0.46411f;
-        zidan component2 = Object.Instantiate<GameObject>(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
         component2.Line = Y;
         // isXiaopen marks the short-range spore so zidan can treat it separately.
         component2.isXiaopen = true;
-        yield return (object)new WaitForSeconds(0.15f);
-        ((Component)((Component)this).transform.Find("body")).GetComponent<Animator>().CrossFade("anim_idle", 0.1f);
-        ((Component)((Component)this).transform.Find("body")).GetComponent<Animator>().speed = Random.Range(0.95f, 1.06f);
+        yield return new WaitForSeconds(0.15f);
+        transform.Find("body").GetComponent<Animator>().CrossFade("anim_idle", 0.1f);
+        transform.Find("body").GetComponent<Animator>().speed = Random.Range(0.95f, 1.06f);
     }
 
     /// <summary>
@@ -1633,21 +1626,21 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartGaPeaShooter()
     {
-        yield return (object)new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         if (ID == 38)
         {
             if (cishu2 >= 4)
             {
                 cishu2 = -1;
                 AudioClip clip2 = Resources.Load<AudioClip>("音频/throw");
-                AudioSource component2 = ((Component)this).gameObject.GetComponent<AudioSource>();
+                AudioSource component2 = gameObject.GetComponent<AudioSource>();
                 component2.clip = clip2;
                 component2.Play();
                 GameObject val2 = zidan3;
-                Vector3 position2 = ((Component)this).gameObject.transform.position;
+                Vector3 position2 = gameObject.transform.position;
                 position2.x += 0.69f;
                 position2.y += 0.23411f;
-                Object.Instantiate<GameObject>(val2, position2, Quaternion.identity).GetComponent<zidan>().Line = Y;
+                Instantiate(val2, position2, Quaternion.identity).GetComponent<zidan>().Line = Y;
             }
             // cishu >= 1 triggers the burst every other volley. cishu is set to -1 so that the
             // increment at the end brings it to 0.
@@ -1657,14 +1650,14 @@ public class Planting : MonoBehaviour
                 for (int i = 0; i < 4; i++)
                 {
                     AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-                    AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+                    AudioSource component = gameObject.GetComponent<AudioSource>();
                     component.clip = clip;
                     component.Play();
                     GameObject val = zidan2;
-                    Vector3 position = ((Component)this).gameObject.transform.position;
+                    Vector3 position = gameObject.transform.position;
                     position.x += 0.69f;
                     position.y += 0.23411f;
-                    GameObject val3 = Object.Instantiate<GameObject>(val, position, Quaternion.identity);
+                    GameObject val3 = Instantiate(val, position, Quaternion.identity);
                     zidan component3 = val3.GetComponent<zidan>();
                     component3.Line = Y;
                     component3.yundongState = 4;
@@ -1698,7 +1691,7 @@ public class Planting : MonoBehaviour
             }
 
             AudioClip clip2 = Resources.Load<AudioClip>("音频/throw");
-            AudioSource component2 = ((Component)this).gameObject.GetComponent<AudioSource>();
+            AudioSource component2 = gameObject.GetComponent<AudioSource>();
             component2.clip = clip2;
             component2.Play();
             GameObject generationZidan = zidan;
@@ -1719,10 +1712,10 @@ public class Planting : MonoBehaviour
                 }
             }
 
-            Vector3 position = ((Component)this).gameObject.transform.position;
+            Vector3 position = gameObject.transform.position;
             position.x += 0.69f;
             position.y += 0.23411f;
-            zidan component3 = Object.Instantiate<GameObject>(generationZidan, position, Quaternion.identity).GetComponent<zidan>();
+            zidan component3 = Instantiate(generationZidan, position, Quaternion.identity).GetComponent<zidan>();
             if (Random.Range(0, 2) == 0 && isPurple)
             {
                 component3.yundongState = 3;
@@ -1740,46 +1733,46 @@ public class Planting : MonoBehaviour
 
     private IEnumerator StartPeaShooter()
     {
-        yield return (object)new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component = gameObject.GetComponent<AudioSource>();
         component.clip = clip;
         component.Play();
         GameObject val = zidan;
-        Vector3 position = ((Component)this).gameObject.transform.position;
+        Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y += 0.23411f;
-        zidan component2 = Object.Instantiate<GameObject>(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
         component2.Line = Y;
         // ID 27 fires a second bullet, zidan2, from the same point at a different speed. The main
         // bullet's speed is overridden too.
         if (ID == 27)
         {
             component2.speed = 5.555f;
-            zidan component3 = Object.Instantiate<GameObject>(zidan2, position, Quaternion.identity).GetComponent<zidan>();
+            zidan component3 = Instantiate(zidan2, position, Quaternion.identity).GetComponent<zidan>();
             component3.Line = Y;
             component3.speed = 7.777f;
         }
         // ID 6 loses 1 HP per shot, so it slowly wears itself down while shooting.
         if (ID == 6)
         {
-            ((Component)this).GetComponent<PlantMaterial>().StartFlash2();
+            GetComponent<PlantMaterial>().StartFlash2();
             HP--;
         }
     }
 
     private IEnumerator StartQuanXiPea()
     {
-        yield return (object)new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component = gameObject.GetComponent<AudioSource>();
         component.clip = clip;
         component.Play();
         GameObject original = Resources.Load<GameObject>("子弹/全息豌豆");
-        Vector3 position2 = ((Component)this).gameObject.transform.position;
+        Vector3 position2 = gameObject.transform.position;
         position2.x += -0.3f;
         position2.y += 0.23411f;
-        Object.Instantiate<GameObject>(original, position2, Quaternion.identity);
+        Instantiate(original, position2, Quaternion.identity);
     }
 
     /// <summary>
@@ -1789,42 +1782,42 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartSun()
     {
-        yield return (object)new WaitForSeconds(1.2f);
+        yield return new WaitForSeconds(1.2f);
         if (ID == 1)
         {
             GameObject original = Resources.Load<GameObject>("植物预设体/阳光");
-            Vector3 position = ((Component)this).gameObject.transform.position;
-            Object.Instantiate<GameObject>(original, position, Quaternion.identity);
+            Vector3 position = gameObject.transform.position;
+            Instantiate(original, position, Quaternion.identity);
         }
         if (ID == 19)
         {
             GameObject original2 = Resources.Load<GameObject>("植物预设体/阳光");
-            Vector3 position2 = ((Component)this).gameObject.transform.position;
-            Object.Instantiate<GameObject>(original2, position2, Quaternion.identity);
+            Vector3 position2 = gameObject.transform.position;
+            Instantiate(original2, position2, Quaternion.identity);
             if (Random.Range(0, 2) == 0)
             {
-                Object.Instantiate<GameObject>(Resources.Load<GameObject>("植物预设体/小阳光"), position2, Quaternion.identity);
+                Instantiate(Resources.Load<GameObject>("植物预设体/小阳光"), position2, Quaternion.identity);
             }
         }
         if (ID == 16)
         {
             GameObject original3 = Resources.Load<GameObject>("植物预设体/小阳光");
-            Vector3 position3 = ((Component)this).gameObject.transform.position;
-            Object.Instantiate<GameObject>(original3, position3, Quaternion.identity);
+            Vector3 position3 = gameObject.transform.position;
+            Instantiate(original3, position3, Quaternion.identity);
         }
         if (ID == 33)
         {
             if (zhuangTai == 0)
             {
                 GameObject original4 = Resources.Load<GameObject>("植物预设体/小阳光");
-                Vector3 position4 = ((Component)this).gameObject.transform.position;
-                Object.Instantiate<GameObject>(original4, position4, Quaternion.identity);
+                Vector3 position4 = gameObject.transform.position;
+                Instantiate(original4, position4, Quaternion.identity);
             }
             if (zhuangTai == 3)
             {
                 GameObject original5 = Resources.Load<GameObject>("植物预设体/阳光");
-                Vector3 position5 = ((Component)this).gameObject.transform.position;
-                Object.Instantiate<GameObject>(original5, position5, Quaternion.identity);
+                Vector3 position5 = gameObject.transform.position;
+                Instantiate(original5, position5, Quaternion.identity);
             }
         }
     }
@@ -1835,28 +1828,28 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartPokeSun()
     {
-        yield return (object)new WaitForSeconds(0.78f);
+        yield return new WaitForSeconds(0.78f);
         GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
-        Vector3 vc = ((Component)this).gameObject.transform.position;
-        Object.Instantiate<GameObject>(sun, vc, Quaternion.identity);
-        yield return (object)new WaitForSeconds(0.1f);
-        Object.Instantiate<GameObject>(sun, vc, Quaternion.identity);
-        yield return (object)new WaitForSeconds(0.1f);
-        Object.Instantiate<GameObject>(sun, vc, Quaternion.identity);
-        yield return (object)new WaitForSeconds(0.1f);
-        Object.Instantiate<GameObject>(sun, vc, Quaternion.identity);
-        yield return (object)new WaitForSeconds(0.1f);
-        Object.Instantiate<GameObject>(sun, vc, Quaternion.identity);
-        yield return (object)new WaitForSeconds(0.05f);
-        Animator component = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
+        Vector3 vc = gameObject.transform.position;
+        Instantiate(sun, vc, Quaternion.identity);
+        yield return new WaitForSeconds(0.1f);
+        Instantiate(sun, vc, Quaternion.identity);
+        yield return new WaitForSeconds(0.1f);
+        Instantiate(sun, vc, Quaternion.identity);
+        yield return new WaitForSeconds(0.1f);
+        Instantiate(sun, vc, Quaternion.identity);
+        yield return new WaitForSeconds(0.1f);
+        Instantiate(sun, vc, Quaternion.identity);
+        yield return new WaitForSeconds(0.05f);
+        Animator component = transform.Find("body").gameObject.GetComponent<Animator>();
         component.StartPlayback();
         component.Play("anim_grow", 0, 1f);
         component.speed = -2f;
-        yield return (object)new WaitForSeconds(0.4f);
-        ParticleSystem val = Object.Instantiate<ParticleSystem>(vanishEffect, ((Component)this).transform.position, Quaternion.identity);
+        yield return new WaitForSeconds(0.4f);
+        ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
         val.Play();
-        Object.Destroy((Object)(object)((Component)val).gameObject, val.main.duration);
-        yield return (object)new WaitForSeconds(0.05f);
+        Destroy(val.gameObject, val.main.duration);
+        yield return new WaitForSeconds(0.05f);
         GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
         foreach (GameObject geziGb in array)
         {
@@ -1866,7 +1859,7 @@ public class Planting : MonoBehaviour
                 component2.thisPlant = false;
             }
         }
-        Object.Destroy((Object)(object)((Component)this).gameObject);
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -1881,7 +1874,7 @@ public class Planting : MonoBehaviour
         {
             clipp = Resources.Load<AudioClip>("音频/squash_hmm2");
         }
-        AudioSource component = ((Component)this).gameObject.GetComponent<AudioSource>();
+        AudioSource component = gameObject.GetComponent<AudioSource>();
         component.clip = clipp;
         component.Play();
         yield return new WaitForSeconds(1.5f);
@@ -1894,19 +1887,19 @@ public class Planting : MonoBehaviour
                 component2.thisPlant = false;
             }
         }
-        Object.Destroy((Object)(object)((Component)this).GetComponent<BoxCollider>());
-        Object.Destroy((Object)(object)((Component)((Component)this).transform.Find("Circle")).gameObject);
-        Animator component3 = ((Component)((Component)this).transform.Find("body")).gameObject.GetComponent<Animator>();
+        Destroy(GetComponent<BoxCollider>());
+        Destroy(transform.Find("Circle").gameObject);
+        Animator component3 = transform.Find("body").gameObject.GetComponent<Animator>();
         component3.speed = 2.5f;
         component3.CrossFade("anim_jumpup", 0f);
         // The target is read only here. When it was destroyed during the 1.5 s wait, the squash
         // lands on its own cell.
-        Vector3 position = (Object)zombiea != (Object)null ? zombiea.transform.position : ((Component)this).transform.position + new Vector3(0.6f, 0f, 0f);
+        Vector3 position = zombiea != null ? zombiea.transform.position : transform.position + new Vector3(0.6f, 0f, 0f);
         position.y += 3f;
         position.x -= 0.6f;
         // DOLocalMove uses a world position as a local one. The two agree only while the plant has
         // no parent transform.
-        DG.Tweening.TweenSettingsExtensions.SetEase(DG.Tweening.ShortcutExtensions.DOLocalMove(((Component)this).transform, position, 0.666f), Ease.InCubic);
+        transform.DOLocalMove(position, 0.666f).SetEase(Ease.InCubic);
         // ID 36 hangs in the air for an extra 8 s before slamming.
         if (ID == 36)
         {
@@ -1914,7 +1907,7 @@ public class Planting : MonoBehaviour
         }
         yield return new WaitForSeconds(0.8f);
         component3.CrossFade("anim_jumpdown", 0f);
-        DG.Tweening.TweenSettingsExtensions.SetEase(DG.Tweening.ShortcutExtensions.DOLocalMoveY(((Component)this).transform, position.y - 2.5f, 0.233f), Ease.InOutQuad);
+        transform.DOLocalMoveY(position.y - 2.5f, 0.233f).SetEase(Ease.InOutQuad);
         yield return new WaitForSeconds(0.222f);
         clipp = Resources.Load<AudioClip>("音频/gargantuar_thump");
         component.clip = clipp;
@@ -1925,18 +1918,18 @@ public class Planting : MonoBehaviour
             Zombie zb = zombies[l].GetComponent<Zombie>();
             // The slam hits every zombie in its row from 0.5 behind to 1.3 ahead of where the
             // squash lands.
-            if (zb.line == Y && zombies[l].transform.position.x < ((Component)this).gameObject.transform.position.x + 1.3f && zombies[l].transform.position.x > ((Component)this).gameObject.transform.position.x - 0.5f)
+            if (zb.line == Y && zombies[l].transform.position.x < gameObject.transform.position.x + 1.3f && zombies[l].transform.position.x > gameObject.transform.position.x - 0.5f)
             {
                 // Armoured zombies take two hits: one sized to clear armour plus 90% of body HP,
                 // then 90% of whatever body HP is left.
                 if (zb.oneDefHp > 0)
                 {
-                    zb.TakeDamage((int)((float)zb.ZombieHp * 0.9f + zb.oneDefHp), 1);
+                    zb.TakeDamage((int)(zb.ZombieHp * 0.9f + zb.oneDefHp), 1);
                 }
-                zb.TakeDamage((int)((float)zb.ZombieHp * 0.9f), 1);
+                zb.TakeDamage((int)(zb.ZombieHp * 0.9f), 1);
             }
         }
-        yield return (object)new WaitForSeconds(0.8f);
-        Object.Destroy((Object)(object)((Component)this).gameObject);
+        yield return new WaitForSeconds(0.8f);
+        Destroy(gameObject);
     }
 }
