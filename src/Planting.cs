@@ -69,37 +69,37 @@ public class Planting : MonoBehaviour
             // The mash effect cleans itself up after 2.666 s, which is presumably the length of
             // its animation.
             Destroy(Instantiate(mashed, position, Quaternion.identity), 2.666f);
-            GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-            for (int i = 0; i < array.Length; i++)
+            GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+            for (int i = 0; i < zombies.Length; i++)
             {
-                Zombie component = array[i].GetComponent<Zombie>();
+                Zombie zombie = zombies[i].GetComponent<Zombie>();
                 // The blast hits only zombies in the mine's row, from 0.7 units behind it to 1.5
                 // units ahead of it.
-                if (component.line == Y && array[i].transform.position.x < gameObject.transform.position.x + 1.5f && array[i].transform.position.x > gameObject.transform.position.x - 0.7f)
+                if (zombie.line == Y && zombies[i].transform.position.x < gameObject.transform.position.x + 1.5f && zombies[i].transform.position.x > gameObject.transform.position.x - 0.7f)
                 {
                     // Combined body plus armour of 1800 or less is removed outright with no death
                     // animation. Anything above that takes a flat 1800 instead. The two checks are
                     // complementary, so each zombie gets exactly one branch.
-                    if (component.ZombieHp + component.oneDefHp <= 1800)
+                    if (zombie.ZombieHp + zombie.oneDefHp <= 1800)
                     {
-                        Destroy(array[i]);
+                        Destroy(zombies[i]);
                     }
-                    if (component.ZombieHp + component.oneDefHp > 1800)
+                    if (zombie.ZombieHp + zombie.oneDefHp > 1800)
                     {
-                        component.TakeDamage(1800, 1);
+                        zombie.TakeDamage(1800, 1);
                     }
                 }
             }
-            GameObject[] array2 = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject geziGb in array2)
+            GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+            foreach (GameObject geziGb in gezis)
             {
-                gezi component2 = geziGb.GetComponent<gezi>();
+                gezi cell = geziGb.GetComponent<gezi>();
                 // The tile must be freed before the mine is destroyed so the cell can be planted
                 // again. Non-short-circuit & gives the same result here because both sides are
                 // plain comparisons.
-                if (component2.geziX == X & component2.geziY == Y)
+                if (cell.geziX == X & cell.geziY == Y)
                 {
-                    component2.thisPlant = false;
+                    cell.thisPlant = false;
                 }
             }
             gameObject.GetComponent<AudioSource>().Play();
@@ -149,20 +149,20 @@ public class Planting : MonoBehaviour
         {
             if (ID == 4 || ID == 39 || ID == 30)
             {
-                bool flag = false;
+                bool hasPot = false;
                 GameObject[] plant = gezi.GetGeziPlant(X, Y);
                 for (int i = 0; i < plant.Length; i++)
                 {
                     if (plant[i] != null)
                     {
-                        Planting component = plant[i].GetComponent<Planting>();
-                        if (component.ID == 16 || component.ID == 17 || component.ID == 41)
+                        Planting planting = plant[i].GetComponent<Planting>();
+                        if (planting.ID == 16 || planting.ID == 17 || planting.ID == 41)
                         {
-                            flag = true;
+                            hasPot = true;
                         }
                     }
                 }
-                if (!flag)
+                if (!hasPot)
                 {
                     Vector3 position = transform.position;
                     position.y -= 0.2f;
@@ -176,13 +176,13 @@ public class Planting : MonoBehaviour
         // frame it dies.
         if (HP <= 0)
         {
-            GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject geziGb in array)
+            GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+            foreach (GameObject geziGb in gezis)
             {
-                gezi component = geziGb.GetComponent<gezi>();
-                if (component.geziX == X && component.geziY == Y)
+                gezi cell = geziGb.GetComponent<gezi>();
+                if (cell.geziX == X && cell.geziY == Y)
                 {
-                    component.thisPlant = false;
+                    cell.thisPlant = false;
                 }
             }
             // ID 12 explodes on death with the same 3x3 blast as the cherry-type plants.
@@ -349,11 +349,11 @@ public class Planting : MonoBehaviour
         else
         {
             Vector3 mousePosition = Input.mousePosition;
-            Vector3 position2 = Camera.main.ScreenToWorldPoint(mousePosition);
+            Vector3 position = Camera.main.ScreenToWorldPoint(mousePosition);
             // Fixes the dragged plant at z = 5 whatever depth the screen-to-world conversion
             // gives.
-            position2.z = 5f;
-            gameObject.transform.position = position2;
+            position.z = 5f;
+            gameObject.transform.position = position;
         }
     }
 
@@ -368,32 +368,32 @@ public class Planting : MonoBehaviour
             return;
         }
 
-        bool flag = false;
-        bool flag2 = false;
+        bool found = false;
+        bool lookLeft = false;
         GameObject result = null;
 
         foreach (GameObject g in GameObject.FindGameObjectsWithTag("Zombie"))
         {
-            Zombie component = g.GetComponent<Zombie>();
+            Zombie zombie = g.GetComponent<Zombie>();
             // Targets must be in the same row, not in state 1, have at least 30 body HP, not be
             // falseDie, lie from 1.9 behind to 2.69 ahead, be on screen (x < 9.4), and have
             // existed for more than 0.3 s.
-            if (component.line == Y && component.zhuangtai != 1 && component.ZombieHp >= 30 && !component.falseDie &&
+            if (zombie.line == Y && zombie.zhuangtai != 1 && zombie.ZombieHp >= 30 && !zombie.falseDie &&
                 g.transform.position.x < gameObject.transform.position.x + 2.69f &&
                 g.transform.position.x > gameObject.transform.position.x - 1.9f &&
-                g.transform.position.x < 9.4f && component.trueLiveTime > 0.3f)
+                g.transform.position.x < 9.4f && zombie.trueLiveTime > 0.3f)
             {
                 // When several zombies qualify, the last one in FindGameObjectsWithTag order wins.
                 // That order is not sorted by distance.
-                flag = true;
+                found = true;
                 result = g;
-                // flag2 means the target is at or behind the squash, which picks the look-left
+                // lookLeft means the target is at or behind the squash, which picks the look-left
                 // animation.
-                flag2 = g.transform.position.x <= transform.position.x;
+                lookLeft = g.transform.position.x <= transform.position.x;
             }
         }
 
-        if (!flag) return;
+        if (!found) return;
 
         // X is overwritten with 12. Later code that matches tiles on X, including the tile freeing
         // in StartWogua, uses this value.
@@ -402,8 +402,8 @@ public class Planting : MonoBehaviour
 
         Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
         animator.speed = 0.75f;
-        if (!flag2) animator.CrossFade("anim_lookright", 0.05f);
-        if (flag2) animator.CrossFade("anim_lookleft", 0.05f);
+        if (!lookLeft) animator.CrossFade("anim_lookright", 0.05f);
+        if (lookLeft) animator.CrossFade("anim_lookleft", 0.05f);
 
         StartCoroutine(StartWogua(result));
         GetComponent<PlantMaterial>().SetSortingOrder(900);
@@ -416,29 +416,29 @@ public class Planting : MonoBehaviour
     /// </summary>
     private void danxiaogu()
     {
-        bool flag = false;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        for (int i = 0; i < array.Length; i++)
+        bool scared = false;
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if ((component.line == Y || component.line == Y - 1 || component.line == Y + 1) && array[i].transform.position.x < gameObject.transform.position.x + 2.69f && array[i].transform.position.x > gameObject.transform.position.x - 1.9f && array[i].transform.position.x < 9.4f && component.trueLiveTime > 0.3f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if ((zombie.line == Y || zombie.line == Y - 1 || zombie.line == Y + 1) && zombies[i].transform.position.x < gameObject.transform.position.x + 2.69f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.9f && zombies[i].transform.position.x < 9.4f && zombie.trueLiveTime > 0.3f)
             {
-                flag = true;
+                scared = true;
             }
         }
-        if (!isDanxiao && flag)
+        if (!isDanxiao && scared)
         {
             isDanxiao = true;
-            Animator component2 = transform.Find("body").gameObject.GetComponent<Animator>();
-            component2.speed = 1f;
-            component2.CrossFade("anim_scared", 0.1f);
+            Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
+            animator.speed = 1f;
+            animator.CrossFade("anim_scared", 0.1f);
         }
-        if (isDanxiao && !flag)
+        if (isDanxiao && !scared)
         {
             isDanxiao = false;
-            Animator component3 = transform.Find("body").gameObject.GetComponent<Animator>();
-            component3.speed = 1f;
-            component3.CrossFade("anim_grow", 0.1f);
+            Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
+            animator.speed = 1f;
+            animator.CrossFade("anim_grow", 0.1f);
         }
     }
 
@@ -454,22 +454,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < transform.position.x + 5.2f && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < transform.position.x + 5.2f && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
             StartCoroutine(StartXiaoPen());
-            component2.CrossFade("anim_shooting", 0.1f);
-            component2.speed = 3f;
+            animator.CrossFade("anim_shooting", 0.1f);
+            animator.speed = 3f;
         }
     }
 
@@ -485,22 +485,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (component.line == 1 || component.line == 2 || component.line == 3 || component.line == 4 || component.line == 5 || component.line == 0)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (zombie.line == 1 || zombie.line == 2 || zombie.line == 3 || zombie.line == 4 || zombie.line == 5 || zombie.line == 0)
             {
                 // x < 9.4 is the on-screen threshold used throughout this class. Zombies further
                 // right are treated as not yet on the board.
-                if (array[i].transform.position.x < 9.4f)
+                if (zombies[i].transform.position.x < 9.4f)
                 {
-                    flag = true;
+                    hasTarget = true;
                 }
             }
         }
-        if (flag)
+        if (hasTarget)
         {
             if (ID == 18)
             {
@@ -521,16 +521,16 @@ public class Planting : MonoBehaviour
     {
         if (cishu > 150)
         {
-            ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
-            val.Play();
-            Destroy(val.gameObject, val.main.duration);
-            GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject val2 in array)
+            ParticleSystem effect = Instantiate(vanishEffect, transform.position, Quaternion.identity);
+            effect.Play();
+            Destroy(effect.gameObject, effect.main.duration);
+            GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+            foreach (GameObject geziGb in gezis)
             {
-                gezi component = val2.GetComponent<gezi>();
-                if (component.geziX == X && component.geziY == Y)
+                gezi cell = geziGb.GetComponent<gezi>();
+                if (cell.geziX == X && cell.geziY == Y)
                 {
-                    component.thisPlant = false;
+                    cell.thisPlant = false;
                 }
             }
             // Destroy is deferred, so the tick logic below still runs for the rest of this frame.
@@ -551,19 +551,19 @@ public class Planting : MonoBehaviour
             {
                 // Even spacing round a full circle. With objectCount 10 the angles go up in steps
                 // of 36°, and at 0 objects nothing is spawned.
-                float num = j * Mathf.PI * 2f / objectCount;
+                float angle = j * Mathf.PI * 2f / objectCount;
                 Vector3 position = default(Vector3);
                 // The ring is centred 0.05 right and 0.22 below the pivot, and the same offset is
                 // used for the direction vector, so each bullet points straight outward.
-                position.x = transform.position.x + 0.05f + Mathf.Cos(num) * radius;
-                position.y = transform.position.y - 0.22f + Mathf.Sin(num) * radius;
+                position.x = transform.position.x + 0.05f + Mathf.Cos(angle) * radius;
+                position.y = transform.position.y - 0.22f + Mathf.Sin(angle) * radius;
                 position.z = 0f;
-                GameObject val3 = Instantiate(prefab, position, Quaternion.identity);
-                val3.GetComponent<zidan>().xuanzhuanjiaodu = -120f;
-                Vector3 normalized = (new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0f) - val3.transform.position).normalized;
+                GameObject bullet = Instantiate(prefab, position, Quaternion.identity);
+                bullet.GetComponent<zidan>().xuanzhuanjiaodu = -120f;
+                Vector3 normalized = (new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0f) - bullet.transform.position).normalized;
                 // normalized points from the bullet back to the centre, so -normalized turns the
                 // bullet's up axis outward, away from the plant.
-                val3.transform.rotation = Quaternion.LookRotation(Vector3.forward, -normalized);
+                bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, -normalized);
             }
         }
     }
@@ -592,29 +592,29 @@ public class Planting : MonoBehaviour
         liveTime += Time.deltaTime;
         if (liveTime > 2f && !isStart)
         {
-            int num = Random.Range(0, main.plantId.Length);
+            int randomId = Random.Range(0, main.plantId.Length);
             isStart = true;
             bool huapen = false;
-            GameObject[] array = GameObject.FindGameObjectsWithTag("LivePlant");
-            if (array != null)
+            GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
+            if (plants != null)
             {
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < plants.Length; i++)
                 {
-                    Planting component = array[i].GetComponent<Planting>();
+                    Planting planting = plants[i].GetComponent<Planting>();
                     // If a pot (ID 16, 17 or 41) shares this tile, the replacement is told to sit
                     // in a pot so the pot stays in use.
-                    if (component.X == X && component.Y == Y && (component.ID == 16 || component.ID == 17 || component.ID == 41))
+                    if (planting.X == X && planting.Y == Y && (planting.ID == 16 || planting.ID == 17 || planting.ID == 41))
                     {
                         huapen = true;
                     }
                 }
             }
-            ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
-            val.Play();
-            Destroy(val.gameObject, val.main.duration);
+            ParticleSystem effect = Instantiate(vanishEffect, transform.position, Quaternion.identity);
+            effect.Play();
+            Destroy(effect.gameObject, effect.main.duration);
             // The new plant is requested before this one is destroyed. The tile is never cleared
             // here, so plantPlant receives a still-occupied cell.
-            gezi.plantPlant(X, Y, num, huapen);
+            gezi.plantPlant(X, Y, randomId, huapen);
             Destroy(gameObject);
         }
     }
@@ -651,17 +651,17 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             zhuangTai = 1;
-            Animator component = gameObject.transform.Find("body").GetComponent<Animator>();
-            component.Play("anim_rise");
-            component.speed = 1f;
+            Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
+            animator.Play("anim_rise");
+            animator.speed = 1f;
         }
         if (liveTime >= 1.8f && zhuangTai == 1)
         {
             liveTime = 0f;
             zhuangTai = 2;
-            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
-            component2.CrossFade("anim_armed", 0f);
-            component2.speed = 1f;
+            Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
+            animator.CrossFade("anim_armed", 0f);
+            animator.speed = 1f;
         }
     }
 
@@ -677,22 +677,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
             StartCoroutine(StartQuanXiPea());
-            component2.CrossFade("gongji", 0.1f);
-            component2.speed = 1.3f;
+            animator.CrossFade("gongji", 0.1f);
+            animator.speed = 1.3f;
         }
     }
 
@@ -703,17 +703,17 @@ public class Planting : MonoBehaviour
     private void Bomb3x3()
     {
         GameObject huijinPrefab = Resources.Load<GameObject>("植物预设体/huijin");
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Vector3 position = array[i].transform.position;
+            Vector3 position = zombies[i].transform.position;
             // The ash effect spawns one unit above the zombie's pivot.
             position.y++;
-            Zombie zombieGb = array[i].GetComponent<Zombie>();
-            if (zombieGb.line == Y || zombieGb.line == Y - 1 || zombieGb.line == Y + 1)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (zombie.line == Y || zombie.line == Y - 1 || zombie.line == Y + 1)
             {
-                if (!(array[i].transform.position.x < gameObject.transform.position.x + 2.69f) ||
-                    !(array[i].transform.position.x > gameObject.transform.position.x - 1.9f))
+                if (!(zombies[i].transform.position.x < gameObject.transform.position.x + 2.69f) ||
+                    !(zombies[i].transform.position.x > gameObject.transform.position.x - 1.9f))
                 {
                     continue;
                 }
@@ -723,31 +723,31 @@ public class Planting : MonoBehaviour
                     // ID 23 deals 390 to anything armoured or with more than 390 combined HP.
                     // Otherwise it deals 90% of body HP, truncated, which can leave a sliver
                     // (ZombieHp 100 takes 90).
-                    if (zombieGb.ZombieHp + zombieGb.oneDefHp > 390 || zombieGb.oneDefHp > 0)
+                    if (zombie.ZombieHp + zombie.oneDefHp > 390 || zombie.oneDefHp > 0)
                     {
-                        zombieGb.TakeDamage(390, 1);
+                        zombie.TakeDamage(390, 1);
                     }
-                    else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 390 && zombieGb.oneDefHp <= 0)
+                    else if (zombie.ZombieHp + zombie.oneDefHp <= 390 && zombie.oneDefHp <= 0)
                     {
-                        zombieGb.TakeDamage((int)(zombieGb.ZombieHp * 0.9f), 1);
+                        zombie.TakeDamage((int)(zombie.ZombieHp * 0.9f), 1);
                     }
                     // Freeze is raised to at least 10 s without shortening a longer one, and
                     // zombies in state 1 are skipped.
-                    if (zombieGb.iceTime <= 10f && zombieGb.zhuangtai != 1)
+                    if (zombie.iceTime <= 10f && zombie.zhuangtai != 1)
                     {
-                        zombieGb.iceTime = 10f;
+                        zombie.iceTime = 10f;
                     }
                 }
-                else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 1800)
+                else if (zombie.ZombieHp + zombie.oneDefHp <= 1800)
                 {
                     GameObject huijin = Instantiate(huijinPrefab, position, Quaternion.identity);
                     huijin.GetComponent<Animator>().Play("anim_crumble");
                     Destroy(huijin, 4.2f);
-                    Destroy(array[i]);
+                    Destroy(zombies[i]);
                 }
-                else if (zombieGb.ZombieHp + zombieGb.oneDefHp > 1800)
+                else if (zombie.ZombieHp + zombie.oneDefHp > 1800)
                 {
-                    zombieGb.TakeDamage(1800, 1);
+                    zombie.TakeDamage(1800, 1);
                 }
             }
         }
@@ -781,46 +781,46 @@ public class Planting : MonoBehaviour
     private void Bomb33()
     {
         Resources.Load<GameObject>("植物预设体/huijin");
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Vector3 position = array[i].transform.position;
+            Vector3 position = zombies[i].transform.position;
             position.y++;
-            Zombie zombieGb = array[i].GetComponent<Zombie>();
-            if (zombieGb.line == Y || zombieGb.line == Y - 1 || zombieGb.line == Y + 1)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (zombie.line == Y || zombie.line == Y - 1 || zombie.line == Y + 1)
             {
-                if (array[i].transform.position.x < gameObject.transform.position.x + 2.69f && array[i].transform.position.x > gameObject.transform.position.x - 1.9f && ID == 39)
+                if (zombies[i].transform.position.x < gameObject.transform.position.x + 2.69f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.9f && ID == 39)
                 {
                     // As with the 390 case, armoured or tougher zombies take a flat 110. Weaker
                     // unarmoured ones take 90% of body HP.
-                    if (zombieGb.ZombieHp + zombieGb.oneDefHp > 110 || zombieGb.oneDefHp > 0)
+                    if (zombie.ZombieHp + zombie.oneDefHp > 110 || zombie.oneDefHp > 0)
                     {
-                        zombieGb.TakeDamage(110, 1);
+                        zombie.TakeDamage(110, 1);
                     }
-                    else if (zombieGb.ZombieHp + zombieGb.oneDefHp <= 110 && zombieGb.oneDefHp <= 0)
+                    else if (zombie.ZombieHp + zombie.oneDefHp <= 110 && zombie.oneDefHp <= 0)
                     {
-                        zombieGb.TakeDamage((int)(zombieGb.ZombieHp * 0.9f), 1);
+                        zombie.TakeDamage((int)(zombie.ZombieHp * 0.9f), 1);
                     }
                 }
             }
         }
-        GameObject[] array2 = GameObject.FindGameObjectsWithTag("LivePlant");
-        foreach (GameObject liveGb in array2)
+        GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
+        foreach (GameObject liveGb in plants)
         {
-            Planting component2 = liveGb.GetComponent<Planting>();
+            Planting planting = liveGb.GetComponent<Planting>();
             // The plant hit test is by grid X/Y, not distance, unlike the zombie test above.
-            if ((component2.Y == Y || component2.Y == Y - 1 || component2.Y == Y + 1) && (component2.X == X || component2.X == X - 1 || component2.X == X + 1) && (component2.X != X || component2.Y != Y) && (component2.ID == 4 || component2.ID == 39))
+            if ((planting.Y == Y || planting.Y == Y - 1 || planting.Y == Y + 1) && (planting.X == X || planting.X == X - 1 || planting.X == X + 1) && (planting.X != X || planting.Y != Y) && (planting.ID == 4 || planting.ID == 39))
             {
-                GameObject[] array3 = GameObject.FindGameObjectsWithTag("gezi");
-                foreach (GameObject geziGb in array3)
+                GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+                foreach (GameObject geziGb in gezis)
                 {
-                    gezi component3 = geziGb.GetComponent<gezi>();
-                    if (component3.geziX == component2.X && component3.geziY == component2.Y)
+                    gezi cell = geziGb.GetComponent<gezi>();
+                    if (cell.geziX == planting.X && cell.geziY == planting.Y)
                     {
-                        component3.thisPlant = false;
+                        cell.thisPlant = false;
                     }
                 }
-                Destroy(component2.gameObject);
+                Destroy(planting.gameObject);
             }
         }
         GameObject poziPrefab = Resources.Load<GameObject>("效果/pozi");
@@ -864,17 +864,17 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
             StartCoroutine(StartShoot());
         }
@@ -888,22 +888,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
             StartCoroutine(StartPeaCher());
-            component2.CrossFade("anim_shooting", 0.1f);
-            component2.speed = 2.4f;
+            animator.CrossFade("anim_shooting", 0.1f);
+            animator.speed = 2.4f;
         }
     }
 
@@ -919,31 +919,31 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = GetComponent<Animator>();
+            Animator animator = GetComponent<Animator>();
             StartCoroutine(StartZhuzi());
             if (shootTime == 1.33f)
             {
                 shootTime = 3.33f;
-                component2.CrossFade("gongji", 0.1f);
-                component2.speed = 1f;
+                animator.CrossFade("gongji", 0.1f);
+                animator.speed = 1f;
             }
             else if (shootTime == 3.33f)
             {
                 shootTime = 1.33f;
-                component2.CrossFade("gongji", 0.1f);
-                component2.speed = 1f;
+                animator.CrossFade("gongji", 0.1f);
+                animator.speed = 1f;
             }
         }
     }
@@ -960,22 +960,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
             StartCoroutine(StartShiliu());
-            component2.CrossFade("anim_shooting", 0.2f);
-            component2.speed = 2.4f;
+            animator.CrossFade("anim_shooting", 0.2f);
+            animator.speed = 2.4f;
         }
     }
 
@@ -992,12 +992,12 @@ public class Planting : MonoBehaviour
         {
             if (plant[i] != null)
             {
-                Planting component = plant[i].GetComponent<Planting>();
-                if (component.ID != 16 && component.ID != 17 && component.ID != 41)
+                Planting planting = plant[i].GetComponent<Planting>();
+                if (planting.ID != 16 && planting.ID != 17 && planting.ID != 41)
                 {
                     potHavePlant = true;
                 }
-                if (component.ID == 30 || component.ID == 4 || component.ID == 39 || component.ID == 11)
+                if (planting.ID == 30 || planting.ID == 4 || planting.ID == 39 || planting.ID == 11)
                 {
                     potHavePlant = false;
                 }
@@ -1014,17 +1014,17 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
             StartCoroutine(StartPeaCherFour());
         }
@@ -1038,18 +1038,18 @@ public class Planting : MonoBehaviour
     {
         if (main.Sun <= 99)
         {
-            GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject val in array)
+            GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+            foreach (GameObject geziGb in gezis)
             {
-                gezi component = val.GetComponent<gezi>();
-                if (component.geziX == X && component.geziY == Y)
+                gezi cell = geziGb.GetComponent<gezi>();
+                if (cell.geziX == X && cell.geziY == Y)
                 {
-                    component.thisPlant = false;
+                    cell.thisPlant = false;
                 }
             }
-            ParticleSystem val2 = Instantiate(vanishEffect2, transform.position, Quaternion.identity);
-            val2.Play();
-            Destroy(val2.gameObject, val2.main.duration);
+            ParticleSystem effect = Instantiate(vanishEffect2, transform.position, Quaternion.identity);
+            effect.Play();
+            Destroy(effect.gameObject, effect.main.duration);
             // Destroy is deferred, so the drain and attack below can still run once in this frame.
             Destroy(gameObject);
         }
@@ -1060,9 +1060,9 @@ public class Planting : MonoBehaviour
         if (liveTime2 >= 1f)
         {
             new Vector3(transform.position.x + 0.3f, transform.position.y + 0.7f, transform.position.z);
-            ParticleSystem val3 = Instantiate(vanishEffect3, transform.position, Quaternion.identity);
-            val3.Play();
-            Destroy(val3.gameObject, val3.main.duration);
+            ParticleSystem effect = Instantiate(vanishEffect3, transform.position, Quaternion.identity);
+            effect.Play();
+            Destroy(effect.gameObject, effect.main.duration);
             liveTime2 = 0f;
             main.Sun -= 10;
         }
@@ -1070,17 +1070,17 @@ public class Planting : MonoBehaviour
         if (liveTime >= shootTime)
         {
             liveTime = 0f;
-            GameObject[] array2 = GameObject.FindGameObjectsWithTag("Zombie");
-            bool flag = false;
-            for (int k = 0; k < array2.Length; k++)
+            GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+            bool hasTarget = false;
+            for (int k = 0; k < zombies.Length; k++)
             {
-                Zombie component2 = array2[k].GetComponent<Zombie>();
-                if (Y == component2.line && array2[k].transform.position.x < 9.4f && array2[k].transform.position.x > transform.position.x - 0.5f && array2[k].transform.position.x < transform.position.x + 4.39f)
+                Zombie zombie = zombies[k].GetComponent<Zombie>();
+                if (Y == zombie.line && zombies[k].transform.position.x < 9.4f && zombies[k].transform.position.x > transform.position.x - 0.5f && zombies[k].transform.position.x < transform.position.x + 4.39f)
                 {
-                    flag = true;
+                    hasTarget = true;
                 }
             }
-            if (flag)
+            if (hasTarget)
             {
                 StartCoroutine(StartMG());
             }
@@ -1106,17 +1106,17 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f && array[i].transform.position.x < transform.position.x + 4.39f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f && zombies[i].transform.position.x < transform.position.x + 4.39f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
             // The speed factor is captured at bite start so that one bite keeps a consistent
             // timing even if HP changes mid-animation.
@@ -1136,22 +1136,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
             StartCoroutine(StartPeaShooter());
-            component2.CrossFade("gongji", 0.1f);
-            component2.speed = 1.3f;
+            animator.CrossFade("gongji", 0.1f);
+            animator.speed = 1.3f;
         }
     }
 
@@ -1167,22 +1167,22 @@ public class Planting : MonoBehaviour
             return;
         }
         liveTime = 0f;
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        bool flag = false;
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        bool hasTarget = false;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component = array[i].GetComponent<Zombie>();
-            if (Y == component.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f)
             {
-                flag = true;
+                hasTarget = true;
             }
         }
-        if (flag)
+        if (hasTarget)
         {
-            Animator component2 = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+            Animator animator = gameObject.transform.Find("tou").GetChild(0).GetComponent<Animator>();
             StartCoroutine(StartGaPeaShooter());
-            component2.CrossFade("gongji", 0.1f);
-            component2.speed = 1.2f;
+            animator.CrossFade("gongji", 0.1f);
+            animator.speed = 1.2f;
         }
     }
 
@@ -1220,13 +1220,13 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             Bomb3x3();
-            GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject val in array)
+            GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+            foreach (GameObject geziGb in gezis)
             {
-                gezi component = val.GetComponent<gezi>();
-                if (component.geziX == X && component.geziY == Y)
+                gezi cell = geziGb.GetComponent<gezi>();
+                if (cell.geziX == X && cell.geziY == Y)
                 {
-                    component.thisPlant = false;
+                    cell.thisPlant = false;
                 }
             }
             if (ID == 8)
@@ -1253,9 +1253,9 @@ public class Planting : MonoBehaviour
         {
             liveTime = 0f;
             Bomb33();
-            Animator component = transform.Find("tou").gameObject.GetComponent<Animator>();
-            component.speed = 1f;
-            component.Play("anim_explode", 0, 0f);
+            Animator animator = transform.Find("tou").gameObject.GetComponent<Animator>();
+            animator.speed = 1f;
+            animator.Play("anim_explode", 0, 0f);
         }
     }
 
@@ -1263,9 +1263,9 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5686f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = gameObject.GetComponent<AudioSource>();
-        component.clip = clip;
-        component.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val4 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.91f;
@@ -1277,9 +1277,9 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.27f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component2 = gameObject.GetComponent<AudioSource>();
-        component2.clip = clip;
-        component2.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val2 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.5f;
@@ -1288,33 +1288,33 @@ public class Planting : MonoBehaviour
         // to 4, but not evenly distributed.
         for (int i = 0; i < Random.Range(2, 5); i++)
         {
-            GameObject val3 = Instantiate(val2, position, Quaternion.identity);
-            val3.GetComponent<zidan>().Line = Y;
+            GameObject bullet = Instantiate(val2, position, Quaternion.identity);
+            bullet.GetComponent<zidan>().Line = Y;
             // Each seed gets a random tilt from -25° to 24° (integer overload, upper bound
             // exclusive).
-            val3.transform.rotation = Quaternion.Euler(0f, 0f, Random.Range(-25, 25));
+            bullet.transform.rotation = Quaternion.Euler(0f, 0f, Random.Range(-25, 25));
         }
 
         yield return new WaitForSeconds(0.12f);
-        Animator component4 = transform.Find("body").GetComponent<Animator>();
-        component4.CrossFade("anim_idle", 0.1f);
-        component4.speed = 1f;
+        Animator animator = transform.Find("body").GetComponent<Animator>();
+        animator.CrossFade("anim_idle", 0.1f);
+        animator.speed = 1f;
     }
 
     private IEnumerator StartPeaCher()
     {
         yield return new WaitForSeconds(0.42f);
-        AudioClip clip2 = Resources.Load<AudioClip>("音频/throw2");
-        AudioSource component2 = gameObject.GetComponent<AudioSource>();
-        component2.clip = clip2;
-        component2.Play();
+        AudioClip clip = Resources.Load<AudioClip>("音频/throw2");
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.03f;
         position.y += 0.757f;
-        zidan component3 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
-        component3.Line = Y;
-        component3.yundongState = 1;
+        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        bullet.Line = Y;
+        bullet.yundongState = 1;
         yield return new WaitForSeconds(1.1f);
         Transform body = transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
@@ -1324,14 +1324,14 @@ public class Planting : MonoBehaviour
     private IEnumerator StartShoot()
     {
         Transform body = gameObject.transform.Find("body");
-        Animator component = body.GetComponent<Animator>();
-        component.CrossFade("anim_shooting", 0.1f);
-        component.speed = 2.4f;
+        Animator animator = body.GetComponent<Animator>();
+        animator.CrossFade("anim_shooting", 0.1f);
+        animator.speed = 2.4f;
         yield return new WaitForSeconds(0.27f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw2");
-        AudioSource component2 = gameObject.GetComponent<AudioSource>();
-        component2.clip = clip;
-        component2.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val2 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
@@ -1339,7 +1339,7 @@ public class Planting : MonoBehaviour
         Instantiate(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.28f);
         float speed = Random.Range(0.95f, 1.06f);
-        component.speed = speed;
+        animator.speed = speed;
     }
 
     /// <summary>
@@ -1348,18 +1348,18 @@ public class Planting : MonoBehaviour
     /// </summary>
     private IEnumerator StartEyeTree()
     {
-        ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
-        val.Play();
-        Destroy(val.gameObject, 3f);
+        ParticleSystem effect = Instantiate(vanishEffect, transform.position, Quaternion.identity);
+        effect.Play();
+        Destroy(effect.gameObject, 3f);
         yield return new WaitForSeconds(1.5f);
-        Animator component2 = gameObject.transform.Find("body").GetComponent<Animator>();
-        component2.CrossFade("anim_shooting", 0.1f);
-        component2.speed = 2.4f;
+        Animator animator = gameObject.transform.Find("body").GetComponent<Animator>();
+        animator.CrossFade("anim_shooting", 0.1f);
+        animator.speed = 2.4f;
         yield return new WaitForSeconds(0.42f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component3 = gameObject.GetComponent<AudioSource>();
-        component3.clip = clip;
-        component3.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < 6; i++)
         {
@@ -1409,9 +1409,9 @@ public class Planting : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         Transform body = transform.Find("body");
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component5 = body.GetComponent<Animator>();
-        component5.speed = speed;
-        component5.CrossFade("anim_idle", 0.1f);
+        Animator idleAnimator = body.GetComponent<Animator>();
+        idleAnimator.speed = speed;
+        idleAnimator.CrossFade("anim_idle", 0.1f);
     }
 
     /// <summary>
@@ -1434,16 +1434,16 @@ public class Planting : MonoBehaviour
                 yield return new WaitForSeconds(0.16f);
             }
             AudioClip clip = Resources.Load<AudioClip>("音频/throw2");
-            AudioSource component = gameObject.GetComponent<AudioSource>();
-            component.clip = clip;
-            component.Play();
+            AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+            audioSource.clip = clip;
+            audioSource.Play();
             GameObject val = zidan;
             Vector3 position = gameObject.transform.position;
             position.x += 0.03f;
             position.y += 0.757f;
-            zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
-            component2.Line = Y;
-            component2.yundongState = 1;
+            zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+            bullet.Line = Y;
+            bullet.yundongState = 1;
 
             if (i != 3)
             {
@@ -1465,26 +1465,26 @@ public class Planting : MonoBehaviour
         animator.CrossFade("anim_shooting", 0.16f);
         animator.speed = 2.8f;
         yield return new WaitForSeconds(0.22f);
-        AudioClip cliiiii = Resources.Load<AudioClip>("音频/throw");
-        AudioSource ascs = gameObject.GetComponent<AudioSource>();
-        ascs.clip = cliiiii;
-        ascs.Play();
+        AudioClip clip = Resources.Load<AudioClip>("音频/throw");
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject pea = zidan;
-        Vector3 vc = gameObject.transform.position;
-        vc.x += -0.1f;
-        vc.y += 0.45f;
-        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Vector3 position = gameObject.transform.position;
+        position.x += -0.1f;
+        position.y += 0.45f;
+        Instantiate(pea, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.22f);
         animator.CrossFade("anim_idle", 0.001f);
         animator.CrossFade("anim_shooting", 0.05f);
         yield return new WaitForSeconds(0.22f);
-        ascs.Play();
-        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        audioSource.Play();
+        Instantiate(pea, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.3f);
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component = body.GetComponent<Animator>();
-        component.CrossFade("anim_idle", 0.15f);
-        component.speed = speed;
+        Animator idleAnimator = body.GetComponent<Animator>();
+        idleAnimator.CrossFade("anim_idle", 0.15f);
+        idleAnimator.speed = speed;
     }
 
     private IEnumerator StartMaoweicao2()
@@ -1494,20 +1494,20 @@ public class Planting : MonoBehaviour
         animator.CrossFade("anim_shooting", 0.16f);
         animator.speed = 2.8f;
         yield return new WaitForSeconds(0.22f);
-        AudioClip cliiiii = Resources.Load<AudioClip>("音频/throw");
-        AudioSource ascs = gameObject.GetComponent<AudioSource>();
-        ascs.clip = cliiiii;
-        ascs.Play();
+        AudioClip clip = Resources.Load<AudioClip>("音频/throw");
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject pea = zidan;
-        Vector3 vc = gameObject.transform.position;
-        vc.x += -0.1f;
-        vc.y += 0.45f;
-        Instantiate(pea, vc, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Vector3 position = gameObject.transform.position;
+        position.x += -0.1f;
+        position.y += 0.45f;
+        Instantiate(pea, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.3f);
         float speed = Random.Range(0.95f, 1.06f);
-        Animator component = body.GetComponent<Animator>();
-        component.CrossFade("anim_idle", 0.15f);
-        component.speed = speed;
+        Animator idleAnimator = body.GetComponent<Animator>();
+        idleAnimator.CrossFade("anim_idle", 0.15f);
+        idleAnimator.speed = speed;
     }
 
     /// <summary>
@@ -1531,20 +1531,20 @@ public class Planting : MonoBehaviour
                 zb.TakeDamage(20, 0);
             }
         }
-        Vector3 position4 = transform.position;
-        position4.y += 0f;
-        position4.x += 1.3f;
-        ParticleSystem val7 = Instantiate(vanishEffect2, position4, Quaternion.identity);
-        val7.Play();
-        Destroy(val7.gameObject, val7.main.duration);
+        Vector3 bitePosition = transform.position;
+        bitePosition.y += 0f;
+        bitePosition.x += 1.3f;
+        ParticleSystem biteEffect = Instantiate(vanishEffect2, bitePosition, Quaternion.identity);
+        biteEffect.Play();
+        Destroy(biteEffect.gameObject, biteEffect.main.duration);
         gameObject.GetComponent<AudioSource>().Play();
         if (HP != maxHP)
         {
-            Vector3 position2 = transform.position;
-            position2.y += 0.8f;
-            ParticleSystem val = Instantiate(vanishEffect, position2, Quaternion.identity);
-            val.Play();
-            Destroy(val.gameObject, val.main.duration);
+            Vector3 healPosition = transform.position;
+            healPosition.y += 0.8f;
+            ParticleSystem healEffect = Instantiate(vanishEffect, healPosition, Quaternion.identity);
+            healEffect.Play();
+            Destroy(healEffect.gameObject, healEffect.main.duration);
         }
         // Each bite heals 35, capped at maxHP. The heal effect is shown only if HP was below max
         // before the heal.
@@ -1567,33 +1567,33 @@ public class Planting : MonoBehaviour
     private IEnumerator StartMG()
     {
         Transform body = gameObject.transform.Find("body");
-        Animator component = body.GetComponent<Animator>();
-        component.CrossFade("anim_gongji", 0.1f);
+        Animator animator = body.GetComponent<Animator>();
+        animator.CrossFade("anim_gongji", 0.1f);
         yield return new WaitForSeconds(0.3f);
         GetComponent<AudioSource>().Play();
         yield return new WaitForSeconds(0.1f);
-        Vector3 position2 = transform.position;
-        position2.y += 0f;
-        position2.x += 3f;
-        ParticleSystem val2 = Instantiate(vanishEffect, position2, Quaternion.identity);
-        val2.Play();
-        Destroy(val2.gameObject, val2.main.duration);
+        Vector3 position = transform.position;
+        position.y += 0f;
+        position.x += 3f;
+        ParticleSystem effect = Instantiate(vanishEffect, position, Quaternion.identity);
+        effect.Play();
+        Destroy(effect.gameObject, effect.main.duration);
         yield return new WaitForSeconds(0.09f);
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+        for (int i = 0; i < zombies.Length; i++)
         {
-            Zombie component2 = array[i].GetComponent<Zombie>();
-            if (Y == component2.line && array[i].transform.position.x < 9.4f && array[i].transform.position.x > transform.position.x - 0.5f && array[i].transform.position.x < transform.position.x + 4.39f)
+            Zombie zombie = zombies[i].GetComponent<Zombie>();
+            if (Y == zombie.line && zombies[i].transform.position.x < 9.4f && zombies[i].transform.position.x > transform.position.x - 0.5f && zombies[i].transform.position.x < transform.position.x + 4.39f)
             {
                 // Zombies above 300 body HP take 300, and the others take 90% truncated.
                 // Armour is not included in this check.
-                if (component2.ZombieHp > 300)
+                if (zombie.ZombieHp > 300)
                 {
-                    component2.TakeDamage(300, 0);
+                    zombie.TakeDamage(300, 0);
                 }
-                else if (component2.ZombieHp <= 300)
+                else if (zombie.ZombieHp <= 300)
                 {
-                    component2.TakeDamage((int)(component2.ZombieHp * 0.9f), 0);
+                    zombie.TakeDamage((int)(zombie.ZombieHp * 0.9f), 0);
                 }
             }
         }
@@ -1603,17 +1603,17 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         AudioClip clip = Resources.Load<AudioClip>("音频/puff");
-        AudioSource component = gameObject.GetComponent<AudioSource>();
-        component.clip = clip;
-        component.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y -= 0.46411f;
-        zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
-        component2.Line = Y;
+        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        bullet.Line = Y;
         // isXiaopen marks the short-range spore so zidan can treat it separately.
-        component2.isXiaopen = true;
+        bullet.isXiaopen = true;
         yield return new WaitForSeconds(0.15f);
         transform.Find("body").GetComponent<Animator>().CrossFade("anim_idle", 0.1f);
         transform.Find("body").GetComponent<Animator>().speed = Random.Range(0.95f, 1.06f);
@@ -1632,15 +1632,15 @@ public class Planting : MonoBehaviour
             if (cishu2 >= 4)
             {
                 cishu2 = -1;
-                AudioClip clip2 = Resources.Load<AudioClip>("音频/throw");
-                AudioSource component2 = gameObject.GetComponent<AudioSource>();
-                component2.clip = clip2;
-                component2.Play();
+                AudioClip clip = Resources.Load<AudioClip>("音频/throw");
+                AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+                audioSource.clip = clip;
+                audioSource.Play();
                 GameObject val2 = zidan3;
-                Vector3 position2 = gameObject.transform.position;
-                position2.x += 0.69f;
-                position2.y += 0.23411f;
-                Instantiate(val2, position2, Quaternion.identity).GetComponent<zidan>().Line = Y;
+                Vector3 position = gameObject.transform.position;
+                position.x += 0.69f;
+                position.y += 0.23411f;
+                Instantiate(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
             }
             // cishu >= 1 triggers the burst every other volley. cishu is set to -1 so that the
             // increment at the end brings it to 0.
@@ -1650,34 +1650,34 @@ public class Planting : MonoBehaviour
                 for (int i = 0; i < 4; i++)
                 {
                     AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-                    AudioSource component = gameObject.GetComponent<AudioSource>();
-                    component.clip = clip;
-                    component.Play();
+                    AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+                    audioSource.clip = clip;
+                    audioSource.Play();
                     GameObject val = zidan2;
                     Vector3 position = gameObject.transform.position;
                     position.x += 0.69f;
                     position.y += 0.23411f;
-                    GameObject val3 = Instantiate(val, position, Quaternion.identity);
-                    zidan component3 = val3.GetComponent<zidan>();
-                    component3.Line = Y;
-                    component3.yundongState = 4;
+                    GameObject bulletGb = Instantiate(val, position, Quaternion.identity);
+                    zidan bullet = bulletGb.GetComponent<zidan>();
+                    bullet.Line = Y;
+                    bullet.yundongState = 4;
                     // Burst angles are ±45° and ±90°, with yundongState 4 selecting their motion
                     // mode in zidan.
                     if (i == 0)
                     {
-                        val3.transform.eulerAngles = new Vector3(0f, 0f, 45f);
+                        bulletGb.transform.eulerAngles = new Vector3(0f, 0f, 45f);
                     }
                     if (i == 1)
                     {
-                        val3.transform.eulerAngles = new Vector3(0f, 0f, -45f);
+                        bulletGb.transform.eulerAngles = new Vector3(0f, 0f, -45f);
                     }
                     if (i == 2)
                     {
-                        val3.transform.eulerAngles = new Vector3(0f, 0f, 90f);
+                        bulletGb.transform.eulerAngles = new Vector3(0f, 0f, 90f);
                     }
                     if (i == 3)
                     {
-                        val3.transform.eulerAngles = new Vector3(0f, 0f, -90f);
+                        bulletGb.transform.eulerAngles = new Vector3(0f, 0f, -90f);
                     }
                 }
             }
@@ -1690,22 +1690,22 @@ public class Planting : MonoBehaviour
                 continue;
             }
 
-            AudioClip clip2 = Resources.Load<AudioClip>("音频/throw");
-            AudioSource component2 = gameObject.GetComponent<AudioSource>();
-            component2.clip = clip2;
-            component2.Play();
+            AudioClip clip = Resources.Load<AudioClip>("音频/throw");
+            AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+            audioSource.clip = clip;
+            audioSource.Play();
             GameObject generationZidan = zidan;
             bool isPurple = false;
             if (ID == 38)
             {
                 // ID 38 picks plain or purple for each pea, each with a 1-in-2 chance. A purple
                 // pea then has a further 1-in-2 chance of yundongState 3.
-                int num3 = Random.Range(0, 2);
-                if (num3 == 0)
+                int pick = Random.Range(0, 2);
+                if (pick == 0)
                 {
                     generationZidan = zidan;
                 }
-                if (num3 == 1)
+                if (pick == 1)
                 {
                     generationZidan = zidan2;
                     isPurple = true;
@@ -1715,13 +1715,13 @@ public class Planting : MonoBehaviour
             Vector3 position = gameObject.transform.position;
             position.x += 0.69f;
             position.y += 0.23411f;
-            zidan component3 = Instantiate(generationZidan, position, Quaternion.identity).GetComponent<zidan>();
+            zidan bullet = Instantiate(generationZidan, position, Quaternion.identity).GetComponent<zidan>();
             if (Random.Range(0, 2) == 0 && isPurple)
             {
-                component3.yundongState = 3;
+                bullet.yundongState = 3;
             }
 
-            component3.Line = Y;
+            bullet.Line = Y;
             yield return new WaitForSeconds(0.22f);
         }
 
@@ -1735,23 +1735,23 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.4f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = gameObject.GetComponent<AudioSource>();
-        component.clip = clip;
-        component.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y += 0.23411f;
-        zidan component2 = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
-        component2.Line = Y;
+        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        bullet.Line = Y;
         // ID 27 fires a second bullet, zidan2, from the same point at a different speed. The main
         // bullet's speed is overridden too.
         if (ID == 27)
         {
-            component2.speed = 5.555f;
-            zidan component3 = Instantiate(zidan2, position, Quaternion.identity).GetComponent<zidan>();
-            component3.Line = Y;
-            component3.speed = 7.777f;
+            bullet.speed = 5.555f;
+            zidan bullet2 = Instantiate(zidan2, position, Quaternion.identity).GetComponent<zidan>();
+            bullet2.Line = Y;
+            bullet2.speed = 7.777f;
         }
         // ID 6 loses 1 HP per shot, so it slowly wears itself down while shooting.
         if (ID == 6)
@@ -1765,14 +1765,14 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.4f);
         AudioClip clip = Resources.Load<AudioClip>("音频/throw");
-        AudioSource component = gameObject.GetComponent<AudioSource>();
-        component.clip = clip;
-        component.Play();
-        GameObject original = Resources.Load<GameObject>("子弹/全息豌豆");
-        Vector3 position2 = gameObject.transform.position;
-        position2.x += -0.3f;
-        position2.y += 0.23411f;
-        Instantiate(original, position2, Quaternion.identity);
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
+        GameObject quanxiPeaPrefab = Resources.Load<GameObject>("子弹/全息豌豆");
+        Vector3 position = gameObject.transform.position;
+        position.x += -0.3f;
+        position.y += 0.23411f;
+        Instantiate(quanxiPeaPrefab, position, Quaternion.identity);
     }
 
     /// <summary>
@@ -1785,39 +1785,39 @@ public class Planting : MonoBehaviour
         yield return new WaitForSeconds(1.2f);
         if (ID == 1)
         {
-            GameObject original = Resources.Load<GameObject>("植物预设体/阳光");
+            GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
             Vector3 position = gameObject.transform.position;
-            Instantiate(original, position, Quaternion.identity);
+            Instantiate(sun, position, Quaternion.identity);
         }
         if (ID == 19)
         {
-            GameObject original2 = Resources.Load<GameObject>("植物预设体/阳光");
-            Vector3 position2 = gameObject.transform.position;
-            Instantiate(original2, position2, Quaternion.identity);
+            GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
+            Vector3 position = gameObject.transform.position;
+            Instantiate(sun, position, Quaternion.identity);
             if (Random.Range(0, 2) == 0)
             {
-                Instantiate(Resources.Load<GameObject>("植物预设体/小阳光"), position2, Quaternion.identity);
+                Instantiate(Resources.Load<GameObject>("植物预设体/小阳光"), position, Quaternion.identity);
             }
         }
         if (ID == 16)
         {
-            GameObject original3 = Resources.Load<GameObject>("植物预设体/小阳光");
-            Vector3 position3 = gameObject.transform.position;
-            Instantiate(original3, position3, Quaternion.identity);
+            GameObject smallSun = Resources.Load<GameObject>("植物预设体/小阳光");
+            Vector3 position = gameObject.transform.position;
+            Instantiate(smallSun, position, Quaternion.identity);
         }
         if (ID == 33)
         {
             if (zhuangTai == 0)
             {
-                GameObject original4 = Resources.Load<GameObject>("植物预设体/小阳光");
-                Vector3 position4 = gameObject.transform.position;
-                Instantiate(original4, position4, Quaternion.identity);
+                GameObject smallSun = Resources.Load<GameObject>("植物预设体/小阳光");
+                Vector3 position = gameObject.transform.position;
+                Instantiate(smallSun, position, Quaternion.identity);
             }
             if (zhuangTai == 3)
             {
-                GameObject original5 = Resources.Load<GameObject>("植物预设体/阳光");
-                Vector3 position5 = gameObject.transform.position;
-                Instantiate(original5, position5, Quaternion.identity);
+                GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
+                Vector3 position = gameObject.transform.position;
+                Instantiate(sun, position, Quaternion.identity);
             }
         }
     }
@@ -1830,33 +1830,33 @@ public class Planting : MonoBehaviour
     {
         yield return new WaitForSeconds(0.78f);
         GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
-        Vector3 vc = gameObject.transform.position;
-        Instantiate(sun, vc, Quaternion.identity);
+        Vector3 position = gameObject.transform.position;
+        Instantiate(sun, position, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        Instantiate(sun, vc, Quaternion.identity);
+        Instantiate(sun, position, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        Instantiate(sun, vc, Quaternion.identity);
+        Instantiate(sun, position, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        Instantiate(sun, vc, Quaternion.identity);
+        Instantiate(sun, position, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        Instantiate(sun, vc, Quaternion.identity);
+        Instantiate(sun, position, Quaternion.identity);
         yield return new WaitForSeconds(0.05f);
-        Animator component = transform.Find("body").gameObject.GetComponent<Animator>();
-        component.StartPlayback();
-        component.Play("anim_grow", 0, 1f);
-        component.speed = -2f;
+        Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
+        animator.StartPlayback();
+        animator.Play("anim_grow", 0, 1f);
+        animator.speed = -2f;
         yield return new WaitForSeconds(0.4f);
-        ParticleSystem val = Instantiate(vanishEffect, transform.position, Quaternion.identity);
-        val.Play();
-        Destroy(val.gameObject, val.main.duration);
+        ParticleSystem effect = Instantiate(vanishEffect, transform.position, Quaternion.identity);
+        effect.Play();
+        Destroy(effect.gameObject, effect.main.duration);
         yield return new WaitForSeconds(0.05f);
-        GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-        foreach (GameObject geziGb in array)
+        GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+        foreach (GameObject geziGb in gezis)
         {
-            gezi component2 = geziGb.GetComponent<gezi>();
-            if (component2.geziX == X && component2.geziY == Y)
+            gezi cell = geziGb.GetComponent<gezi>();
+            if (cell.geziX == X && cell.geziY == Y)
             {
-                component2.thisPlant = false;
+                cell.thisPlant = false;
             }
         }
         Destroy(gameObject);
@@ -1867,34 +1867,34 @@ public class Planting : MonoBehaviour
     /// removed, then it leaps to 3 above and 0.6 left of the target's position at that moment. It
     /// does not track the target afterwards.
     /// </summary>
-    private IEnumerator StartWogua(GameObject zombiea)
+    private IEnumerator StartWogua(GameObject target)
     {
-        AudioClip clipp = Resources.Load<AudioClip>("音频/squash_hmm");
+        AudioClip clip = Resources.Load<AudioClip>("音频/squash_hmm");
         if (Random.Range(0, 2) == 0)
         {
-            clipp = Resources.Load<AudioClip>("音频/squash_hmm2");
+            clip = Resources.Load<AudioClip>("音频/squash_hmm2");
         }
-        AudioSource component = gameObject.GetComponent<AudioSource>();
-        component.clip = clipp;
-        component.Play();
+        AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+        audioSource.clip = clip;
+        audioSource.Play();
         yield return new WaitForSeconds(1.5f);
-        GameObject[] array = GameObject.FindGameObjectsWithTag("gezi");
-        foreach (GameObject geziGb in array)
+        GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+        foreach (GameObject geziGb in gezis)
         {
-            gezi component2 = geziGb.GetComponent<gezi>();
-            if (component2.geziX == X && component2.geziY == Y)
+            gezi cell = geziGb.GetComponent<gezi>();
+            if (cell.geziX == X && cell.geziY == Y)
             {
-                component2.thisPlant = false;
+                cell.thisPlant = false;
             }
         }
         Destroy(GetComponent<BoxCollider>());
         Destroy(transform.Find("Circle").gameObject);
-        Animator component3 = transform.Find("body").gameObject.GetComponent<Animator>();
-        component3.speed = 2.5f;
-        component3.CrossFade("anim_jumpup", 0f);
+        Animator animator = transform.Find("body").gameObject.GetComponent<Animator>();
+        animator.speed = 2.5f;
+        animator.CrossFade("anim_jumpup", 0f);
         // The target is read only here. When it was destroyed during the 1.5 s wait, the squash
         // lands on its own cell.
-        Vector3 position = zombiea != null ? zombiea.transform.position : transform.position + new Vector3(0.6f, 0f, 0f);
+        Vector3 position = target != null ? target.transform.position : transform.position + new Vector3(0.6f, 0f, 0f);
         position.y += 3f;
         position.x -= 0.6f;
         // DOLocalMove uses a world position as a local one. The two agree only while the plant has
@@ -1906,12 +1906,12 @@ public class Planting : MonoBehaviour
             yield return new WaitForSeconds(8f);
         }
         yield return new WaitForSeconds(0.8f);
-        component3.CrossFade("anim_jumpdown", 0f);
+        animator.CrossFade("anim_jumpdown", 0f);
         transform.DOLocalMoveY(position.y - 2.5f, 0.233f).SetEase(Ease.InOutQuad);
         yield return new WaitForSeconds(0.222f);
-        clipp = Resources.Load<AudioClip>("音频/gargantuar_thump");
-        component.clip = clipp;
-        component.Play();
+        clip = Resources.Load<AudioClip>("音频/gargantuar_thump");
+        audioSource.clip = clip;
+        audioSource.Play();
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
         for (int l = 0; l < zombies.Length; l++)
         {
