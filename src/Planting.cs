@@ -95,9 +95,8 @@ public class Planting : MonoBehaviour
             {
                 gezi cell = geziGb.GetComponent<gezi>();
                 // The tile must be freed before the mine is destroyed so the cell can be planted
-                // again. Non-short-circuit & gives the same result here because both sides are
-                // plain comparisons.
-                if (cell.geziX == X & cell.geziY == Y)
+                // again.
+                if (cell.geziX == X && cell.geziY == Y)
                 {
                     cell.thisPlant = false;
                 }
@@ -449,7 +448,7 @@ public class Planting : MonoBehaviour
     private void PuffShroom()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -480,7 +479,7 @@ public class Planting : MonoBehaviour
     private void maoweicao()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -672,7 +671,7 @@ public class Planting : MonoBehaviour
     private void quanxiPea()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= 1.49f))
+        if (liveTime < 1.49f)
         {
             return;
         }
@@ -712,8 +711,8 @@ public class Planting : MonoBehaviour
             Zombie zombie = zombies[i].GetComponent<Zombie>();
             if (zombie.line == Y || zombie.line == Y - 1 || zombie.line == Y + 1)
             {
-                if (!(zombies[i].transform.position.x < gameObject.transform.position.x + 2.69f) ||
-                    !(zombies[i].transform.position.x > gameObject.transform.position.x - 1.9f))
+                if (zombies[i].transform.position.x >= gameObject.transform.position.x + 2.69f ||
+                    zombies[i].transform.position.x <= gameObject.transform.position.x - 1.9f)
                 {
                     continue;
                 }
@@ -780,7 +779,6 @@ public class Planting : MonoBehaviour
     /// </summary>
     private void Bomb33()
     {
-        Resources.Load<GameObject>("植物预设体/huijin");
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < zombies.Length; i++)
         {
@@ -859,7 +857,7 @@ public class Planting : MonoBehaviour
     private void normalShoot()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -883,7 +881,7 @@ public class Planting : MonoBehaviour
     private void PeaCher()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -914,7 +912,7 @@ public class Planting : MonoBehaviour
     private void zhuzi()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -955,7 +953,7 @@ public class Planting : MonoBehaviour
     private void Shiliu()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -1009,7 +1007,7 @@ public class Planting : MonoBehaviour
     private void PeaCherFour()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -1059,7 +1057,6 @@ public class Planting : MonoBehaviour
         // slightly more than 1 s.
         if (liveTime2 >= 1f)
         {
-            new Vector3(transform.position.x + 0.3f, transform.position.y + 0.7f, transform.position.z);
             ParticleSystem effect = Instantiate(vanishEffect3, transform.position, Quaternion.identity);
             effect.Play();
             Destroy(effect.gameObject, effect.main.duration);
@@ -1131,7 +1128,7 @@ public class Planting : MonoBehaviour
     private void PeaShooter()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -1162,7 +1159,7 @@ public class Planting : MonoBehaviour
     private void GaPeaShooter()
     {
         liveTime += Time.deltaTime;
-        if (!(liveTime >= shootTime))
+        if (liveTime < shootTime)
         {
             return;
         }
@@ -1266,11 +1263,10 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val4 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.91f;
         position.y += 0.575f;
-        Instantiate(val4, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
     }
 
     private IEnumerator StartShiliu()
@@ -1280,7 +1276,6 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val2 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.5f;
         position.y -= 0.387f;
@@ -1288,7 +1283,7 @@ public class Planting : MonoBehaviour
         // to 4, but not evenly distributed.
         for (int i = 0; i < Random.Range(2, 5); i++)
         {
-            GameObject bullet = Instantiate(val2, position, Quaternion.identity);
+            GameObject bullet = Instantiate(zidan, position, Quaternion.identity);
             bullet.GetComponent<zidan>().Line = Y;
             // Each seed gets a random tilt from -25° to 24° (integer overload, upper bound
             // exclusive).
@@ -1308,11 +1303,10 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.03f;
         position.y += 0.757f;
-        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan bullet = Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>();
         bullet.Line = Y;
         bullet.yundongState = 1;
         yield return new WaitForSeconds(1.1f);
@@ -1332,11 +1326,10 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val2 = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y += 0f;
-        Instantiate(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
+        Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
         yield return new WaitForSeconds(0.28f);
         float speed = Random.Range(0.95f, 1.06f);
         animator.speed = speed;
@@ -1437,11 +1430,10 @@ public class Planting : MonoBehaviour
             AudioSource audioSource = gameObject.GetComponent<AudioSource>();
             audioSource.clip = clip;
             audioSource.Play();
-            GameObject val = zidan;
             Vector3 position = gameObject.transform.position;
             position.x += 0.03f;
             position.y += 0.757f;
-            zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+            zidan bullet = Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>();
             bullet.Line = Y;
             bullet.yundongState = 1;
 
@@ -1606,11 +1598,10 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y -= 0.46411f;
-        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan bullet = Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>();
         bullet.Line = Y;
         // isXiaopen marks the short-range spore so zidan can treat it separately.
         bullet.isXiaopen = true;
@@ -1636,11 +1627,10 @@ public class Planting : MonoBehaviour
                 AudioSource audioSource = gameObject.GetComponent<AudioSource>();
                 audioSource.clip = clip;
                 audioSource.Play();
-                GameObject val2 = zidan3;
                 Vector3 position = gameObject.transform.position;
                 position.x += 0.69f;
                 position.y += 0.23411f;
-                Instantiate(val2, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
+                Instantiate(zidan3, position, Quaternion.identity).GetComponent<zidan>().Line = Y;
             }
             // cishu >= 1 triggers the burst every other volley. cishu is set to -1 so that the
             // increment at the end brings it to 0.
@@ -1653,11 +1643,10 @@ public class Planting : MonoBehaviour
                     AudioSource audioSource = gameObject.GetComponent<AudioSource>();
                     audioSource.clip = clip;
                     audioSource.Play();
-                    GameObject val = zidan2;
                     Vector3 position = gameObject.transform.position;
                     position.x += 0.69f;
                     position.y += 0.23411f;
-                    GameObject bulletGb = Instantiate(val, position, Quaternion.identity);
+                    GameObject bulletGb = Instantiate(zidan2, position, Quaternion.identity);
                     zidan bullet = bulletGb.GetComponent<zidan>();
                     bullet.Line = Y;
                     bullet.yundongState = 4;
@@ -1738,11 +1727,10 @@ public class Planting : MonoBehaviour
         AudioSource audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();
-        GameObject val = zidan;
         Vector3 position = gameObject.transform.position;
         position.x += 0.65f;
         position.y += 0.23411f;
-        zidan bullet = Instantiate(val, position, Quaternion.identity).GetComponent<zidan>();
+        zidan bullet = Instantiate(zidan, position, Quaternion.identity).GetComponent<zidan>();
         bullet.Line = Y;
         // ID 27 fires a second bullet, zidan2, from the same point at a different speed. The main
         // bullet's speed is overridden too.
