@@ -119,8 +119,8 @@ public class First : MonoBehaviour
 
     void Start()
     {
-        string json0 = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
-        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json0);
+        string json = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
+        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
         if (data.pingban)
         {
             Camera.main.orthographicSize = 5.8f;
@@ -136,12 +136,12 @@ public class First : MonoBehaviour
         }
 
 
-        Animator animator21 = gm3.GetComponent<Animator>();
-        animator21.Play("gen");
-        Animator animator22 = gm3.transform.Find("tou").GetChild(0).GetComponent<Animator>();
-        animator22.Play("daiji");
-        animator21.speed = 1;
-        animator22.speed = 1f;
+        Animator bodyAnimator = gm3.GetComponent<Animator>();
+        bodyAnimator.Play("gen");
+        Animator headAnimator = gm3.transform.Find("tou").GetChild(0).GetComponent<Animator>();
+        headAnimator.Play("daiji");
+        bodyAnimator.speed = 1;
+        headAnimator.speed = 1f;
 
         nowBG.GetComponent<SpriteRenderer>().sprite = bgg[BG];
 
@@ -149,9 +149,9 @@ public class First : MonoBehaviour
         if (BG == 2)
         {
             GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
-            foreach (GameObject yy in gezis)
+            foreach (GameObject geziGb in gezis)
             {
-                gezi gezi = yy.GetComponent<gezi>();
+                gezi gezi = geziGb.GetComponent<gezi>();
                 if (gezi.geziY == 2)
                 {
                     gezi.PlantState = 2;
@@ -193,7 +193,6 @@ public class First : MonoBehaviour
                 Vector3 spawnPosition = new Vector3(UnityEngine.Random.Range(9.7f, 13.7f),
                     UnityEngine.Random.Range(2.37f, -5f), 0);
                 GameObject newZombie = Instantiate(zombies[zombieIndex], spawnPosition, Quaternion.identity);
-                PlantMaterial newZombieMaterial = newZombie.GetComponent<PlantMaterial>();
                 newZombie.tag = "daijiZombie";
                 daijiZombies.Add(newZombie);
             }
@@ -229,14 +228,12 @@ public class First : MonoBehaviour
             Sun = Sun + 200;
         }
 
-        int[] wellednaunli;
         // Only its length (9) is used, and with wellen 0 the bar tweens to empty.
-        wellednaunli = new int[] { 1, 1, 2, 4, 4, 6, 7, 9, 12 };
+        int[] wellenList = new int[] { 1, 1, 2, 4, 4, 6, 7, 9, 12 };
         wellen = 0;
-        float targetValue = (float)wellen / (float)wellednaunli.Length;
+        float targetValue = (float)wellen / wellenList.Length;
 
         Vector3 pos = jindutiao.transform.localPosition;
-        Vector3 scale = jindutiao.transform.localScale;
         pos.x = 0.72007f * (1 - targetValue);
 
         jindutiao.transform.DOLocalMoveX(pos.x, 5f).SetEase(Ease.InQuad)
@@ -269,10 +266,9 @@ public class First : MonoBehaviour
         {
             sunTime = 0;
 
-            GameObject zidan = Resources.Load<GameObject>("植物预设体/阳光");
-            GameObject newZidan =
-                Instantiate(zidan, new Vector3(UnityEngine.Random.Range(-4.75f, 7.15f), 4.48f, 0),
-                    Quaternion.identity);
+            GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
+            Instantiate(sun, new Vector3(UnityEngine.Random.Range(-4.75f, 7.15f), 4.48f, 0),
+                Quaternion.identity);
         }
 
         liveTime = liveTime + Time.deltaTime;
@@ -287,9 +283,9 @@ public class First : MonoBehaviour
                 allZombieMaxHp = 0;
                 for (int i = 0; i < zombieObjects.Length; i++)
                 {
-                    Zombie zombieUsage = zombieObjects[i].GetComponent<Zombie>();
-                    allZombieHp = allZombieHp + zombieUsage.ZombieHp;
-                    allZombieMaxHp = allZombieMaxHp + zombieUsage.maxZombieHp;
+                    Zombie zombie = zombieObjects[i].GetComponent<Zombie>();
+                    allZombieHp = allZombieHp + zombie.ZombieHp;
+                    allZombieMaxHp = allZombieMaxHp + zombie.maxZombieHp;
                 }
 
                 // With no "Zombie" objects both sums stay 0, so this is 0/0 and gives NaN; NaN <
@@ -311,7 +307,7 @@ public class First : MonoBehaviour
             {
                 // Progress-bar fill after this wave; e.g. 2 of 9 entries gives 0.222, and the
                 // bar's x is shifted by 0.72007 * (1 - fill) so it grows from one end.
-                float targetValue = (float)(wellen + 1) / (float)zombieChuguai.Length; // 计算新的目标数值
+                float targetValue = (float)(wellen + 1) / zombieChuguai.Length; // 计算新的目标数值
                 // isLast2 is set on the last entry so the bar is animated to full only once and
                 // not pushed past 1 later.
                 if (wellen <= (zombieChuguai.Length) && !isLast2)
@@ -325,7 +321,6 @@ public class First : MonoBehaviour
                     // old ones.
                     jindutiao.transform.DOKill();
                     Vector3 pos = jindutiao.transform.localPosition;
-                    Vector3 scale = jindutiao.transform.localScale;
                     pos.x = 0.72007f * (1 - targetValue);
 
                     jindutiao.transform.DOLocalMoveX(pos.x, 5f).SetEase(Ease.InQuad)
@@ -351,8 +346,8 @@ public class First : MonoBehaviour
                 {
                     isWin = true;
                     GameObject jiangbei = GameObject.Find("trophy_hi_res");
-                    Wins yy = jiangbei.GetComponent<Wins>();
-                    yy.liveTime = 0;
+                    Wins wins = jiangbei.GetComponent<Wins>();
+                    wins.liveTime = 0;
                     SpriteRenderer s = jiangbei.GetComponent<SpriteRenderer>();
                     Color c = s.color;
                     c.a = 1;
@@ -390,10 +385,10 @@ public class First : MonoBehaviour
 
                 // The save file is read again on each wave so the current Difficulty is used;
                 // Difficulty 2 triples the wave's weight.
-                string json6 = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
-                GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(json6);
+                string json = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
+                GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
 
-                if (data2.Difficulty == 2)
+                if (data.Difficulty == 2)
                 {
                     zombieWeight = zombieWeight * 3;
                 }
@@ -406,16 +401,16 @@ public class First : MonoBehaviour
                 {
                     int zombieIndex = chuguaiZombies[UnityEngine.Random.Range(0, chuguaiZombies.Length)];
                     GameObject newZombie = Instantiate(zombies[zombieIndex], new Vector3(), Quaternion.identity);
-                    Zombie newZombieMaterial = newZombie.GetComponent<Zombie>();
+                    Zombie newZombieScript = newZombie.GetComponent<Zombie>();
 
-                    if (zombieWeight - newZombieMaterial.chuguaiquanzhong < 0)
+                    if (zombieWeight - newZombieScript.chuguaiquanzhong < 0)
                     {
                         Destroy(newZombie);
                     }
 
                     else
                     {
-                        zombieWeight = zombieWeight - newZombieMaterial.chuguaiquanzhong;
+                        zombieWeight = zombieWeight - newZombieScript.chuguaiquanzhong;
 
                         int i = GetRandomRow();
                         // Redraws until the lane differs from the previous spawn's, so two enemies
@@ -430,45 +425,44 @@ public class First : MonoBehaviour
                         shangLine = i;
 
 
-                        newZombieMaterial.SetLine(i);
+                        newZombieScript.SetLine(i);
 
 
                         // Odd hundreds per lane (100, 300, ... 900) keep lower lanes drawn over
                         // upper ones, and the per-lane count breaks ties inside a lane; e.g. the
                         // 3rd enemy in lane 2 gets 503.
-                        newZombieMaterial.SetSortingOrder((2 * i + 1) * 100 +
+                        newZombieScript.SetSortingOrder((2 * i + 1) * 100 +
                                                           lineZombieCount[i]);
 
 
-                        newZombieMaterial.speed = 0;
-                        float test;
-                        test = 1.92f;
+                        newZombieScript.speed = 0;
+                        float laneY = 1.92f;
                         // Y position of each of the five lanes, from top (0) to bottom (4); the
                         // 1.92 default is never used since i is always 0 to 4.
                         switch (i)
                         {
                             case 0:
-                                test = 2.22f;
+                                laneY = 2.22f;
                                 break;
 
                             case 1:
-                                test = 0.5f;
+                                laneY = 0.5f;
                                 break;
 
                             case 2:
-                                test = -1.4f;
+                                laneY = -1.4f;
                                 break;
 
                             case 3:
-                                test = -2.9f;
+                                laneY = -2.9f;
                                 break;
 
                             case 4:
-                                test = -4.7f;
+                                laneY = -4.7f;
                                 break;
                         }
 
-                        newZombie.transform.position = new Vector3(UnityEngine.Random.Range(9.8f, 11), test,
+                        newZombie.transform.position = new Vector3(UnityEngine.Random.Range(9.8f, 11), laneY,
                             0);
                     }
                 }
@@ -487,8 +481,8 @@ public class First : MonoBehaviour
     /// </summary>
     IEnumerator Kaiju()
     {
-        string json0 = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
-        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json0);
+        string json = File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"));
+        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
 
         yield return new WaitForSeconds(1.2f);
         // Pans the camera over the board; the wait below matches the 2.7 s tween.
@@ -503,51 +497,51 @@ public class First : MonoBehaviour
                 Sun = 1500;
                 for (int i = 0; i < 8; i++)
                 {
-                    GameObject[] aaa = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
-                    GameObject a11 = GameObject.Find("选卡格 (" + i + ")");
-                    GameObject ccs = Instantiate(aaa[25], transform.position, transform.rotation);
-                    ccs.transform.SetParent(a11.transform, true);
-                    ccs.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
+                    GameObject[] cards = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
+                    GameObject cardSlot = GameObject.Find("选卡格 (" + i + ")");
+                    GameObject card = Instantiate(cards[25], transform.position, transform.rotation);
+                    card.transform.SetParent(cardSlot.transform, true);
+                    card.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
                         .OnComplete(() => { transform.DOKill(); });
-                    ccs.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
-                    ccs.GetComponent<CardClick>().cardState = 1;
-                    ccs.GetComponent<Cardproperties>().xifenID = i;
+                    card.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
+                    card.GetComponent<CardClick>().cardState = 1;
+                    card.GetComponent<Cardproperties>().xifenID = i;
                 }
             }
 
             if (teshuState == 2)
             {
                 Sun = 100;
-                int[] aa3 = { 1, 1, 2, 2, 2, 30, 30, 23 };
+                int[] cardIds = { 1, 1, 2, 2, 2, 30, 30, 23 };
                 for (int i = 0; i < 8; i++)
                 {
-                    GameObject[] aaa = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
-                    GameObject a11 = GameObject.Find("选卡格 (" + i + ")");
-                    GameObject ccs = Instantiate(aaa[aa3[i]], transform.position, transform.rotation);
-                    ccs.transform.SetParent(a11.transform, true);
-                    ccs.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
+                    GameObject[] cards = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
+                    GameObject cardSlot = GameObject.Find("选卡格 (" + i + ")");
+                    GameObject card = Instantiate(cards[cardIds[i]], transform.position, transform.rotation);
+                    card.transform.SetParent(cardSlot.transform, true);
+                    card.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
                         .OnComplete(() => { transform.DOKill(); });
-                    ccs.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
-                    ccs.GetComponent<CardClick>().cardState = 1;
-                    ccs.GetComponent<Cardproperties>().xifenID = i;
+                    card.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
+                    card.GetComponent<CardClick>().cardState = 1;
+                    card.GetComponent<Cardproperties>().xifenID = i;
                 }
             }
 
             if (teshuState == 3)
             {
                 Sun = 100;
-                int[] aaaa = { 23 };
+                int[] cardIds = { 23 };
                 for (int i = 0; i < 1; i++)
                 {
-                    GameObject[] aaa = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
-                    GameObject a11 = GameObject.Find("选卡格 (" + i + ")");
-                    GameObject ccs = Instantiate(aaa[aaaa[i]], transform.position, transform.rotation);
-                    ccs.transform.SetParent(a11.transform, true);
-                    ccs.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
+                    GameObject[] cards = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
+                    GameObject cardSlot = GameObject.Find("选卡格 (" + i + ")");
+                    GameObject card = Instantiate(cards[cardIds[i]], transform.position, transform.rotation);
+                    card.transform.SetParent(cardSlot.transform, true);
+                    card.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
                         .OnComplete(() => { transform.DOKill(); });
-                    ccs.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
-                    ccs.GetComponent<CardClick>().cardState = 1;
-                    ccs.GetComponent<Cardproperties>().xifenID = i;
+                    card.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
+                    card.GetComponent<CardClick>().cardState = 1;
+                    card.GetComponent<Cardproperties>().xifenID = i;
                 }
             }
 
@@ -555,45 +549,45 @@ public class First : MonoBehaviour
             {
                 // State 4 places plant 38 at a fixed cell with near-endless HP, gives no cards and
                 // no sun, and keeps the tray hidden.
-                GameObject newPlant4 = gezi.plantPlant(0, 2, 38, false);
-                Planting ddmm = newPlant4.GetComponent<Planting>();
-                ddmm.shootTime = 1;
-                ddmm.liveTime = 0.98f;
-                ddmm.HP = 999999;
-                ddmm.maxHP = 999999;
+                GameObject newPlant = gezi.plantPlant(0, 2, 38, false);
+                Planting planting = newPlant.GetComponent<Planting>();
+                planting.shootTime = 1;
+                planting.liveTime = 0.98f;
+                planting.HP = 999999;
+                planting.maxHP = 999999;
 
                 Sun = 0;
-                int[] aaaa = { 23 };
+                int[] cardIds = { 23 };
                 for (int i = 0; i < 0; i++)
                 {
-                    GameObject[] aaa = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
-                    GameObject a11 = GameObject.Find("选卡格 (" + i + ")");
-                    GameObject ccs = Instantiate(aaa[aaaa[i]], transform.position, transform.rotation);
-                    ccs.transform.SetParent(a11.transform, true);
-                    ccs.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
+                    GameObject[] cards = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
+                    GameObject cardSlot = GameObject.Find("选卡格 (" + i + ")");
+                    GameObject card = Instantiate(cards[cardIds[i]], transform.position, transform.rotation);
+                    card.transform.SetParent(cardSlot.transform, true);
+                    card.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
                         .OnComplete(() => { transform.DOKill(); });
-                    ccs.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
-                    ccs.GetComponent<CardClick>().cardState = 1;
-                    ccs.GetComponent<Cardproperties>().xifenID = i;
+                    card.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
+                    card.GetComponent<CardClick>().cardState = 1;
+                    card.GetComponent<Cardproperties>().xifenID = i;
                 }
             }
 
             if (teshuState == 5)
             {
                 Sun = 150;
-                int[] aa3 = { 1, 19, 11, 14, 23, 6, 6, 6 };
+                int[] cardIds = { 1, 19, 11, 14, 23, 6, 6, 6 };
                 for (int i = 0; i < 8; i++)
                 {
-                    GameObject[] aaa = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
-                    GameObject a11 = GameObject.Find("选卡格 (" + i + ")");
-                    GameObject ccs = Instantiate(aaa[aa3[i]], transform.position, transform.rotation);
-                    ccs.transform.SetParent(a11.transform, true);
+                    GameObject[] cards = GameObject.Find("CanvasCard").GetComponent<guanqiaStart>().cards;
+                    GameObject cardSlot = GameObject.Find("选卡格 (" + i + ")");
+                    GameObject card = Instantiate(cards[cardIds[i]], transform.position, transform.rotation);
+                    card.transform.SetParent(cardSlot.transform, true);
 
-                    ccs.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
+                    card.transform.DOLocalMove(Vector3.zero, 0).SetEase(Ease.OutCirc)
                         .OnComplete(() => { transform.DOKill(); });
-                    ccs.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
-                    ccs.GetComponent<CardClick>().cardState = 1;
-                    ccs.GetComponent<Cardproperties>().xifenID = i;
+                    card.transform.localScale = new Vector3(1.029246f, 0.7490278f, 0.008400473f);
+                    card.GetComponent<CardClick>().cardState = 1;
+                    card.GetComponent<Cardproperties>().xifenID = i;
                 }
             }
 
@@ -639,12 +633,12 @@ public class First : MonoBehaviour
     IEnumerator zuihouyibo()
     {
         GameObject finalWaveObj = GameObject.Find("FinalWave");
-        SpriteRenderer sppp = finalWaveObj.GetComponent<SpriteRenderer>();
+        SpriteRenderer finalWaveSprite = finalWaveObj.GetComponent<SpriteRenderer>();
 
-        sppp.DOFade(1f, 0.333f).SetEase(Ease.OutExpo).OnComplete(() => { sppp.DOKill(); });
+        finalWaveSprite.DOFade(1f, 0.333f).SetEase(Ease.OutExpo).OnComplete(() => { finalWaveSprite.DOKill(); });
         yield return new WaitForSeconds(2.9f);
 
-        sppp.DOFade(0f, 0.333F).SetEase(Ease.OutExpo).OnComplete(() => { sppp.DOKill(); });
+        finalWaveSprite.DOFade(0f, 0.333F).SetEase(Ease.OutExpo).OnComplete(() => { finalWaveSprite.DOKill(); });
     }
 }
 
