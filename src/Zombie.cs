@@ -342,8 +342,8 @@ public class Zombie : MonoBehaviour
                             if (GameObject.FindGameObjectsWithTag("ZombieEatAudio").Length <= 20)
                             {
                                 int yy = UnityEngine.Random.Range(1, 3);
-                                GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-                                audioTransform.tag = "ZombieEatAudio";//音效
+                                GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+                                audioPlayer.tag = "ZombieEatAudio";//音效
                                 AudioClip yinxiao = Resources.Load<AudioClip>("音频/chomp"); // 资源必须放在 Resources/音频 目录
                                 switch (yy)
                                 {
@@ -354,10 +354,10 @@ public class Zombie : MonoBehaviour
                                         yinxiao = Resources.Load<AudioClip>("音频/chomp2");
                                         break;
                                 }
-                                AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-                                lunxun.clip = yinxiao;
-                                lunxun.Play();
-                                Destroy(audioTransform, 5f); // 5秒后销毁该物体
+                                AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+                                audioSource.clip = yinxiao;
+                                audioSource.Play();
+                                Destroy(audioPlayer, 5f); // 5秒后销毁该物体
                             }
                             // A plant with ID 2 hurts the zombie by 15 on every chomp, not on
                             // every bite.
@@ -378,7 +378,6 @@ public class Zombie : MonoBehaviour
             // until it recovers.
             if (collision.gameObject.tag == "LivePlant" && ZombieHp > maxZombieHp * 0.277777f && zhuangtai == 0 && !isPeng && !plant.potHavePlant && huiAnimator.enabled)
             {
-                Planting newplant = collision.gameObject.GetComponent<Planting>();
                 nowEat = collision.gameObject;
                 Pengtime = 0;
                 isPeng = true;
@@ -610,15 +609,15 @@ public class Zombie : MonoBehaviour
                     // Each frame while its outer armour holds, Id 12 sets WudiTime to 0.33s on
                     // every other zombie in its line at or right of its own x. They stay shielded
                     // until 0.33s after it loses the armour or its head.
-                    GameObject[] zombiesss = GameObject.FindGameObjectsWithTag("Zombie");
-                    for (int i = 0; i < zombiesss.Length; i++)
+                    GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+                    for (int i = 0; i < zombies.Length; i++)
                     {
-                        Zombie zombie = zombiesss[i].GetComponent<Zombie>();
-                        if (zombiesss[i].transform.position.x >= transform.position.x)
+                        Zombie zombie = zombies[i].GetComponent<Zombie>();
+                        if (zombies[i].transform.position.x >= transform.position.x)
                         {
                             if (zombie.line == line)
                             {
-                                if (zombiesss[i] != gameObject)
+                                if (zombies[i] != gameObject)
                                 {
                                     zombie.WudiTime = 0.33f;
                                 }
@@ -669,13 +668,13 @@ public class Zombie : MonoBehaviour
                         {
                             if (!falseDie)
                             {
-                                GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-                                audioTransform.tag = "ZombieAudio";//音效
+                                GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+                                audioPlayer.tag = "ZombieAudio";//音效
                                 AudioClip yinxiao = Resources.Load<AudioClip>("音频/newspaper_rip"); // 资源必须放在 Resources/音频 目录
-                                AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-                                lunxun.clip = yinxiao;
-                                lunxun.Play();
-                                Destroy(audioTransform, 5f); // 5秒后销毁该物体
+                                AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+                                audioSource.clip = yinxiao;
+                                audioSource.Play();
+                                Destroy(audioPlayer, 5f); // 5秒后销毁该物体
                                 StartCoroutine(dubao());
                             }
                         }
@@ -766,13 +765,13 @@ public class Zombie : MonoBehaviour
         {
             // Every branch below sets falseDie, so this runs once: the sound, head removal and
             // effect happen on the frame the threshold is crossed.
-            GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-            audioTransform.tag = "ZombieAudio";//音效
+            GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+            audioPlayer.tag = "ZombieAudio";//音效
             AudioClip yinxiao = Resources.Load<AudioClip>("音频/limbs_pop"); // 资源必须放在 Resources/音频 目录
-            AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-            lunxun.clip = yinxiao;
-            lunxun.Play();
-            Destroy(audioTransform, 5f); // 5秒后销毁该物体
+            AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+            audioSource.clip = yinxiao;
+            audioSource.Play();
+            Destroy(audioPlayer, 5f); // 5秒后销毁该物体
             //足球
             if (Id == 9 || Id == 10)
             {
@@ -889,13 +888,13 @@ public class Zombie : MonoBehaviour
                 if (Id == 0 || Id == 1 || Id == 2 || Id == 3 || Id == 6 || ((Id == 11 || Id == 12) && twoDefHp <= 0))
                 {
                     DiaoShou = true;
-                    GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-                    audioTransform.tag = "ZombieAudio";//音效
+                    GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+                    audioPlayer.tag = "ZombieAudio";//音效
                     AudioClip yinxiao = Resources.Load<AudioClip>("音频/limbs_pop"); // 资源必须放在 Resources/音频 目录
-                    AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-                    lunxun.clip = yinxiao;
-                    lunxun.Play();
-                    Destroy(audioTransform, 5f); // 5秒后销毁该物体
+                    AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+                    audioSource.clip = yinxiao;
+                    audioSource.Play();
+                    Destroy(audioPlayer, 5f); // 5秒后销毁该物体
                     Destroy(transform.Find("ZOMBIE_OUTERARM_HAND").gameObject);
                     Destroy(transform.Find("ZOMBIE_OUTERARM_HAND2").gameObject);
                     GameObject zombieHand = transform.Find("ZOMBIE_OUTERARM_LOWER").gameObject;
@@ -911,13 +910,13 @@ public class Zombie : MonoBehaviour
                 if (Id == 4 || Id == 5)
                 {
                     DiaoShou = true;
-                    GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-                    audioTransform.tag = "ZombieAudio";//音效
+                    GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+                    audioPlayer.tag = "ZombieAudio";//音效
                     AudioClip yinxiao = Resources.Load<AudioClip>("音频/limbs_pop"); // 资源必须放在 Resources/音频 目录
-                    AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-                    lunxun.clip = yinxiao;
-                    lunxun.Play();
-                    Destroy(audioTransform, 5f); // 5秒后销毁该物体
+                    AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+                    audioSource.clip = yinxiao;
+                    audioSource.Play();
+                    Destroy(audioPlayer, 5f); // 5秒后销毁该物体
                     Destroy(transform.Find("ZOMBIE_OUTERARM_HAND").gameObject);
                     GameObject zombieHand = transform.Find("ZOMBIE_POLEVAULTER_OUTERARM_LOWER(Zombie_polevaulter_outerarm_lower)").gameObject;
                     Vector3 newVector = zombieHand.transform.position;
@@ -935,13 +934,13 @@ public class Zombie : MonoBehaviour
                     if (twoDefHp <= 0)
                     {
                         DiaoShou = true;
-                        GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-                        audioTransform.tag = "ZombieAudio";//音效
+                        GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+                        audioPlayer.tag = "ZombieAudio";//音效
                         AudioClip yinxiao = Resources.Load<AudioClip>("音频/limbs_pop"); // 资源必须放在 Resources/音频 目录
-                        AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-                        lunxun.clip = yinxiao;
-                        lunxun.Play();
-                        Destroy(audioTransform, 5f); // 5秒后销毁该物体
+                        AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+                        audioSource.clip = yinxiao;
+                        audioSource.Play();
+                        Destroy(audioPlayer, 5f); // 5秒后销毁该物体
                         Destroy(transform.Find("ZOMBIE_PAPER_HANDS3").gameObject);
                         GameObject zombieHand = transform.Find("ZOMBIE_PAPER_LEFTARM_LOWER").gameObject;
                         Vector3 newVector = zombieHand.transform.position;
@@ -1076,13 +1075,13 @@ public class Zombie : MonoBehaviour
         yield return new WaitForSeconds(shijian / 7);
         //落地
         yield return new WaitForSeconds(shijian / 7);
-        GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-        audioTransform.tag = "ZombieAudio";//音效
+        GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+        audioPlayer.tag = "ZombieAudio";//音效
         AudioClip yinxiao = Resources.Load<AudioClip>("音频/polevault"); // 资源必须放在 Resources/音频 目录
-        AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-        lunxun.clip = yinxiao;
-        lunxun.Play();
-        Destroy(audioTransform, 5f); // 5秒后销毁该物体
+        AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+        audioSource.clip = yinxiao;
+        audioSource.Play();
+        Destroy(audioPlayer, 5f); // 5秒后销毁该物体
         yield return new WaitForSeconds(shijian / 7);
         //走
         yield return new WaitForSeconds(shijian / 7);
@@ -1146,23 +1145,23 @@ public class Zombie : MonoBehaviour
         int ran = UnityEngine.Random.Range(0, 2);
         if (ran == 0)
         {
-            GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-            audioTransform.tag = "ZombieAudio";//音效
+            GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+            audioPlayer.tag = "ZombieAudio";//音效
             AudioClip yinxiao = Resources.Load<AudioClip>("音频/newspaper_rarrgh2"); // 资源必须放在 Resources/音频 目录
-            AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-            lunxun.clip = yinxiao;
-            lunxun.Play();
-            Destroy(audioTransform, 5f); // 5秒后销毁该物体
+            AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+            audioSource.clip = yinxiao;
+            audioSource.Play();
+            Destroy(audioPlayer, 5f); // 5秒后销毁该物体
         }
         if (ran == 1)
         {
-            GameObject audioTransform = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-            audioTransform.tag = "ZombieAudio";//音效
+            GameObject audioPlayer = Object.Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+            audioPlayer.tag = "ZombieAudio";//音效
             AudioClip yinxiao = Resources.Load<AudioClip>("音频/newspaper_rarrgh"); // 资源必须放在 Resources/音频 目录
-            AudioSource lunxun = audioTransform.GetComponent<AudioSource>();
-            lunxun.clip = yinxiao;
-            lunxun.Play();
-            Destroy(audioTransform, 5f); // 5秒后销毁该物体
+            AudioSource audioSource = audioPlayer.GetComponent<AudioSource>();
+            audioSource.clip = yinxiao;
+            audioSource.Play();
+            Destroy(audioPlayer, 5f); // 5秒后销毁该物体
         }
 
         zhuangtai = 0;
