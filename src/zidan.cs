@@ -24,7 +24,6 @@ public class zidan : MonoBehaviour
     public float liveTime;
     public bool isXiaohui;
     public bool isXiaohui2;
-    private Quaternion _parentInitialRotation;
     private Quaternion _childInitialLocalRotation;
     void OnCollisionEnter(Collision collision)
     {
@@ -119,8 +118,6 @@ public class zidan : MonoBehaviour
                 // and +0.9, angled -80, -100 and -90 degrees, all in this lane.
                 for (int i = 0; i < 3; i++)
                 {
-                    GameObject Prefab = zhaohuan;
-
                     Vector3 position1 = gameObject.transform.position;
                     if (i == 0)
                     {
@@ -135,7 +132,7 @@ public class zidan : MonoBehaviour
                         position1.x += 0.9f;
                     }
                     position1.y += 9.2f;
-                    GameObject zhaohuanwu = Instantiate(Prefab, position1, Quaternion.identity);
+                    GameObject zhaohuanwu = Instantiate(zhaohuan, position1, Quaternion.identity);
                     zhaohuanwu.GetComponent<zidan>().Line = Line;
                     zhaohuanwu.transform.rotation = Quaternion.Euler(0f, 0f, -90f);
                     if (i == 0)
@@ -172,47 +169,44 @@ public class zidan : MonoBehaviour
                 // Splash hits every zombie in the hit lane within 1.2 on either side of the
                 // projectile, including the zombie just hit, which takes damage again.
                 int targetZombieLine = collision.gameObject.GetComponent<Zombie>().line;
-                GameObject huijinPrefab = Resources.Load<GameObject>("植物预设体/huijin");
                 GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
                 for (int i = 0; i < zombies.Length; i++)
                 {
-                    Vector3 spawnPosition = zombies[i].transform.position;
-                    spawnPosition.y++;
-                    Zombie Zombies = zombies[i].GetComponent<Zombie>();
-                    if (Zombies.line == targetZombieLine && zombies[i].transform.position.x < gameObject.transform.position.x + 1.2f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.2f)
+                    Zombie zombie = zombies[i].GetComponent<Zombie>();
+                    if (zombie.line == targetZombieLine && zombies[i].transform.position.x < gameObject.transform.position.x + 1.2f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.2f)
                     {
-                        Zombies.TakeDamage(15, 0);
+                        zombie.TakeDamage(15, 0);
                         if (ID == 11)
                         {
                             // ID 11 cancels freeze: clears iceTime, restores white tint and resets
                             // animator speed to walking, or to the faster eating rate per zombie
                             // Id.
-                            Zombies.iceTime = 0f;
-                            Color Shiyuseihzhengchang;
-                            Shiyuseihzhengchang.r = 1.0f;
-                            Shiyuseihzhengchang.g = 1.0f;
-                            Shiyuseihzhengchang.b = 1.0f;
-                            Shiyuseihzhengchang.a = 1.0f;
-                            zombies[i].GetComponent<PlantMaterial>().SetColor(Shiyuseihzhengchang);
-                            if (Zombies.oneDefHp > 0)
+                            zombie.iceTime = 0f;
+                            Color normalColor;
+                            normalColor.r = 1.0f;
+                            normalColor.g = 1.0f;
+                            normalColor.b = 1.0f;
+                            normalColor.a = 1.0f;
+                            zombies[i].GetComponent<PlantMaterial>().SetColor(normalColor);
+                            if (zombie.oneDefHp > 0)
                             {
-                                Zombies.fangju1.GetComponent<PlantMaterial>().SetColor(Shiyuseihzhengchang);
+                                zombie.fangju1.GetComponent<PlantMaterial>().SetColor(normalColor);
                             }
                             Animator animator = zombies[i].GetComponent<Animator>();
-                            animator.speed = Zombies.walkSpeed;
-                            if (Zombies.isPeng == true)
+                            animator.speed = zombie.walkSpeed;
+                            if (zombie.isPeng == true)
                             {
-                                if (Zombies.Id != 4)
+                                if (zombie.Id != 4)
                                 {
                                     animator.speed = 2.7f;
                                 }
-                                if (Zombies.Id == 4 || Zombies.Id == 5)
+                                if (zombie.Id == 4 || zombie.Id == 5)
                                 {
                                     animator.speed = 1.9f;
                                 }
-                                if (Zombies.Id == 7 || Zombies.Id == 8)
+                                if (zombie.Id == 7 || zombie.Id == 8)
                                 {
-                                    if (Zombies.twoDefHp <= 0)
+                                    if (zombie.twoDefHp <= 0)
                                     {
                                         animator.speed = 7f;
                                     }
@@ -222,9 +216,9 @@ public class zidan : MonoBehaviour
                         if (ID == 12)
                         {
                             // Freeze on splash is gated by the splashed zombie's own twoDefHp.
-                            if (Zombies.iceTime <= 10f && Zombies.twoDefHp <= 0)
+                            if (zombie.iceTime <= 10f && zombie.twoDefHp <= 0)
                             {
-                                Zombies.iceTime = 10f;
+                                zombie.iceTime = 10f;
                             }
                         }
                     }
@@ -233,18 +227,15 @@ public class zidan : MonoBehaviour
             if (ID == 15)
             {
                 int targetZombieLine = collision.gameObject.GetComponent<Zombie>().line;
-                GameObject huijinPrefab = Resources.Load<GameObject>("植物预设体/huijin");
                 GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
                 for (int i = 0; i < zombies.Length; i++)
                 {
-                    Vector3 spawnPosition = zombies[i].transform.position;
-                    spawnPosition.y++;
-                    Zombie Zombies = zombies[i].GetComponent<Zombie>();
+                    Zombie zombie = zombies[i].GetComponent<Zombie>();
                     // The range is lopsided: 2 ahead and 1.8 behind. Each zombie is pushed 0.444
                     // right over 0.1 s.
-                    if (Zombies.line == targetZombieLine && zombies[i].transform.position.x < gameObject.transform.position.x + 2f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.8f)
+                    if (zombie.line == targetZombieLine && zombies[i].transform.position.x < gameObject.transform.position.x + 2f && zombies[i].transform.position.x > gameObject.transform.position.x - 1.8f)
                     {
-                        Zombies.TakeDamage(120, 0);
+                        zombie.TakeDamage(120, 0);
                         GameObject hitZombie = zombies[i];
                         hitZombie.transform.DOMoveX(hitZombie.transform.position.x + 0.444f, 0.1f).OnComplete(() =>
                         {
@@ -257,27 +248,24 @@ public class zidan : MonoBehaviour
             if (ID == 6)
             {
                 int targetZombieLine = collision.gameObject.GetComponent<Zombie>().line;
-                GameObject huijinPrefab = Resources.Load<GameObject>("植物预设体/huijin");
                 GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
                 for (int i = 0; i < zombies.Length; i++)
                 {
-                    Vector3 spawnPosition = zombies[i].transform.position;
-                    spawnPosition.y++;
-                    Zombie Zombies = zombies[i].GetComponent<Zombie>();
+                    Zombie zombie = zombies[i].GetComponent<Zombie>();
                     // Splashes three lanes (hit lane plus neighbours) over the x range from 0.9
                     // behind to 1.69 ahead.
-                    if (Zombies.line == targetZombieLine || Zombies.line == targetZombieLine - 1 || Zombies.line == targetZombieLine + 1)
+                    if (zombie.line == targetZombieLine || zombie.line == targetZombieLine - 1 || zombie.line == targetZombieLine + 1)
                     {
                         if (zombies[i].transform.position.x < gameObject.transform.position.x + 1.69f && zombies[i].transform.position.x > gameObject.transform.position.x - 0.9f)
                         {
-                            Zombies.TakeDamage(80, 0);
+                            zombie.TakeDamage(80, 0);
                         }
                     }
                 }
-                GameObject TespGame = Resources.Load<GameObject>("效果/polizi12");
-                GameObject TespGame2 = Resources.Load<GameObject>("效果/polizi22");
-                GameObject polizi1 = Instantiate(TespGame, transform.position, Quaternion.identity);
-                GameObject polizi2 = Instantiate(TespGame2, transform.position, Quaternion.identity);
+                GameObject polizi12Prefab = Resources.Load<GameObject>("效果/polizi12");
+                GameObject polizi22Prefab = Resources.Load<GameObject>("效果/polizi22");
+                GameObject polizi1 = Instantiate(polizi12Prefab, transform.position, Quaternion.identity);
+                GameObject polizi2 = Instantiate(polizi22Prefab, transform.position, Quaternion.identity);
                 Destroy(polizi1, 2f);
                 Destroy(polizi2, 2f);
             }
@@ -444,12 +432,12 @@ public class zidan : MonoBehaviour
             bool pengs = false;
             for (int i = 0; i < zombies.Length; i++)
             {
-                Zombie Zombies = zombies[i].GetComponent<Zombie>();
-                if (Zombies.line == Line && zombies[i].transform.position.x < zuijin && zombies[i].transform.position.x > transform.position.x)
+                Zombie zombie = zombies[i].GetComponent<Zombie>();
+                if (zombie.line == Line && zombies[i].transform.position.x < zuijin && zombies[i].transform.position.x > transform.position.x)
                 {
                     zuijin = zombies[i].transform.position.x;
-                    speds = Zombies.walkSpeed;
-                    pengs = Zombies.isPeng;
+                    speds = zombie.walkSpeed;
+                    pengs = zombie.isPeng;
                 }
             }
             if (ID == 10)
@@ -459,12 +447,12 @@ public class zidan : MonoBehaviour
                 zuijin = 11.5f;
                 for (int i = 0; i < zombies.Length; i++)
                 {
-                    Zombie Zombies = zombies[i].GetComponent<Zombie>();
-                    if (Zombies.line == Line && Zombies.DuTime <= 0f && zombies[i].transform.position.x < zuijin && zombies[i].transform.position.x > transform.position.x)
+                    Zombie zombie = zombies[i].GetComponent<Zombie>();
+                    if (zombie.line == Line && zombie.DuTime <= 0f && zombies[i].transform.position.x < zuijin && zombies[i].transform.position.x > transform.position.x)
                     {
                         zuijin = zombies[i].transform.position.x;
-                        speds = Zombies.walkSpeed;
-                        pengs = Zombies.isPeng;
+                        speds = zombie.walkSpeed;
+                        pengs = zombie.isPeng;
                     }
                 }
                 // If every zombie ahead in the lane is already poisoned, fall back to the nearest
@@ -599,34 +587,34 @@ public class zidan : MonoBehaviour
         if (yundongState == 3)
         {
             GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
-            float closestDistance = 99f;
-            float distancex = 99f;
+            float closestX = 99f;
+            float targetY = 99f;
             // Homing targets the zombie with the smallest x across all lanes, aiming 0.5 above it;
             // 99 means none found, so it drifts forward slowly.
             for (int i = 0; i < zombies.Length; i++)
             {
-                if (zombies[i].transform.position.x < closestDistance)
+                if (zombies[i].transform.position.x < closestX)
                 {
-                    closestDistance = zombies[i].transform.position.x;
-                    distancex = zombies[i].transform.position.y + 0.5f;
+                    closestX = zombies[i].transform.position.x;
+                    targetY = zombies[i].transform.position.y + 0.5f;
                 }
             }
 
-            if (closestDistance == 99f)
+            if (closestX == 99f)
             {
                 transform.Translate(Vector3.right * 2f * Time.deltaTime, Space.Self);
                 return;
             }
 
-            Vector2 direction = (new Vector3(closestDistance, distancex, transform.position.z) - transform.position).normalized;
+            Vector2 direction = (new Vector3(closestX, targetY, transform.position.z) - transform.position).normalized;
 
-            float lastatan2 = 145f;
+            float baseTurnRate = 145f;
             float rotationSpeedLinear = 1.3f;
-            float spelaned = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-            Quaternion targetAngle = Quaternion.Euler(0f, 0f, spelaned);
+            float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+            Quaternion targetAngle = Quaternion.Euler(0f, 0f, angle);
 
             // Turn rate is capped at 1.3 × 145 ≈ 188.5 degrees per second.
-            transform.localRotation = Quaternion.RotateTowards(transform.localRotation, targetAngle, rotationSpeedLinear * lastatan2 * Time.deltaTime);
+            transform.localRotation = Quaternion.RotateTowards(transform.localRotation, targetAngle, rotationSpeedLinear * baseTurnRate * Time.deltaTime);
 
             transform.Translate(Vector3.right * speed * Time.deltaTime, Space.Self);
         }
