@@ -37,51 +37,51 @@ public class Wins : MonoBehaviour
         // Starts from the full card count, then subtracts each of cards 20, 25, 33, 41 and 17 not
         // yet owned, since these are not in the random pool.
         int zhiWuKaShu = GameObject.Find("Main Camera").GetComponent<First>().plantId.Length;
-        bool hh = false;
-        bool hh20 = false;
-        bool hh33 = false;
-        bool hh41 = false;
-        bool hh17 = false;
+        bool has20 = false;
+        bool has25 = false;
+        bool has33 = false;
+        bool has41 = false;
+        bool has17 = false;
         for (int i = 0; i < gameData.scores.Length; i++)
         {
            if(gameData.scores[i] == 20)
            {
-             hh = true;
+             has20 = true;
            }
            if(gameData.scores[i] == 25)
            {
-             hh20 = true;
+             has25 = true;
            }
            if(gameData.scores[i] == 33)
            {
-             hh33 = true;
+             has33 = true;
            }
            if(gameData.scores[i] == 41)
            {
-             hh41 = true;
+             has41 = true;
            }
            if(gameData.scores[i] == 17)
            {
-             hh17 = true;
+             has17 = true;
            }
         }
-        if(hh == false)
+        if(has20 == false)
         {
           zhiWuKaShu--;
         }
-        if(hh20 == false)
+        if(has25 == false)
         {
           zhiWuKaShu--;
         }
-        if(hh33 == false)
+        if(has33 == false)
         {
           zhiWuKaShu--;
         }
-        if(hh41 == false)
+        if(has41 == false)
         {
           zhiWuKaShu--;
         }
-        if(hh17 == false)
+        if(has17 == false)
         {
           zhiWuKaShu--;
         }
@@ -130,20 +130,20 @@ public class Wins : MonoBehaviour
         }
         else
         {
-            bool ii = true;
+            bool owned = true;
             int number = Chouka();
             // Redraws until the card is not owned; this ends only because the check above shows an
             // unowned drawable card remains.
-            while(ii)
+            while(owned)
             {
               number = Chouka();
               Debug.Log(gameData.scores.Length);
-              ii = false;
+              owned = false;
               for (int i = 0; i < gameData.scores.Length; i++)
               {
                 if(gameData.scores[i] == number)     
                 {            
-                  ii = true;
+                  owned = true;
                 }
               }
             }
@@ -152,10 +152,10 @@ public class Wins : MonoBehaviour
             int xiyoudu = 1;
             for (int i = 0; i < 6; i++)
             {
-              int[] zhaizhu = getXiyouGroup(i);
-              for (int j = 0; j < zhaizhu.Length; j++)
+              int[] group = getXiyouGroup(i);
+              for (int j = 0; j < group.Length; j++)
               {
-                if(number == zhaizhu[j])
+                if(number == group[j])
                 {
                    xiyoudu = i;
                 }
@@ -171,127 +171,127 @@ public class Wins : MonoBehaviour
             // 2 to 5.
             if(xiyoudu != 1)
             {
-              Color qq = new Color();
-              qq.a = 1;
+              Color tint = new Color();
+              tint.a = 1;
               if(xiyoudu == 0)
               {
-                qq.r = 0.5f;
-                qq.g = 0.5f;
-                qq.b = 0.5f;
+                tint.r = 0.5f;
+                tint.g = 0.5f;
+                tint.b = 0.5f;
               }
               if(xiyoudu == 2)
               {
-                qq.r = 0.1352199f;
-                qq.g = 0.8741f;
-                qq.b = 1f;
+                tint.r = 0.1352199f;
+                tint.g = 0.8741f;
+                tint.b = 1f;
               }
               if(xiyoudu == 3)
               {
-                qq.r = 1f;
-                qq.g = 0.3301886f;
-                qq.b = 0.6654127f;
+                tint.r = 1f;
+                tint.g = 0.3301886f;
+                tint.b = 0.6654127f;
               }
               if(xiyoudu == 4)
               {
-                qq.r = 1f;
-                qq.g = 0.87f;
-                qq.b = 0f;
+                tint.r = 1f;
+                tint.g = 0.87f;
+                tint.b = 0f;
               }
               if(xiyoudu == 5)
               {
-                qq.r = 0.4f;
-                qq.g = 0f;
-                qq.b = 0f;
+                tint.r = 0.4f;
+                tint.g = 0f;
+                tint.b = 0f;
               }
               SpriteRenderer sp = baimu.GetComponent<SpriteRenderer>();
-              DOTween.To(() => sp.color, x => sp.color = x, qq, 0.8f)
+              DOTween.To(() => sp.color, x => sp.color = x, tint, 0.8f)
               .SetEase(Ease.OutCubic);  // 可选，设置插值模式
             }
             yield return new WaitForSeconds(1f);
             string savePath2 = Path.Combine(Application.persistentDataPath, "save.json");
             GameStart.GameData gameData2 = new GameStart.GameData();
             // Appends the new card to the owned list, which is written back below.
-            int[] zhongZhongJie = gameData.scores;
-            System.Array.Resize(ref zhongZhongJie, zhongZhongJie.Length + 1);
-            zhongZhongJie[zhongZhongJie.Length - 1] = number;
-            gameData2.scores = zhongZhongJie;
+            int[] newScores = gameData.scores;
+            System.Array.Resize(ref newScores, newScores.Length + 1);
+            newScores[newScores.Length - 1] = number;
+            gameData2.scores = newScores;
             // Drawing card 15 or 18 also grants card 17 when it is not owned.
             if(number == 15 || number == 18)
             {
-                bool zhongGood = false;
-                int[] zhongGood2 = gameData2.scores;
-                for (int i = 0; i < zhongGood2.Length; i++)
+                bool found = false;
+                int[] scores = gameData2.scores;
+                for (int i = 0; i < scores.Length; i++)
                 {
-                    if(zhongGood2[i] == 17)
+                    if(scores[i] == 17)
                     {
-                       zhongGood = true;
+                       found = true;
                     }
                 }
-                if(zhongGood == false)
+                if(found == false)
                 {
-                    System.Array.Resize(ref zhongGood2, zhongGood2.Length + 1);
-                    zhongGood2[zhongGood2.Length - 1] = 17;
+                    System.Array.Resize(ref scores, scores.Length + 1);
+                    scores[scores.Length - 1] = 17;
                 }
-                gameData2.scores = zhongGood2;
+                gameData2.scores = scores;
             }
             // Level 9 also grants cards 20 and 33, each only when missing.
             if(First.guanqiaxuhao == 9)
             {
-                bool z20 = false;
-                int[] zz20 = gameData2.scores;
-                for (int i = 0; i < zz20.Length; i++)
+                bool found = false;
+                int[] scores = gameData2.scores;
+                for (int i = 0; i < scores.Length; i++)
                 {
-                    if(zz20[i] == 20)
+                    if(scores[i] == 20)
                     {
-                       z20 = true;
+                       found = true;
                     }
                 }
-                if(z20 == false)
+                if(found == false)
                 {
-                    System.Array.Resize(ref zz20, zz20.Length + 1);
-                    zz20[zz20.Length - 1] = 20;
+                    System.Array.Resize(ref scores, scores.Length + 1);
+                    scores[scores.Length - 1] = 20;
                 }
-                gameData2.scores = zz20;
+                gameData2.scores = scores;
             }
             if(First.guanqiaxuhao == 9)
             {
-                bool z20 = false;
-                int[] zz20 = gameData2.scores;
-                for (int i = 0; i < zz20.Length; i++)
+                bool found = false;
+                int[] scores = gameData2.scores;
+                for (int i = 0; i < scores.Length; i++)
                 {
-                    if(zz20[i] == 33)
+                    if(scores[i] == 33)
                     {
-                       z20 = true;
+                       found = true;
                     }
                 }
-                if(z20 == false)
+                if(found == false)
                 {
-                    System.Array.Resize(ref zz20, zz20.Length + 1);
-                    zz20[zz20.Length - 1] = 33;
+                    System.Array.Resize(ref scores, scores.Length + 1);
+                    scores[scores.Length - 1] = 33;
                 }
-                gameData2.scores = zz20;
+                gameData2.scores = scores;
             }
             // Level 14 also grants card 41 when missing.
             if(First.guanqiaxuhao == 14)
             {
                 Debug.Log("进");
-                bool z20 = false;
-                int[] zz20 = gameData2.scores;
-                for (int i = 0; i < zz20.Length; i++)
+                bool found = false;
+                int[] scores = gameData2.scores;
+                for (int i = 0; i < scores.Length; i++)
                 {
-                    if(zz20[i] == 41)
+                    if(scores[i] == 41)
                     {
-                       z20 = true;
+                       found = true;
                        Debug.Log("有");
                     }
                 }
-                if(z20 == false)
+                if(found == false)
                 {
                     Debug.Log("无");
-                    System.Array.Resize(ref zz20, zz20.Length + 1);
-                    zz20[zz20.Length - 1] = 41;
+                    System.Array.Resize(ref scores, scores.Length + 1);
+                    scores[scores.Length - 1] = 41;
                 }
-                gameData2.scores = zz20;
+                gameData2.scores = scores;
             }
             // Unlocks the next level only for levels below 18; level 18 instead raises the endless
             // floor count.
@@ -345,43 +345,41 @@ public class Wins : MonoBehaviour
     }
     int Chouka()
     {
-      GameObject kkk = GameObject.Find("Main Camera");
-      First mainKKK = kkk.GetComponent<First>();
       // Roll of 1..10000: tiers 0..5 get 15%, 40%, 25%, 15%, 4.5% and 0.5%.
-      int djjjkk = UnityEngine.Random.Range(1, 10001);
-      if(1 <= djjjkk && djjjkk <= 1500)
+      int roll = UnityEngine.Random.Range(1, 10001);
+      if(1 <= roll && roll <= 1500)
       {
         int[] group = getXiyouGroup(0);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
-      if(1500 < djjjkk && djjjkk <= 5500)
+      if(1500 < roll && roll <= 5500)
       {
         int[] group = getXiyouGroup(1);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
-      if(5500 < djjjkk && djjjkk <= 8000)
+      if(5500 < roll && roll <= 8000)
       {
         int[] group = getXiyouGroup(2);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
-      if(8000 < djjjkk && djjjkk <= 9500)
+      if(8000 < roll && roll <= 9500)
       {
         int[] group = getXiyouGroup(3);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
-      if(9500 < djjjkk && djjjkk <= 9950)
+      if(9500 < roll && roll <= 9950)
       {
         int[] group = getXiyouGroup(4);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
-      if(9950 < djjjkk && djjjkk <= 10000)
+      if(9950 < roll && roll <= 10000)
       {
         int[] group = getXiyouGroup(5);
         return group[UnityEngine.Random.Range(0, group.Length)];
       }
 
       // Never reached, since every roll falls into one of the ranges above.
-      return djjjkk;
+      return roll;
     }
     // Start is called before the first frame update
     void Start()
