@@ -66,23 +66,23 @@ public class anniuClick : MonoBehaviour
     {
         if (anniuId == 5)//重置植物卡片冷却
         {
-            GameObject[] Zhongzhilist = GameObject.FindGameObjectsWithTag("Card");
-            foreach (GameObject item in Zhongzhilist)
+            GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+            foreach (GameObject item in cards)
             {
-                Cardproperties cardfenxi = item.GetComponent<Cardproperties>();
+                Cardproperties card = item.GetComponent<Cardproperties>();
                 // A cooldown already at 0 is skipped, but one above 0 can still drop below 0 by up
                 // to 0.3.
-                if (cardfenxi.nowcoolDown > 0)
+                if (card.nowcoolDown > 0)
                 {
-                    cardfenxi.nowcoolDown -= 0.3f;
+                    card.nowcoolDown -= 0.3f;
                 }
             }
         }
         if (anniuId == 6)
         {
-            GameObject gameObject = Resources.Load<GameObject>("植物预设体/阳光");
-            Vector3 vector = this.gameObject.transform.position;
-            Object.Instantiate(gameObject, vector, Quaternion.identity);
+            GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
+            Vector3 position = gameObject.transform.position;
+            Object.Instantiate(sun, position, Quaternion.identity);
         }
     }
     private void OnMouseDown()
@@ -148,24 +148,24 @@ public class anniuClick : MonoBehaviour
             // File.ReadAllText throws if save.json does not exist yet, so this needs a save file
             // that was already written.
             string jsonPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
-            string jsonPath2 = System.IO.File.ReadAllText(jsonPath);
-            GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(jsonPath2);
+            string json = System.IO.File.ReadAllText(jsonPath);
+            GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
             // Button 11 stores 1, button 12 stores 0 and button 13 stores 2. The scene is then
             // reloaded so the new value takes effect.
             if (anniuId == 11)
             {
-                data2.Difficulty = 1;
+                data.Difficulty = 1;
             }
             if (anniuId == 12)
             {
-                data2.Difficulty = 0;
+                data.Difficulty = 0;
             }
             if (anniuId == 13)
             {
-                data2.Difficulty = 2;
+                data.Difficulty = 2;
             }
-            jsonPath2 = JsonUtility.ToJson(data2);
-            System.IO.File.WriteAllText(jsonPath, jsonPath2);
+            json = JsonUtility.ToJson(data);
+            System.IO.File.WriteAllText(jsonPath, json);
             // timeScale and the static fields on First outlive a scene load. They are reset here
             // so the reloaded level starts unpaused from its first state.
             Time.timeScale = 1f;
@@ -184,78 +184,78 @@ public class anniuClick : MonoBehaviour
             if (anniuId == 25)
             {
                 string jsonPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
-                string jsonPath2 = System.IO.File.ReadAllText(jsonPath);
-                GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(jsonPath2);
+                string json = System.IO.File.ReadAllText(jsonPath);
+                GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
                 // Only toggles the saved pingban flag. Nothing on screen changes here.
-                if (data2.pingban)
+                if (data.pingban)
                 {
-                    data2.pingban = false;
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.pingban = false;
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
-                else if (!data2.pingban)
+                else if (!data.pingban)
                 {
-                    data2.pingban = true;
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.pingban = true;
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
             }
             if (anniuId == 23) //게임 전체 화면
             {
                 string jsonPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
-                string jsonPath2 = System.IO.File.ReadAllText(jsonPath);
-                GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(jsonPath2);
+                string json = System.IO.File.ReadAllText(jsonPath);
+                GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
                 // Flips fullscreen and reapplies the saved width and height, so the mode switch
                 // does not change the resolution.
-                if (!data2.quanping)
+                if (!data.quanping)
                 {
-                    data2.quanping = true;
-                    Screen.SetResolution(data2.heng, data2.shu, fullscreen: true);
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.quanping = true;
+                    Screen.SetResolution(data.heng, data.shu, fullscreen: true);
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                 }
-                else if (data2.quanping)
+                else if (data.quanping)
                 {
-                    data2.quanping = false;
-                    Screen.SetResolution(data2.heng, data2.shu, fullscreen: false);
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.quanping = false;
+                    Screen.SetResolution(data.heng, data.shu, fullscreen: false);
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                 }
             }
             if (anniuId == 24) //게임 화면 크기 변경
             {
                 string jsonPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
-                string jsonPath2 = System.IO.File.ReadAllText(jsonPath);
-                GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(jsonPath2);
+                string json = System.IO.File.ReadAllText(jsonPath);
+                GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
                 // Cycles the resolution 1280×720 → 1920×1080 → 2560×1440 → 1280×720 and keeps the
                 // current fullscreen flag. A stored width outside these three changes nothing.
-                if (data2.heng == 1280)
+                if (data.heng == 1280)
                 {
-                    data2.heng = 1920;
-                    data2.shu = 1080;
-                    Screen.SetResolution(data2.heng, data2.shu, data2.quanping);
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.heng = 1920;
+                    data.shu = 1080;
+                    Screen.SetResolution(data.heng, data.shu, data.quanping);
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
-                else if (data2.heng == 1920)
+                else if (data.heng == 1920)
                 {
-                    data2.heng = 2560;
-                    data2.shu = 1440;
-                    Screen.SetResolution(data2.heng, data2.shu, data2.quanping);
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.heng = 2560;
+                    data.shu = 1440;
+                    Screen.SetResolution(data.heng, data.shu, data.quanping);
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
-                else if (data2.heng == 2560)
+                else if (data.heng == 2560)
                 {
-                    data2.heng = 1280;//1280,720
-                    data2.shu = 720;
-                    Screen.SetResolution(data2.heng, data2.shu, data2.quanping);
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.heng = 1280;//1280,720
+                    data.shu = 720;
+                    Screen.SetResolution(data.heng, data.shu, data.quanping);
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
             }
@@ -300,29 +300,29 @@ public class anniuClick : MonoBehaviour
             if (anniuId == 31)//난이도버튼
             {
                 string jsonPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
-                string jsonPath2 = System.IO.File.ReadAllText(jsonPath);
-                GameStart.GameData data2 = JsonUtility.FromJson<GameStart.GameData>(jsonPath2);
+                string json = System.IO.File.ReadAllText(jsonPath);
+                GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(json);
                 // Cycles the saved difficulty 0 → 2 → 1 → 0. Any other stored value is left
                 // unchanged and not written.
-                if (data2.Difficulty == 0)
+                if (data.Difficulty == 0)
                 {
-                    data2.Difficulty = 2;
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.Difficulty = 2;
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
-                else if (data2.Difficulty == 2)
+                else if (data.Difficulty == 2)
                 {
-                    data2.Difficulty = 1;
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.Difficulty = 1;
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
-                else if (data2.Difficulty == 1)
+                else if (data.Difficulty == 1)
                 {
-                    data2.Difficulty = 0;
-                    jsonPath2 = JsonUtility.ToJson(data2);
-                    System.IO.File.WriteAllText(jsonPath, jsonPath2);
+                    data.Difficulty = 0;
+                    json = JsonUtility.ToJson(data);
+                    System.IO.File.WriteAllText(jsonPath, json);
                     return;
                 }
             }
@@ -330,15 +330,15 @@ public class anniuClick : MonoBehaviour
             {
                 // Acts only on the first object tagged Zombie, if there is one. It applies three
                 // 9000-damage hits and then forces ZombieHp to 0.
-                GameObject dts = GameObject.FindGameObjectWithTag("Zombie");
-                if (dts == null)
+                GameObject zombie = GameObject.FindGameObjectWithTag("Zombie");
+                if (zombie == null)
                 {
                     return;
                 }
-                dts.GetComponent<Zombie>().TakeDamage(9000, 1);
-                dts.GetComponent<Zombie>().TakeDamage(9000, 1);
-                dts.GetComponent<Zombie>().TakeDamage(9000, 1);
-                dts.GetComponent<Zombie>().ZombieHp = 0;
+                zombie.GetComponent<Zombie>().TakeDamage(9000, 1);
+                zombie.GetComponent<Zombie>().TakeDamage(9000, 1);
+                zombie.GetComponent<Zombie>().TakeDamage(9000, 1);
+                zombie.GetComponent<Zombie>().ZombieHp = 0;
                 return;
 
             }
@@ -400,7 +400,7 @@ public class anniuClick : MonoBehaviour
                 GetComponent<AudioSource>().Play();
                 GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, -0.05f, 0);
                 First.gameState = 1;  //游戏暂停状态
-                StartCoroutine(Paste());
+                StartCoroutine(Pause());
                 return;
             }
             else if (First.gameState == 1) // 游戏运行
@@ -435,7 +435,7 @@ public class anniuClick : MonoBehaviour
                     GetComponent<AudioSource>().Play();
                     GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, -0.05f, 0);
                     First.gameState = 1;
-                    StartCoroutine(Paste());
+                    StartCoroutine(Pause());
                     return;
                 }
                 else if (First.gameState == 1)
@@ -460,7 +460,7 @@ public class anniuClick : MonoBehaviour
     /// wait has to come before the freeze, because WaitForSeconds runs on scaled time and would
     /// never end once timeScale is 0.
     /// </summary>
-    IEnumerator Paste()
+    IEnumerator Pause()
     {
         //等待一段时间再执行
         yield return new WaitForSeconds(0.02f);

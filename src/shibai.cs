@@ -21,7 +21,7 @@ public class shibai : MonoBehaviour
     {
         
     }
-    IEnumerator Paste(){
+    IEnumerator Pause(){
         
         // The short real-time wait lets the defeat panel show for a frame before time is frozen.
         yield return new WaitForSeconds(0.02f);
@@ -42,7 +42,7 @@ public class shibai : MonoBehaviour
                 g1.SetActive(false);
                 g2.SetActive(false);
                 First.gameState=1;
-                StartCoroutine(Paste());
+                StartCoroutine(Pause());
             }
         }
     }
