@@ -28,7 +28,7 @@ public class gezi : MonoBehaviour
             Planting ge;
             ge = gezis[i].GetComponent<Planting>();
             //如果位置一致
-            if (ge.X == geziX & ge.Y == geziY)
+            if (ge.X == geziX && ge.Y == geziY)
             {
                 //将数据组装进结果返回的数组
                 outGeziPlant[n] = gezis[i];
@@ -46,19 +46,19 @@ public class gezi : MonoBehaviour
         // handling below runs as well.
         if (First.guanqiaxuhao == 9 && First.gameState==2)
         {
-            GameObject[] Zuoguan = GameObject.FindGameObjectsWithTag("LivePlant");
-            for (int j = 0; j < Zuoguan.Length; j++)
+            GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
+            for (int j = 0; j < plants.Length; j++)
             {
-                if (Zuoguan[j].GetComponent<Planting>().ID != 10)
+                if (plants[j].GetComponent<Planting>().ID != 10)
                 {
-                    Destroy(Zuoguan[j]);
+                    Destroy(plants[j]);
                 }
             }
-            GameObject youhua = plantPlant(geziX, geziY, 38, false);
-            youhua.GetComponent<Planting>().shootTime = 1;
-            youhua.GetComponent<Planting>().liveTime = 0.98f;
-            youhua.GetComponent<Planting>().HP = 999999;
-            youhua.GetComponent<Planting>().maxHP = 999999;
+            GameObject newPlant = plantPlant(geziX, geziY, 38, false);
+            newPlant.GetComponent<Planting>().shootTime = 1;
+            newPlant.GetComponent<Planting>().liveTime = 0.98f;
+            newPlant.GetComponent<Planting>().HP = 999999;
+            newPlant.GetComponent<Planting>().maxHP = 999999;
         }
 
         //铲子拿起的时候
@@ -207,11 +207,11 @@ public class gezi : MonoBehaviour
 
 
             //种植后冷却消除
-            GameObject[] gams = GameObject.FindGameObjectsWithTag("Card");
-            for (int j = 0; j < gams.Length; j++)
+            GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+            for (int j = 0; j < cards.Length; j++)
             {
-                Cardproperties cardps = gams[j].GetComponent<Cardproperties>();
-                CardClick clickc = gams[j].GetComponent<CardClick>();
+                Cardproperties cardps = cards[j].GetComponent<Cardproperties>();
+                CardClick clickc = cards[j].GetComponent<CardClick>();
                 clickc.thisClick = false;
                 // Only the card in state 1 whose plantId and xifenID match the carried plant is
                 // charged and cooled down; thisClick is cleared on every card.
@@ -219,18 +219,18 @@ public class gezi : MonoBehaviour
                 {
                     first.Sun -= cardps.cost;
                     //现在要开始冷却
-                    Transform coldTran = gams[j].transform.Find("CoolDown"); ;
+                    Transform coldTran = cards[j].transform.Find("CoolDown");
                     Transform coldSprite = coldTran.GetChild(0);
                     Transform coldMask = coldTran.GetChild(1);
                     //本冷却暗度
                     SpriteRenderer coldSrite = coldSprite.GetComponent<SpriteRenderer>();
                     SpriteRenderer coldMaskRender = coldMask.GetComponent<SpriteRenderer>();
 
-                    Color zz1 = coldSrite.color;
+                    Color dim = coldSrite.color;
                     // Cooldown overlay and mask both start at alpha 0.7.
-                    zz1.a = 0.7f;
-                    coldSrite.color = zz1;
-                    coldMaskRender.color = zz1;
+                    dim.a = 0.7f;
+                    coldSrite.color = dim;
+                    coldMaskRender.color = dim;
                     cardps.nowcoolDown = cardps.coolDown;
                 }
             }
@@ -242,63 +242,63 @@ public class gezi : MonoBehaviour
     //种植
     public static GameObject plantPlant(int x, int y, int ID, bool havePot)
     {
-        GameObject[] geziss1 = GameObject.FindGameObjectsWithTag("gezi");
-        GameObject geziss = null;
-        for (int i = 0; i < geziss1.Length; i++)
+        GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
+        GameObject geziGb = null;
+        for (int i = 0; i < gezis.Length; i++)
         {
-            gezi geziss2 = geziss1[i].GetComponent<gezi>();
-            if (geziss2.geziX == x && geziss2.geziY == y)
+            gezi candidate = gezis[i].GetComponent<gezi>();
+            if (candidate.geziX == x && candidate.geziY == y)
             {
-                geziss = geziss1[i];
+                geziGb = gezis[i];
             }
         }
-        gezi geziss3 = geziss.GetComponent<gezi>();
-        geziss3.thisPlant = true;
-        First fir = GameObject.Find("Main Camera").GetComponent<First>();
+        gezi cell = geziGb.GetComponent<gezi>();
+        cell.thisPlant = true;
+        First first = GameObject.Find("Main Camera").GetComponent<First>();
         AudioClip audioc = Resources.Load<AudioClip>("音频/Plant");
-        AudioSource source = geziss.GetComponent<AudioSource>();
+        AudioSource source = geziGb.GetComponent<AudioSource>();
         source.clip = audioc;
         source.Play();
-        GameObject plantss = fir.IDTakePlant(ID);
-        Vector3 poss1 = geziss.transform.position;
+        GameObject prefab = first.IDTakePlant(ID);
+        Vector3 position = geziGb.transform.position;
         // Plant offset from cell centre: up 0.233, left 0.133, plus 0.2 higher when it sits on a
         // pot.
-        poss1.y += 0.233f;
+        position.y += 0.233f;
         if (havePot == true)
         {
-            poss1.y += 0.2f;
+            position.y += 0.2f;
             // Flag is set on the prefab fetched by IDTakePlant before instantiating, so the copy
             // inherits it; the prefab's flag is cleared again right after.
-            plantss.GetComponent<Planting>().plantHavePot = true;
+            prefab.GetComponent<Planting>().plantHavePot = true;
         }
-        poss1.x -= 0.133f;
-        GameObject plantssThis = Object.Instantiate(plantss, poss1, Quaternion.identity);
-        plantss.GetComponent<Planting>().plantHavePot = false;
-        GameObject beffect = Resources.Load<GameObject>("植物预设体/effectTu");
+        position.x -= 0.133f;
+        GameObject newPlant = Object.Instantiate(prefab, position, Quaternion.identity);
+        prefab.GetComponent<Planting>().plantHavePot = false;
+        GameObject groundEffect = Resources.Load<GameObject>("植物预设体/effectTu");
         // Ground effect sits 0.69333 below the plant and is destroyed after 3 seconds.
-        poss1.y -= 0.69333f;
-        poss1.x += 0.03f;
-        Object.Destroy(Object.Instantiate(beffect, poss1, Quaternion.identity), 3);
-        Planting thisPl = plantssThis.GetComponent<Planting>();
-        thisPl.X = geziss3.geziX;
-        thisPl.Y = geziss3.geziY;
-        foreach (Transform child in plantssThis.transform)//动画不让其他装饰遮挡
+        position.y -= 0.69333f;
+        position.x += 0.03f;
+        Object.Destroy(Object.Instantiate(groundEffect, position, Quaternion.identity), 3);
+        Planting planting = newPlant.GetComponent<Planting>();
+        planting.X = cell.geziX;
+        planting.Y = cell.geziY;
+        foreach (Transform child in newPlant.transform)//动画不让其他装饰遮挡
         {
-            geziss3.SetLayerRecursively(child);
+            cell.SetLayerRecursively(child);
         }
-        setAm(plantssThis, thisPl);
-        if (thisPl.ID == 16 || thisPl.ID == 17 || thisPl.ID == 41)
+        setAm(newPlant, planting);
+        if (planting.ID == 16 || planting.ID == 17 || planting.ID == 41)
         {
             Debug.Log("花盆");
-            // Reduces to the value geziX, so pots draw below plants. Others use Y*200 + X + 10,
+            // Pots take geziX as their order, so they draw below plants. Others use Y*200 + X + 10,
             // e.g. cell (3, 2) gives 413, so lower rows draw in front.
-            plantssThis.GetComponent<PlantMaterial>().SetSortingOrder(200 + (int)(geziss3.geziX - 200));
+            newPlant.GetComponent<PlantMaterial>().SetSortingOrder(cell.geziX);
         }
         else
         {
-            plantssThis.GetComponent<PlantMaterial>().SetSortingOrder((geziss3.geziY * 100) * 2 + geziss3.geziX + 10);
+            newPlant.GetComponent<PlantMaterial>().SetSortingOrder((cell.geziY * 100) * 2 + cell.geziX + 10);
         }
-        return plantssThis;
+        return newPlant;
     }
     /// <summary>
     /// Starts the idle or spawn animation for plant pl on gm3, picked by ID group. Speed varies
@@ -396,7 +396,7 @@ public class gezi : MonoBehaviour
 
                 ge = geziPlant[i].GetComponent<Planting>();
                 //如果位置一致
-                if (ge.X == geziX & ge.Y == geziY)
+                if (ge.X == geziX && ge.Y == geziY)
                 {
                     //植物闪烁
                     geziPlant[i].GetComponent<PlantMaterial>().StartFlash2();
@@ -505,8 +505,8 @@ public class gezi : MonoBehaviour
             }
 
             //放置预览
-            First fir = GameObject.Find("Main Camera").GetComponent<First>();
-            plant = fir.IDTakePlant(PlatePlanting.ID);
+            First first = GameObject.Find("Main Camera").GetComponent<First>();
+            plant = first.IDTakePlant(PlatePlanting.ID);
             Vector3 pos = this.gameObject.transform.position;
             pos.y += 0.233f;
             pos.x -= 0.133f;
@@ -582,15 +582,15 @@ public class gezi : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool thisGeziPlantt = false;
+        bool hasPlant = false;
         GameObject[] geziPlant = GetGeziPlant(geziX, geziY);
         for (int i = 0; i < geziPlant.Length; i++)
         {
             if (geziPlant[i] != null)
             {
-                thisGeziPlantt = true;
+                hasPlant = true;
             }
         }
-        thisPlant = thisGeziPlantt;
+        thisPlant = hasPlant;
     }
 }
