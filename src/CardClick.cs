@@ -149,22 +149,22 @@ public class CardClick : MonoBehaviour
             else if (cardState == 1)   //从选好的卡槽卡槽
             {
                 GetComponent<AudioSource>().Play();
-                GameObject[] yee = GameObject.FindGameObjectsWithTag("Card");
-                foreach (var everyone in yee)
+                GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+                foreach (var card in cards)
                 {
-                    CardClick com = everyone.GetComponent<CardClick>();
-                    if (com.cardState == 1)
+                    CardClick cardClick = card.GetComponent<CardClick>();
+                    if (cardClick.cardState == 1)
                     {
                         // Every selected card after the removed one shifts one slot left to close
                         // the gap, keeping xuankage2 values contiguous.
-                        if (com.xuankage2 > xuankage2)
+                        if (cardClick.xuankage2 > xuankage2)
                         {
                             
-                            com.xuankage2--;
-                            GameObject parentCard3 = GameObject.Find("选卡格 (" + com.xuankage2.ToString() + ")");
-                            everyone.transform.SetParent(parentCard3.transform, true);
+                            cardClick.xuankage2--;
+                            GameObject parentCard3 = GameObject.Find("选卡格 (" + cardClick.xuankage2.ToString() + ")");
+                            card.transform.SetParent(parentCard3.transform, true);
                             
-                            _moveTween = everyone.transform.DOLocalMove(Vector3.zero, 0.13f).SetEase(Ease.OutCirc);
+                            _moveTween = card.transform.DOLocalMove(Vector3.zero, 0.13f).SetEase(Ease.OutCirc);
 
                         }
                     }
@@ -369,11 +369,11 @@ public class CardClick : MonoBehaviour
             pro.nowcoolDown -= Time.deltaTime;
             // Fill ratio of the cooldown bar, e.g. coolDown 7.5 with 3 seconds left gives 1 -
             // 3/7.5 = 0.6, so the mask sits at y 0.42 with y scale 0.4.
-            float wupin = 1 - (float)pro.nowcoolDown / (float)pro.coolDown;
-            Vector3 a = new Vector3(0, 0.70001f*wupin, 0);
+            float fill = 1 - pro.nowcoolDown / pro.coolDown;
+            Vector3 a = new Vector3(0, 0.70001f*fill, 0);
             thisIS.transform.localPosition = a;
 
-            Vector3 a2 = new Vector3(1, 1 - wupin, 1);
+            Vector3 a2 = new Vector3(1, 1 - fill, 1);
             thisIS.transform.localScale = a2;
 
             SpriteRenderer spr = thisIS.GetComponent<SpriteRenderer>();

@@ -2,25 +2,23 @@ using UnityEngine;
 
 public class Chuizi : MonoBehaviour
 {
-    Quaternion vc1;
-    private Vector3 vc2;
+    Quaternion startRotation;
+    private Vector3 zombiePos;
     private Vector3 velocity = Vector3.zero;
     public float smoothTime = 0.02f;
     private void Start()
     {
-        vc1 = transform.rotation;
+        startRotation = transform.rotation;
 
     }
     private void OnMouseDown()
     {
-        int guanqiaxuhao = First.guanqiaxuhao;
     }
     void dianji()
     {
-        Vector3 vc1;
-        vc1 = Input.mousePosition;
-        vc1.z = Camera.main.nearClipPlane + 1;
-        Vector3 worldpos = Camera.main.ScreenToWorldPoint(vc1);
+        Vector3 mousePos = Input.mousePosition;
+        mousePos.z = Camera.main.nearClipPlane + 1;
+        Vector3 worldpos = Camera.main.ScreenToWorldPoint(mousePos);
         worldpos.z = 0;
         // Offsets place the hammer sprite so its head sits beside the cursor rather than centred
         // on it.
@@ -34,18 +32,18 @@ public class Chuizi : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             Animator animator = GetComponent<Animator>();
-            transform.rotation = vc1;
+            transform.rotation = startRotation;
             animator.Play("chui", 0, 0);
             GetComponent<AudioSource>().Play();
 
             GameObject[] target = GameObject.FindGameObjectsWithTag("Zombie");
             for (int i = 0; i < target.Length; i++)
             {
-                vc2 = target[i].transform.position;
+                zombiePos = target[i].transform.position;
                 Zombie zombie = target[i].GetComponent<Zombie>();
                 // Hit box is offset from the hammer: x within about -0.85 to +0.8, y from 2.9 to
                 // 0.5 below it, matching the head's reach after the offset in dianji.
-                if (vc2.x < transform.position.x + 0.8 && vc2.x > transform.position.x - 0.85 && vc2.y < transform.position.y - 0.5 && vc2.y > transform.position.y - 2.9)
+                if (zombiePos.x < transform.position.x + 0.8 && zombiePos.x > transform.position.x - 0.85 && zombiePos.y < transform.position.y - 0.5 && zombiePos.y > transform.position.y - 2.9)
 
                 {
 
@@ -61,10 +59,8 @@ public class Chuizi : MonoBehaviour
     void Update()
     {
         GameObject mainCamera = GameObject.Find("Main Camera");
-        bool vc9 = false;
-        First be = mainCamera.GetComponent<First>();
-        vc9 = be.isWin;
-        if (vc9)
+        First first = mainCamera.GetComponent<First>();
+        if (first.isWin)
         {
             Destroy(gameObject);
         }

@@ -291,7 +291,7 @@ public class guanqiaClick : MonoBehaviour
             }
             // Above floor 10 every wave grows by floor minus 9. For example, on floor 12 each wave
             // gets 3 more, so the last becomes 51. This overlaps with neither band above.
-            if (gameData2.wujinceng > 10 && gameData2.wujinceng > 10)
+            if (gameData2.wujinceng > 10)
             {
                 for (int i = 0; i < ZombieChuguai.Length; i++)
                 {

@@ -118,10 +118,10 @@ public class seedChooseBottom : MonoBehaviour
         chanziColor1.color = chanzi;
         chanziColor2.color = chanzi;
         // Removes the preview zombies shown during card selection.
-        GameObject[] nototo = GameObject.FindGameObjectsWithTag("daijiZombie");
-        for (int i = 0; i < nototo.Length; i++)
+        GameObject[] daijiZombies = GameObject.FindGameObjectsWithTag("daijiZombie");
+        for (int i = 0; i < daijiZombies.Length; i++)
         {
-            Destroy(nototo[i]);
+            Destroy(daijiZombies[i]);
         }
         AudioSource audioSource = kami.GetComponent<AudioSource>();
         audioSource.clip = au;

@@ -32,14 +32,14 @@ public class xiaotuiche : MonoBehaviour
                 GameObject[] zombies = (GameObject.FindGameObjectsWithTag("Zombie"));
                 for (int i = 0; i < zombies.Length; i++)
                 {
-                    Zombie j = zombies[i].GetComponent<Zombie>();
+                    Zombie other = zombies[i].GetComponent<Zombie>();
                     // Freezes every zombie in this lane left of x = 3, stopping both movement and
                     // animation.
-                    if(j.line == line && zombies[i].transform.position.x <= 3)
+                    if(other.line == line && zombies[i].transform.position.x <= 3)
                     {
-                        Animator anim33 = zombies[i].GetComponent<Animator>();
-                        j.walkSpeed = 0;
-                        anim33.speed = 0;
+                        Animator animator = zombies[i].GetComponent<Animator>();
+                        other.walkSpeed = 0;
+                        animator.speed = 0;
                     }
                 }
                 
