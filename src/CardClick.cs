@@ -357,7 +357,7 @@ public class CardClick : MonoBehaviour
 
         // Cooldown and sun dimming only run during battle and only for cards in the selection bar,
         // not for pool copies (state 5) or unpicked cards.
-        if (First.gameState != 2 || cardState != 1) {
+        if (First.gameState != (int)gameState.playing || cardState != 1) {
             return;
         }
 

@@ -9,7 +9,7 @@ public class ShovelBank : MonoBehaviour
 
     private void OnMouseDown()
     {
-        if(First.gameState != 2)
+        if(First.gameState != (int)gameState.playing)
         {
             return;    //战斗外无效
         }

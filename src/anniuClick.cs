@@ -280,7 +280,7 @@ public class anniuClick : MonoBehaviour
         {
             GetComponent<SpriteRenderer>().sprite = sp2;
             GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, 999, 0);
-            First.gameState = 2;
+            First.gameState = (int)gameState.playing;
             Time.timeScale = 1f;
             text2.text = "点击加速";
         }
@@ -395,7 +395,7 @@ public class anniuClick : MonoBehaviour
                 }
             }
             //菜单属性
-            if (First.gameState == 2)
+            if (First.gameState == (int)gameState.playing)
             {
                 GetComponent<AudioSource>().Play();
                 GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, -0.05f, 0);
@@ -406,7 +406,7 @@ public class anniuClick : MonoBehaviour
             else if (First.gameState == 1) // 游戏运行
             {
                 GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, 999, 0);
-                First.gameState = 2;
+                First.gameState = (int)gameState.playing;
                 Time.timeScale = 1f;
                 text2.text = "点击加速";
                 return;
@@ -430,7 +430,7 @@ public class anniuClick : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space))
             {
                 //菜单
-                if (First.gameState == 2)
+                if (First.gameState == (int)gameState.playing)
                 {
                     GetComponent<AudioSource>().Play();
                     GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, -0.05f, 0);
@@ -444,7 +444,7 @@ public class anniuClick : MonoBehaviour
                     // it. GameObject.Find only returns active objects, so the canvas has to stay
                     // active to be found again.
                     GameObject.Find("CaidanCanvas").transform.position = new Vector3(0.82f, 999, 0);
-                    First.gameState = 2;
+                    First.gameState = (int)gameState.playing;
                     Time.timeScale = 1f;
                     text2.text = "点击加速";
                     return;

@@ -44,7 +44,7 @@ public class gezi : MonoBehaviour
         // Special case for level 9 while gameState is 2: every live plant except ID 10 is cleared
         // and plant 38 is placed with huge HP and fixed timings, before the normal shovel and card
         // handling below runs as well.
-        if (First.guanqiaxuhao == 9 && First.gameState==2)
+        if (First.guanqiaxuhao == 9 && First.gameState == (int)gameState.playing)
         {
             GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
             for (int j = 0; j < plants.Length; j++)

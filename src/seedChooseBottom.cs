@@ -144,7 +144,7 @@ public class seedChooseBottom : MonoBehaviour
         }
         audioSource.Play();
         // State 2 marks the round as running.
-        First.gameState = 2;
+        First.gameState = (int)gameState.playing;
         // Read again so the endless floor count is current when shown.
         GameStart.GameData gameData2 = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
         textG.SetActive(true);
