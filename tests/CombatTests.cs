@@ -56,7 +56,7 @@ public class CombatTests
         Game.Do("wait 2", "click trophy_hi_res", "wait 5.2");
     }
 
-    // ---- Plants (job 13)
+    // ---- Plants
 
     [Fact]
     public void PeashooterFiresOnlyAtAZombieInItsLane()
@@ -185,7 +185,7 @@ public class CombatTests
         Assert.True(last.ZombieHp <= 2);
     }
 
-    // ---- Projectiles (job 14)
+    // ---- Projectiles
 
     [Fact]
     public void StraightShotHitsOnlyAZombieOfItsOwnLine()
@@ -285,7 +285,7 @@ public class CombatTests
         Assert.Equal(0, (300 - nut.HP) % 20);
     }
 
-    // ---- Zombies (job 15)
+    // ---- Zombies
 
     [Fact]
     public void ZombieWalksLeftByRootMotion()
@@ -386,7 +386,7 @@ public class CombatTests
         Assert.Equal(228, z.ZombieHp);
     }
 
-    // ---- Lawn mower (job 16)
+    // ---- Lawn mower
 
     [Fact]
     public void MowerStopsItsLaneLeftOf3FillsItWithPlant10AndGoes()
@@ -415,7 +415,7 @@ public class CombatTests
         Assert.Empty(GameObject.FindGameObjectsWithTag("LivePlant"));
     }
 
-    // ---- Defeat (job 17)
+    // ---- Defeat
 
     [Fact]
     public void LiveZombiePastTheHouseShowsDefeatAndFreezesTimeButAFakeDeadOneDoesNot()
@@ -432,7 +432,7 @@ public class CombatTests
         Assert.Equal(0, Time.timeScale);
     }
 
-    // ---- Reward draw (job 18)
+    // ---- Reward draw
 
     [Fact]
     public void TrophyClickAfter1_75sOfAWinDrawsAnUnownedCardAndUnlocksTheNextLevel()
@@ -506,7 +506,7 @@ public class CombatTests
         Assert.Equal(save.scores.Concat(new[] { 20, 33 }), Game.Save.scores);
     }
 
-    // ---- Card reveal (job 19)
+    // ---- Card reveal
 
     [Theory]
     [InlineData(5, 0.4f, 0f, 0f)]
@@ -528,7 +528,7 @@ public class CombatTests
         Assert.Equal(0, j.baimu.GetComponent<SpriteRenderer>().color.a, 3);
     }
 
-    // ---- Hammer (job 23)
+    // ---- Hammer
 
     [Fact]
     public void HammerClickTakes510FromAZombieInReachOnlyWhilePlaying()

@@ -15,7 +15,7 @@ public class MenuTests
     static Material Mat(Component c) => c.GetComponentsInChildren<SpriteRenderer>().First(s => s.name != "Circle").sharedMaterial;
     static readonly int Intensity = Shader.PropertyToID("_Intensity"), Tint = Shader.PropertyToID("_Color");
 
-    // ---- Job 1: the save start
+    // ---- The save start
 
     [Fact]
     public void MainMenuWritesTheDefaultSaveWhenNoneExists()
@@ -39,7 +39,7 @@ public class MenuTests
         Assert.Equal(JsonUtility.ToJson(mine), File.ReadAllText(Game.SavePath));
     }
 
-    // ---- Job 2: main-menu buttons
+    // ---- Main-menu buttons
 
     [Fact]
     public void MainMenuButtonSwapsSpriteOnHoverAndKeepsAnOtherIdForTheLevelSelect()
@@ -69,7 +69,7 @@ public class MenuTests
         Assert.True(before == null);
     }
 
-    // ---- Job 3: direct start
+    // ---- Direct start
 
     [Fact]
     public void DirectStartOpensItsLevelOnceThenTheLevelSelectShowsAsUsual()
@@ -81,7 +81,7 @@ public class MenuTests
         Assert.Equal("Xuanguan", Game.Scene);
     }
 
-    // ---- Job 4: level select
+    // ---- Level select
 
     [Fact]
     public void LevelSelectHidesLockedLevelsLabelsTheRestAndAClickSetsTheLevel()
@@ -144,7 +144,7 @@ public class MenuTests
         Assert.Equal(waves.Select(n => n + extra), First.zombieChuguai);
     }
 
-    // ---- Job 21: settings
+    // ---- Settings
 
     [Theory]
     [InlineData(11, 1, "简单")]
@@ -232,7 +232,7 @@ public class MenuTests
         Assert.Equal((1f, 0f), (Game.Save.music, Game.Save.sf));
     }
 
-    // ---- Job 25: small parts
+    // ---- Small parts
 
     [Fact]
     public void MainMenuButtonPlaysItsSoundOnEachHover()
